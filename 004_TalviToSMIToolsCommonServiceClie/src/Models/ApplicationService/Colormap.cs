@@ -1,0 +1,21 @@
+namespace TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService {
+    using System = global::System;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("NJsonSchema", "13.15.5.0 (NJsonSchema v10.6.6.0 (Newtonsoft.Json v13.0.0.0))")]
+    public partial class ColorMap : Auditable {
+        
+        [Newtonsoft.Json.JsonPropertyAttribute("colorMapId", Required=Newtonsoft.Json.Required.DisallowNull, NullValueHandling=Newtonsoft.Json.NullValueHandling.Ignore)]
+        public int ColorMapId { get; set; }
+        
+        [Newtonsoft.Json.JsonPropertyAttribute("name", Required=Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Required()]
+        public string Name { get; set; }
+        
+        [Newtonsoft.Json.JsonPropertyAttribute("data", Required=Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Required()]
+        public string Data { get; set; }
+    
+    }
+
+}

@@ -1,0 +1,20 @@
+namespace TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService {
+    using System = global::System;
+    
+    /// <summary>Class representing a prebleaching profile.</summary>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("NJsonSchema", "13.15.5.0 (NJsonSchema v10.6.6.0 (Newtonsoft.Json v13.0.0.0))")]
+    public class PrebleachingProfile : TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService.Auditable 
+    {
+        [Newtonsoft.Json.JsonPropertyAttribute("prebleachingProfileId", Required = Newtonsoft.Json.Required.DisallowNull, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+        public System.Guid PrebleachingProfileId { get; set; }
+        
+        [Newtonsoft.Json.JsonPropertyAttribute("name", Required = Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Required]
+        public string Name { get; set; }
+        
+        [Newtonsoft.Json.JsonPropertyAttribute("durationSeconds", Required = Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Range(0, 256)]
+        public int DurationSeconds { get; set; }
+    
+    }
+}

@@ -1,0 +1,11 @@
+using System.CodeDom.Compiler;
+using Newtonsoft.Json;
+
+namespace TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService;
+
+[GeneratedCode("NJsonSchema", "13.15.5.0 (NJsonSchema v10.6.6.0 (Newtonsoft.Json v13.0.0.0))")]
+public class TempControlState
+{
+    [JsonProperty("isEnabled", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]
+    public bool IsEnabled { get; set; }
+}

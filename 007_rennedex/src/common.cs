@@ -1,0 +1,25 @@
+namespace rennedex
+{
+    public enum ImageBackground
+    {
+        BRIGHT, DARK
+    }
+
+    public enum ObjectIntensity
+    {
+        HIGH, LOW
+    }
+
+    public enum PhotometricInterpretation
+    {
+        RGB, SEPARATED
+    }
+
+    public enum Depth
+    {
+        /// <summary>
+        /// Pixel depth: unsigned 8-bit, unsigned 16-bit or 32-bit float.
+        /// </summary>
+        Dp8U, Dp16U, Dp32F
+    }
+}
