@@ -18,6 +18,7 @@ using TalviTo.SMI.Tools.Common.ServiceAdapters.BatchAdapter;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.ChromePathFinderAdapter;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.DatabaseAdapter;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.LocalConfigDependencyAdapter;
+using TalviTo.SMI.Tools.Common.ServiceAdapters.NetworkServiceAdapter;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.Models;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.TelemetryServiceAdapter;

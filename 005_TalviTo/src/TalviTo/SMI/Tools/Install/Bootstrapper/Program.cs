@@ -37,6 +37,7 @@ using TalviTo.SMI.Common.AtoMxAccessManagement;
 using TalviTo.SMI.Common.ServiceAdapters.PackageInstall;
 using TalviTo.SMI.Common.ServiceAdapters.OnlineInstall;
 using TalviTo.SMI.Common.NetworkManagement;
+using TalviTo.SMI.Tools.Common.ServiceAdapters.NetworkServiceAdapter;
 
 namespace TalviTo.SMI.Tools.Install.Bootstrapper
 {
@@ -261,8 +262,9 @@ namespace TalviTo.SMI.Tools.Install.Bootstrapper
             }
 
             // The command line is added last, so its keys override every JSON file. For example,
-            // "--Method LatestVersion" wins over a Method value in appsettings.json.
-            builder.AddCommandLine(global::System.Environment.GetCommandLineArgs());
+            // "--Method LatestVersion" wins over a Method value in appsettings.json. Element 0 is
+            // the program's own path, not an argument, so it is skipped.
+            builder.AddCommandLine(global::System.Environment.GetCommandLineArgs().Skip(1).ToArray());
 
             Configuration = builder.Build();
 
