@@ -12,5 +12,7 @@ public interface IChangeSerialNumberAdapter
     ChangeSerialNumberEvent ChangeSerialNumberEvent { get; set; }
     
     Task<bool> UpdateSerialNumber(string serialNumber);    
+
+    bool IsMatch(string serialNumber);
     
 }

@@ -1,3 +1,5 @@
+using Microsoft.Data.Sqlite;
+using Newtonsoft.Json;
 using System.ServiceProcess;
 
 
@@ -17,5 +19,21 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Configuration
         Manual,
         Automatic,
         Disabled
+    }
+
+    /// <summary>
+    /// Schema types a batch can be sent under.
+    /// </summary>
+    public enum BatchSchemaType
+    {
+        SMIFlowcell,
+        SMIMorphologyVisualization,
+        SMIPreviewScan,
+    }
+
+    public enum CertificateType
+    {
+        CosMx,
+        CGS
     }
 }

@@ -1,0 +1,61 @@
+namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Models
+{
+    /// <summary>
+    /// How a service is controlled; any mode other than Start or Stop restarts it.
+    /// </summary>
+    public enum ServiceMode
+    {
+        Start,
+        Stop,
+        Restart
+    }
+
+    /// <summary>
+    /// Where an update comes from.
+    /// </summary>
+    public enum UpdateType
+    {
+        Online
+    }
+
+    /// <summary>
+    /// How a new version relates to the installed one.
+    /// </summary>
+    public enum UpgradeSupportType
+    {
+        UPGRADE,
+        REINSTALL,
+        DOWNGRADE
+    }
+
+    /// <summary>
+    /// Which scan files of a flow cell are missing, on disk or in the database.
+    /// </summary>
+    public enum ScanFileErrorType
+    {
+        None,
+        MissingFromDisk,
+        MissingFromDatabase
+    }
+
+    /// <summary>
+    /// The report a batch query asks for, one per report of BatchQueryResults.
+    /// </summary>
+    public enum BatchQueryType
+    {
+        Status,
+        Error,
+        Hangfire,
+        TimeToComplete,
+        Batch,
+        Run
+    }
+
+    public enum StateQueryType
+    {
+    }
+
+    public enum AtoMxTestMessageType
+    {
+    }
+}

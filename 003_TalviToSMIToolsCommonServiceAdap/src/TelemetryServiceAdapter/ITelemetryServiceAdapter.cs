@@ -1,0 +1,31 @@
+using TalviTo.SMI.Common.ProcessManager.Models;
+using TalviTo.SMI.Common.Settings;
+using TalviTo.SMI.Tools.Common.ServiceAdapters.Events;
+using System.Threading.Tasks;
+
+namespace TalviTo.SMI.Tools.Common.ServiceAdapters.TelemetryServiceAdapter
+{
+    /// <summary>
+    /// Which telemetry servers the forwarding agent is configured for.
+    /// </summary>
+    public enum TelemetryConfigurationType
+    {
+        None,
+        Preproduction,
+        Production
+    }
+
+    /// <summary>
+    /// Contract for opting the instrument in or out of telemetry. Progress and errors go through SplunkEvent.
+    /// </summary>
+    public interface ITelemetryServiceAdapter
+    {
+        string Error { get; set; }
+        SplunkEvent SplunkEvent { get; set; }
+        Task<HealthMonitoring> UpdateHealthMonitoring(bool enable);
+        Task<HealthMonitoring> GetHealthMonitoring();
+        Task<ProcessResult> TelemetryOptIn();
+        Task<ProcessResult> TelemetryOptOut();
+        Task<TelemetryConfigurationType> DetermineTelemetryConfiguration();
+    }
+}
