@@ -6,7 +6,6 @@ using System.Security.Cryptography;
 using System.Threading.Tasks;
 
 using TalviTo.SMI.Common.ServiceAdapters.Events;
-using TalviTo.SMI.Common.ServiceAdapters.Interfaces;
 
 namespace TalviTo.SMI.Common.ServiceAdapters.OnlineInstall
 {

@@ -1,0 +1,35 @@
+using System.IO;
+using TalviTo.SMI.Common.Environment;
+using TalviTo.SMI.Common.Settings;
+
+namespace TalviTo.SMI.Common.LocalAccessManagement;
+
+/// <summary>
+/// Local access settings; it has no keys yet.
+/// </summary>
+public class LocalAccessSettings
+{
+}
+
+public interface ILocalAccessManagement
+{
+    LocalAccessSettings Read();
+}
+
+/// <summary>
+/// Reads LocalAccessSettings.json from the local config folder; defaults when it is missing or
+/// unreadable (Error tells why), so Read never returns null.
+/// </summary>
+public class LocalAccessManagement : ILocalAccessManagement
+{
+    public string Error { get; private set; }
+
+    public LocalAccessSettings Read()
+    {
+        var constants = new Constants();
+        string filePath = Path.Combine(constants.SmiLocalDirectory, constants.ConfigDirectory, "LocalAccessSettings.json");
+        var settings = JsonSettingsFile.Read<LocalAccessSettings>(filePath, out string error);
+        Error = error;
+        return settings ?? new LocalAccessSettings();
+    }
+}

@@ -1,0 +1,56 @@
+using Microsoft.Win32;
+
+namespace TalviTo.SMI.Common.RegistryAdapter;
+
+public interface IRegistryAdapter
+{
+    bool SetRegistryValue(RegistryHive hive, string subKey, string name, object value, RegistryView view);
+    object? GetRegistryValue(RegistryHive hive, string subKey, string? name, RegistryView view);
+}
+
+/// <summary>
+/// Reads and writes registry values in the given hive and 32/64-bit view. Failures return
+/// false or null with Error set.
+/// </summary>
+public class RegistryAdapter : IRegistryAdapter
+{
+    public string Error { get; private set; }
+
+    public bool SetRegistryValue(RegistryHive hive, string subKey, string name, object value, RegistryView view)
+    {
+        try
+        {
+            using (RegistryKey baseKey = RegistryKey.OpenBaseKey(hive, view))
+            using (RegistryKey key = baseKey.CreateSubKey(subKey))
+            {
+                key.SetValue(name, value);
+            }
+            return true;
+        }
+        catch (Exception e)
+        {
+            Error = $"Failed to set registry value {subKey}\\{name}. {e.Message}";
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// A null name reads the key's default value.
+    /// </summary>
+    public object? GetRegistryValue(RegistryHive hive, string subKey, string? name, RegistryView view)
+    {
+        try
+        {
+            using (RegistryKey baseKey = RegistryKey.OpenBaseKey(hive, view))
+            using (RegistryKey? key = baseKey.OpenSubKey(subKey))
+            {
+                return key?.GetValue(name);
+            }
+        }
+        catch (Exception e)
+        {
+            Error = $"Failed to read registry value {subKey}\\{name}. {e.Message}";
+            return null;
+        }
+    }
+}
