@@ -231,7 +231,25 @@ namespace TalviTo.SMI.Tools.Common.ServiceClients.AppState.Version11
         [EnumMember(Value = @"Stopping")]
         Stopping = 87,
         [EnumMember(Value = @"Stopped")]
-        Stopped = 88
+        Stopped = 88,
+        [EnumMember(Value = @"AwaitLoadInstrumentAutomation")]
+        AwaitLoadInstrumentAutomation = 89,
+        [EnumMember(Value = @"AwaitLoadBottlesAutomation")]
+        AwaitLoadBottlesAutomation = 90,
+        [EnumMember(Value = @"AwaitCleanSetupAutomation")]
+        AwaitCleanSetupAutomation = 91,
+        [EnumMember(Value = @"AwaitUnloadEmptyWasteAutomation")]
+        AwaitUnloadEmptyWasteAutomation = 92,
+        [EnumMember(Value = @"AwaitFlushCycleRemoveTray")]
+        AwaitFlushCycleRemoveTray = 93,
+        [EnumMember(Value = @"AwaitFlushCycleTrayNotInserted")]
+        AwaitFlushCycleTrayNotInserted = 94,
+        [EnumMember(Value = @"AwaitFlushCycleAcceptTray")]
+        AwaitFlushCycleAcceptTray = 95,
+        [EnumMember(Value = @"AwaitFlushCycleAcceptFlush")]
+        AwaitFlushCycleAcceptFlush = 96,
+        [EnumMember(Value = @"AwaitFlushCycleInvalidTray")]
+        AwaitFlushCycleInvalidTray = 97,
     }
     #pragma warning restore 1591
 }

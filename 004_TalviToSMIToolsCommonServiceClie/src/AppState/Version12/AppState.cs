@@ -666,4 +666,22 @@ public enum AppState
     /// </summary>
     [EnumMember(Value = "GeneralUnloadInstrumentComplete")]
     GeneralUnloadInstrumentComplete,
+    [EnumMember(Value = "AwaitLoadInstrumentAutomation")]
+    AwaitLoadInstrumentAutomation,
+    [EnumMember(Value = "AwaitLoadBottlesAutomation")]
+    AwaitLoadBottlesAutomation,
+    [EnumMember(Value = "AwaitCleanSetupAutomation")]
+    AwaitCleanSetupAutomation,
+    [EnumMember(Value = "AwaitUnloadEmptyWasteAutomation")]
+    AwaitUnloadEmptyWasteAutomation,
+    [EnumMember(Value = "AwaitFlushCycleRemoveTray")]
+    AwaitFlushCycleRemoveTray,
+    [EnumMember(Value = "AwaitFlushCycleTrayNotInserted")]
+    AwaitFlushCycleTrayNotInserted,
+    [EnumMember(Value = "AwaitFlushCycleAcceptTray")]
+    AwaitFlushCycleAcceptTray,
+    [EnumMember(Value = "AwaitFlushCycleAcceptFlush")]
+    AwaitFlushCycleAcceptFlush,
+    [EnumMember(Value = "AwaitFlushCycleInvalidTray")]
+    AwaitFlushCycleInvalidTray,
 }

@@ -402,5 +402,44 @@ namespace TalviTo.SMI.Tools.Common.ServiceClients.AppState.Version13
 
         [System.Runtime.Serialization.EnumMember(Value = @"GeneralUnloadReagentTrayComplete")]
         GeneralUnloadReagentTrayComplete = 120,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"AwaitingTissueFindScanSetupAcquire")]
+        AwaitingTissueFindScanSetupAcquire = 121,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"AwaitingPreviewScan")]
+        AwaitingPreviewScan = 122,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"AwaitingFovSelection")]
+        AwaitingFovSelection = 123,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"CleanBegin")]
+        CleanBegin = 124,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"AwaitLoadInstrument")]
+        AwaitLoadInstrument = 125,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"LoadBottles")]
+        LoadBottles = 126,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"AwaitCleanTrayRemove")]
+        AwaitCleanTrayRemove = 127,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"AwaitCleanBottlesRemove")]
+        AwaitCleanBottlesRemove = 128,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"AwaitCleanBottlesLoad")]
+        AwaitCleanBottlesLoad = 129,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"CleanRinse")]
+        CleanRinse = 130,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"AwaitCleanTrayPresent")]
+        AwaitCleanTrayPresent = 131,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"ErrorScreen")]
+        ErrorScreen = 132,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"LoginScreen")]
+        LoginScreen = 133,
     }
 }

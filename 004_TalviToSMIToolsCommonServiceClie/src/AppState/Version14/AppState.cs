@@ -301,6 +301,32 @@ namespace TalviTo.SMI.Tools.Common.ServiceClients.AppState.Version14
         /// and adding them at the end keeps the numbers of all existing states unchanged.
         /// </summary>
         [EnumMember(Value = "GeneralUnloadReagentTrayComplete")]
-        GeneralUnloadReagentTrayComplete
+        GeneralUnloadReagentTrayComplete,
+        [EnumMember(Value = "AwaitingTissueFindScanSetupAcquire")]
+        AwaitingTissueFindScanSetupAcquire,
+        [EnumMember(Value = "AwaitingPreviewScan")]
+        AwaitingPreviewScan,
+        [EnumMember(Value = "AwaitingFovSelection")]
+        AwaitingFovSelection,
+        [EnumMember(Value = "CleanBegin")]
+        CleanBegin,
+        [EnumMember(Value = "AwaitLoadInstrument")]
+        AwaitLoadInstrument,
+        [EnumMember(Value = "LoadBottles")]
+        LoadBottles,
+        [EnumMember(Value = "AwaitCleanTrayRemove")]
+        AwaitCleanTrayRemove,
+        [EnumMember(Value = "AwaitCleanBottlesRemove")]
+        AwaitCleanBottlesRemove,
+        [EnumMember(Value = "AwaitCleanBottlesLoad")]
+        AwaitCleanBottlesLoad,
+        [EnumMember(Value = "CleanRinse")]
+        CleanRinse,
+        [EnumMember(Value = "AwaitCleanTrayPresent")]
+        AwaitCleanTrayPresent,
+        [EnumMember(Value = "ErrorScreen")]
+        ErrorScreen,
+        [EnumMember(Value = "LoginScreen")]
+        LoginScreen,
     }
 }

@@ -297,6 +297,32 @@ namespace TalviTo.SMI.Tools.Common.ServiceClients.AppState.Version15
         [EnumMember(Value = "AwaitUnloadEmptyWaste")]
         AwaitUnloadEmptyWaste,
         [EnumMember(Value = "AwaitLoadCleaningTray")]
-        AwaitLoadCleaningTray
+        AwaitLoadCleaningTray,
+        [EnumMember(Value = "AwaitingTissueFindScanSetupAcquire")]
+        AwaitingTissueFindScanSetupAcquire,
+        [EnumMember(Value = "AwaitingPreviewScan")]
+        AwaitingPreviewScan,
+        [EnumMember(Value = "AwaitingFovSelection")]
+        AwaitingFovSelection,
+        [EnumMember(Value = "CleanBegin")]
+        CleanBegin,
+        [EnumMember(Value = "AwaitLoadInstrument")]
+        AwaitLoadInstrument,
+        [EnumMember(Value = "LoadBottles")]
+        LoadBottles,
+        [EnumMember(Value = "AwaitCleanTrayRemove")]
+        AwaitCleanTrayRemove,
+        [EnumMember(Value = "AwaitCleanBottlesRemove")]
+        AwaitCleanBottlesRemove,
+        [EnumMember(Value = "AwaitCleanBottlesLoad")]
+        AwaitCleanBottlesLoad,
+        [EnumMember(Value = "CleanRinse")]
+        CleanRinse,
+        [EnumMember(Value = "AwaitCleanTrayPresent")]
+        AwaitCleanTrayPresent,
+        [EnumMember(Value = "ErrorScreen")]
+        ErrorScreen,
+        [EnumMember(Value = "LoginScreen")]
+        LoginScreen,
     }
 }

@@ -763,6 +763,44 @@ public enum AppState : int
     /// Instrument Application State, 'AwaitOnDemandCleanLoadBottle'
     /// </summary>
     [EnumMember(Value = "AwaitOnDemandCleanLoadBottle")]
-    AwaitOnDemandCleanLoadBottle
+    AwaitOnDemandCleanLoadBottle,
+    [EnumMember(Value = "AwaitAutomatedScanControlHandler")]
+    AwaitAutomatedScanControlHandler,
+    [EnumMember(Value = "AwaitAutIntensity")]
+    AwaitAutIntensity,
+    [EnumMember(Value = "AwaitFovSelection2")]
+    AwaitFovSelection2,
+    [EnumMember(Value = "AwaitTissueFindAutofocus")]
+    AwaitTissueFindAutofocus,
+    [EnumMember(Value = "AwaitTrayPresentWash1")]
+    AwaitTrayPresentWash1,
+    [EnumMember(Value = "AwaitTrayPresentWash2")]
+    AwaitTrayPresentWash2,
+    [EnumMember(Value = "AwaitTrayPresentWash3")]
+    AwaitTrayPresentWash3,
+    [EnumMember(Value = "AwaitTrayPresentSsbBath1")]
+    AwaitTrayPresentSsbBath1,
+    [EnumMember(Value = "AwaitTrayPresentSsbBath2")]
+    AwaitTrayPresentSsbBath2,
+    [EnumMember(Value = "AwaitTrayPresentSsbBath3")]
+    AwaitTrayPresentSsbBath3,
+    [EnumMember(Value = "AwaitTrayPresentSsbBath4")]
+    AwaitTrayPresentSsbBath4,
+    [EnumMember(Value = "AwaitTrayPresentSsbBath5")]
+    AwaitTrayPresentSsbBath5,
+    [EnumMember(Value = "DebugSsbBathTrayPresent5")]
+    DebugSsbBathTrayPresent5,
+    [EnumMember(Value = "DebugWashTrayPresent1")]
+    DebugWashTrayPresent1,
+    [EnumMember(Value = "DebugWashUnloadFlowCells1")]
+    DebugWashUnloadFlowCells1,
+    [EnumMember(Value = "EndCleanSetup")]
+    EndCleanSetup,
+    [EnumMember(Value = "UnloadEmptyWasteDebug")]
+    UnloadEmptyWasteDebug,
+    [EnumMember(Value = "UnloadFlowCellsDebug")]
+    UnloadFlowCellsDebug,
+    [EnumMember(Value = "DebugWashUnloadEmptyWaste")]
+    DebugWashUnloadEmptyWaste,
 
 }

@@ -787,5 +787,47 @@ namespace TalviTo.SMI.Tools.Common.ServiceClients.AppState.Version21
         /// </summary>
         [EnumMember(Value = "AwaitRecoveringErrorODCCleaningUserIntervention")]
         AwaitRecoveringErrorODCCleaningUserIntervention = 129,
+        [EnumMember(Value = "AwaitAutomatedScanControlHandler")]
+        AwaitAutomatedScanControlHandler = 130,
+        [EnumMember(Value = "AwaitAutIntensity")]
+        AwaitAutIntensity = 131,
+        [EnumMember(Value = "AwaitFovSelection2")]
+        AwaitFovSelection2 = 132,
+        [EnumMember(Value = "AwaitTissueFindAutofocus")]
+        AwaitTissueFindAutofocus = 133,
+        [EnumMember(Value = "AwaitTrayPresentWash1")]
+        AwaitTrayPresentWash1 = 134,
+        [EnumMember(Value = "AwaitTrayPresentWash2")]
+        AwaitTrayPresentWash2 = 135,
+        [EnumMember(Value = "AwaitTrayPresentWash3")]
+        AwaitTrayPresentWash3 = 136,
+        [EnumMember(Value = "AwaitTrayPresentSsbBath1")]
+        AwaitTrayPresentSsbBath1 = 137,
+        [EnumMember(Value = "AwaitTrayPresentSsbBath2")]
+        AwaitTrayPresentSsbBath2 = 138,
+        [EnumMember(Value = "AwaitTrayPresentSsbBath3")]
+        AwaitTrayPresentSsbBath3 = 139,
+        [EnumMember(Value = "AwaitTrayPresentSsbBath4")]
+        AwaitTrayPresentSsbBath4 = 140,
+        [EnumMember(Value = "AwaitTrayPresentSsbBath5")]
+        AwaitTrayPresentSsbBath5 = 141,
+        [EnumMember(Value = "DebugSsbBathTrayPresent5")]
+        DebugSsbBathTrayPresent5 = 142,
+        [EnumMember(Value = "DebugWashTrayPresent1")]
+        DebugWashTrayPresent1 = 143,
+        [EnumMember(Value = "DebugWashUnloadFlowCells1")]
+        DebugWashUnloadFlowCells1 = 144,
+        [EnumMember(Value = "EndCleanSetup")]
+        EndCleanSetup = 145,
+        [EnumMember(Value = "UnloadEmptyWasteDebug")]
+        UnloadEmptyWasteDebug = 146,
+        [EnumMember(Value = "UnloadFlowCellsDebug")]
+        UnloadFlowCellsDebug = 147,
+        [EnumMember(Value = "DebugWashUnloadEmptyWaste")]
+        DebugWashUnloadEmptyWaste = 148,
+        [EnumMember(Value = "DebugWashUnloadEmptyWaste2")]
+        DebugWashUnloadEmptyWaste2 = 149,
+        [EnumMember(Value = "DebugWashUnloadFlowCells2")]
+        DebugWashUnloadFlowCells2 = 150,
     }
 }

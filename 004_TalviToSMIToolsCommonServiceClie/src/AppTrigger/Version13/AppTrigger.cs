@@ -750,5 +750,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceClients.AppTrigger.Version13
         /// </summary>
         [EnumMember(Value = "StartGeneralUnloadReagentTrayComplete")]
         StartGeneralUnloadReagentTrayComplete = 123,
+        [EnumMember(Value = "CleanRetry")]
+        CleanRetry = 124,
     }
 }

@@ -426,6 +426,8 @@ namespace TalviTo.SMI.Tools.Common.ServiceClients.AppTrigger.Version14
         /// line and the next free value, 124.
         /// </summary>
         [EnumMember(Value = "StartGeneralUnloadReagentTrayComplete")]
-        StartGeneralUnloadReagentTrayComplete = 123
+        StartGeneralUnloadReagentTrayComplete = 123,
+        [EnumMember(Value = "CleanRetry")]
+        CleanRetry = 124,
     }
 }

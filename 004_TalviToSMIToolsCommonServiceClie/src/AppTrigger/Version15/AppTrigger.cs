@@ -307,6 +307,8 @@ public enum AppTrigger
     [EnumMember(Value = "StartAwaitUnloadEmptyWaste")]
     StartAwaitUnloadEmptyWaste,
     [EnumMember(Value = "StartAwaitLoadCleaningTray")]
-    StartAwaitLoadCleaningTray
+    StartAwaitLoadCleaningTray,
+    [EnumMember(Value = "CleanRetry")]
+    CleanRetry,
 
 }

@@ -781,5 +781,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceClients.AppTrigger.Version20
         /// </summary>
         [EnumMember]
         StartAwaitOnDemandCleanLoadBottle,
+        [EnumMember]
+        UnloadInstrument,
     }
 }

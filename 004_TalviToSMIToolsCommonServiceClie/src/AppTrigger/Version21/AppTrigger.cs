@@ -460,6 +460,9 @@ namespace TalviTo.SMI.Tools.Common.ServiceClients.AppTrigger.Version21
 
         [EnumMember(Value = @"StartAwaitRecoveringErrorODCCleaningUserIntervention")]
         StartAwaitRecoveringErrorODCCleaningUserIntervention = 132,
+
+        [EnumMember(Value = @"UnloadInstrument")]
+        UnloadInstrument = 133,
     }
 }
 

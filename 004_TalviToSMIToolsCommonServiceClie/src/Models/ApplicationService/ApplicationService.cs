@@ -1,7 +1,7 @@
-using System = global::System;
 
 namespace TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService
 {
+    using System = global::System;
     /// <summary>
     /// User record that inherits the audit fields, so its JSON holds the Auditable keys alongside
     /// the user keys.

@@ -1,7 +1,7 @@
-using System = global::System;
 
 namespace TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService
 {
+    using System = global::System;
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "13.15.5.0 (NJsonSchema v10.6.6.0 (Newtonsoft.Json v13.0.0.0))")]
     public enum AppTrigger
     {

@@ -1,7 +1,7 @@
-using System = global::System;
 
 namespace TalviTo.SMI.Tools.Common.ServiceClients.Models.DTAInstrumentConfigClient
 {
+    using System = global::System;
     /// <summary>
     /// Request body carrying only the device software version. Required.DisallowNull lets the key
     /// be absent, but an explicit JSON null fails deserialization.

@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using System.ComponentModel.DataAnnotations;
 using Newtonsoft.Json.Converters;
+using FlowCellProgress = TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService.FlowCellProgress;
 
 namespace TalviTo.SMI.Tools.Common.ServiceClients.Models.HardwareService
 {
