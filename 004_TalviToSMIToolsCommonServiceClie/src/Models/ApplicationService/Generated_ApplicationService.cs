@@ -611,7 +611,13 @@ namespace TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService
         Faulted = 20,
 
         [System.Runtime.Serialization.EnumMember(Value = @"OnDemandSystemClean")]
-        OnDemandSystemClean = 21
+        OnDemandSystemClean = 21,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"WaitingForDispository")]
+        WaitingForDispository = 22,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"WaitingForFovSelection")]
+        WaitingForFovSelection = 23
 
     }
 
