@@ -149,9 +149,24 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.AuthClientAdapter
             var bytes = new char[64];
             for (int i = 0; i < bytes.Length; i++)
             {
-                bytes[i] = chars[RandomNumberGenerator.GetInt32(chars.Length)];
+                bytes[i] = chars[GetInt32(chars.Length)];
             }
             return new string(bytes);
+        }
+
+        /// <summary>
+        /// net48 has no RandomNumberGenerator.GetInt32: draws bytes from the cryptographic RNG and
+        /// drops those past the last whole multiple of toExclusive (at most 256), so that every
+        /// value stays equally likely.
+        /// </summary>
+        private static int GetInt32(int toExclusive)
+        {
+            var random = new byte[1];
+            using (var rng = RandomNumberGenerator.Create())
+            {
+                do { rng.GetBytes(random); } while (random[0] >= 256 - 256 % toExclusive);
+            }
+            return random[0] % toExclusive;
         }
 
         /// <summary>

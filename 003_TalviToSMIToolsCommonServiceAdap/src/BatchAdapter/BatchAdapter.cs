@@ -7,7 +7,6 @@ using TalviTo.SMI.Tools.Common.APIVersion;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.AuthClientAdapter;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.Configuration;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.Helpers;
-using TalviTo.SMI.Tools.Common.ServiceAdapters.Helpers.Classes;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.Models;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter;
 using TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService;
@@ -21,6 +20,8 @@ using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
 using TalviTo.SMI.Tools.Common.ServiceClients.AppState;
+using FilePayload = TalviTo.SMI.Tools.Common.ServiceAdapters.Models.FilePayload;
+using FlowCellPayload = TalviTo.SMI.Tools.Common.ServiceAdapters.Models.FlowCellPayload;
 
 namespace TalviTo.SMI.Tools.Common.ServiceAdapters.BatchAdapter
 {
@@ -674,11 +675,11 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.BatchAdapter
 
             var batchIds = new List<string>();
 
-            // Chunk splits the list in order into groups of at most MaxBatchFileCount, and the
+            // The list is split in order into groups of at most MaxBatchFileCount, and the
             // last group may be smaller. For example, 2500 files with a maximum of 1000 give 1000,
-            // 1000 and 500. An empty list gives no chunks and no requests. Chunk throws
-            // ArgumentOutOfRangeException when the size is below 1.
-            var filesToBatch = files.Chunk(batchSettings.MaxBatchFileCount).ToList();
+            // 1000 and 500. An empty list gives no groups and no requests. A size of 0 throws
+            // DivideByZeroException.
+            var filesToBatch = files.Select((file, index) => new { file, index }).GroupBy(x => x.index / batchSettings.MaxBatchFileCount, x => x.file).ToList();
             
             foreach (var filesToSend in filesToBatch)
             {
@@ -1098,7 +1099,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.BatchAdapter
 
             var batch = await GetBatch(args.BatchId);
             
-            var batchInformation = new TalviTo.SMI.Tools.Common.ServiceAdapters.Models.BatchInformation(batch);
+            var batchInformation = new BatchInformation(batch);
 
             // FlowCellId.Value throws InvalidOperationException when the batch carries no flowcell
             // id.
@@ -1137,7 +1138,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.BatchAdapter
             batch.Status = args.Status;
             var response = await UpdateBatch(batch);
 
-           return new TalviTo.SMI.Tools.Common.ServiceAdapters.Models.BatchInformation(response);
+           return new BatchInformation(response);
         }
 
         public async Task<List<Guid>> GetBatchReport (Models.BatchQueryArgs args)
@@ -1199,7 +1200,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.BatchAdapter
             };
             
             var jsonString = JsonConvert.SerializeObject(payload, Newtonsoft.Json.Formatting.Indented);
-            _ = File.WriteAllTextAsync(@"C:\DTA\ads-json.txt", jsonString);
+            System.IO.File.WriteAllText(@"C:\DTA\ads-json.txt", jsonString);
             
             Console.WriteLine(jsonString);
             Console.WriteLine(directory);
@@ -1261,7 +1262,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.BatchAdapter
             };
 
             var jsonString = JsonConvert.SerializeObject(payload, Newtonsoft.Json.Formatting.Indented);
-            _ = File.WriteAllTextAsync(@"C:\DTA\" + newFileNameIdentifier + ".txt", jsonString);
+            System.IO.File.WriteAllText(@"C:\DTA\" + newFileNameIdentifier + ".txt", jsonString);
             
             Console.WriteLine(jsonString);
             Console.WriteLine(directory);

@@ -95,11 +95,11 @@ public class CertificateAdapter : ICertificateAdapter
             {
                 // SingleOrDefault throws when two certificates in the store share this subject;
                 // the exception reaches the caller's catch and becomes the Error text.
-                certificate = store.Certificates.SingleOrDefault(x => x.Subject == certificateMetaData.Match);
+                certificate = store.Certificates.Cast<X509Certificate2>().SingleOrDefault(x => x.Subject == certificateMetaData.Match);
             }
             else if (certificateMetaData.Name == CertificateType.CGS.ToString())
             {
-                certificate = store.Certificates.SingleOrDefault(x => x.FriendlyName == certificateMetaData.Match);
+                certificate = store.Certificates.Cast<X509Certificate2>().SingleOrDefault(x => x.FriendlyName == certificateMetaData.Match);
             }
 
             if (certificate != null)

@@ -5,6 +5,7 @@ using TalviTo.SMI.Tools.Common.ServiceAdapters.AuthClientAdapter;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.Configuration;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.Helpers;
 using TalviTo.SMI.Tools.Common.ServiceClients.Models.DTAInstrumentConfigClient;
+using CGSInstrumentConfiguration = TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService.CGSInstrumentConfiguration;
 using TalviTo.SMI.Tools.Common.ServiceClients.Models.FlowCellService;
 using TalviTo.SMI.Tools.Common.ServiceClients.Models.MorphologyKitService;
 using TalviTo.SMI.Tools.Common.ServiceClients.Models.ProbeKitService;

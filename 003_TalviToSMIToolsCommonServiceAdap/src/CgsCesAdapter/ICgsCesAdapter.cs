@@ -2,6 +2,7 @@ using TalviTo.SMI.Common.ServiceAdapters.Events;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.BatchAdapter;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.Models;
 using TalviTo.SMI.Tools.Common.ServiceClients.Models.DTAInstrumentConfigClient;
+using CGSInstrumentConfiguration = TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService.CGSInstrumentConfiguration;
 using TalviTo.SMI.Tools.Common.ServiceClients.Models.FlowCellService;
 using TalviTo.SMI.Tools.Common.ServiceClients.Models.MorphologyKitService;
 using TalviTo.SMI.Tools.Common.ServiceClients.Models.ProbeKitService;

@@ -103,7 +103,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.ChromePathFinderAdapter
                     if (windowTitle != "" && matchingBrowserProcessName != null)
                     {
                         LogEvent(work, "Closing Chrome browser " + windowTitle, suppressMessageEvents);
-                        IProcessMgr.CloseWindow(hWindow);
+                        ProcessMgr.CloseWindow(hWindow);
                     }
 
                 }

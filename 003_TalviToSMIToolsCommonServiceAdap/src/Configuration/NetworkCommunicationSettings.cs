@@ -30,7 +30,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Configuration
             var server = this.Server;
             var port = this.Port;
 
-            var serverArray = this.Server.Split(":");
+            var serverArray = this.Server.Split(':');
             if (serverArray != null && serverArray.Length == 2 && int.TryParse(serverArray[1], out port))
             {
                 server = serverArray[0];

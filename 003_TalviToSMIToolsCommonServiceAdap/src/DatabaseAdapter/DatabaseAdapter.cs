@@ -180,7 +180,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.DatabaseAdapter
                             }
                             catch (Exception ex)
                             {
-                                await transaction.RollbackAsync();
+                                transaction.Rollback();
                                 this.Error = "Exception updating records from table " + tableName + ". " + ex.Message;
                                 doWorkState.LogEventType = LogEventType.Error;
                                 doWorkState.Message = this.Error;
@@ -189,7 +189,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.DatabaseAdapter
                             }
                         }
 
-                        await transaction.CommitAsync();
+                        transaction.Commit();
                     }
                 }
 
@@ -266,7 +266,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.DatabaseAdapter
 
                                 // Commits only after every index is created; any failure rolls
                                 // back all of them.
-                                await transaction.CommitAsync();
+                                transaction.Commit();
                             }
                             else
                             {
@@ -277,7 +277,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.DatabaseAdapter
                         }
                         catch (Exception ex)
                         {
-                            await transaction.RollbackAsync();
+                            transaction.Rollback();
                             this.Error = "Exception creating CGS SqlLite indexes. " + ex.Message;
                             doWorkState.LogEventType = LogEventType.Error;
                             doWorkState.Message = this.Error;
@@ -317,7 +317,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.DatabaseAdapter
                 var columnName = "MigrationId";
 
                 // Execute SQL command
-                if (databaseType == DatabaseType.Cosmx)
+                if (databaseType == DatabaseType.CosMx)
                 {
                     var commandString = "SELECT \"MigrationId\" FROM public.\"__EFMigrationsHistory\" ORDER BY \"MigrationId\" DESC";
 

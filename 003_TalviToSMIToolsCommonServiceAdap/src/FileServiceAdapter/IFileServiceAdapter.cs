@@ -3,6 +3,7 @@ using TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using File = TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService.File;
 
 namespace TalviTo.SMI.Tools.Common.ServiceAdapters.FileServiceAdapter
 {

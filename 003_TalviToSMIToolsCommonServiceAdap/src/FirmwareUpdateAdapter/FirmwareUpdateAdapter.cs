@@ -107,10 +107,10 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.FirmwareUpdateAdapter
             var opticsMatch = Regex.Match(cmdOutput, _firmwareUpdatesettings.OpticsVersionLineSearchRegex);
             if(opticsMatch.Success)
             {
-                var versionMatch = Regex.Match(opticsMatch.Groups.Values.First().Value, _firmwareUpdatesettings.VersionIsolationRegex);
+                var versionMatch = Regex.Match(opticsMatch.Groups[0].Value, _firmwareUpdatesettings.VersionIsolationRegex);
                 if(versionMatch.Success)
                 {
-                    var opticsVersion = versionMatch.Groups.Values.First().Value;
+                    var opticsVersion = versionMatch.Groups[0].Value;
 
                     _logger.LogInformation("Found Optics version: " + opticsVersion);
                     ret.OpticsVersion = new SMIBoardVersion(opticsVersion);
@@ -121,10 +121,10 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.FirmwareUpdateAdapter
             var fluidicsMatch = Regex.Match(cmdOutput, _firmwareUpdatesettings.FluidicsVersionLineSearchRegex);
             if(fluidicsMatch.Success)
             {
-                var versionMatch = Regex.Match(fluidicsMatch.Groups.Values.First().Value, _firmwareUpdatesettings.VersionIsolationRegex);
+                var versionMatch = Regex.Match(fluidicsMatch.Groups[0].Value, _firmwareUpdatesettings.VersionIsolationRegex);
                 if(versionMatch.Success)
                 {
-                    var fluidicsVersion = versionMatch.Groups.Values.First().Value;
+                    var fluidicsVersion = versionMatch.Groups[0].Value;
 
                     _logger.LogInformation("Found Fluidics version: " + fluidicsVersion);
                     ret.FluidicsVersion = new SMIBoardVersion(fluidicsVersion);

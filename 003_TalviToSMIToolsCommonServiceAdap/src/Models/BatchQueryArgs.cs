@@ -3,6 +3,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Models
     using System;
     using System.Collections.Generic;
     using TalviTo.SMI.Tools.Common.ServiceClients.Models;
+    using ApplicationService = TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService;
 
     /// <summary>
     /// Parameters used for query of batch information

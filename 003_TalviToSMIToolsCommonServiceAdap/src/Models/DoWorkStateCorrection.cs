@@ -4,7 +4,8 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Models
     using TalviTo.SMI.Tools.Common.ServiceClients.AppState;
     using TalviTo.SMI.Tools.Common.ServiceClients.AppTrigger;
     using TalviTo.SMI.Tools.Common.ServiceClients.Models;
-    using static TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService;
+    using TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService;
+    using ApplicationService = TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService;
 
     /// <summary>
     /// Instrument correction.
@@ -104,12 +105,12 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Models
             if (Trigger == this.appTriggerEnumVersion.GetStartScanAreaSelection())
             {
                 HardwareStatus = HardwareStatus.WaitingForDispository;
-                FileType = FileTypeEnums.tiff;
+                FileType = FileTypeEnums.TissueScan;
             }
             else if (Trigger == this.appTriggerEnumVersion.GetStartFovSelection())
             {
                 HardwareStatus = HardwareStatus.WaitingForFovSelection;
-                FileType = FileTypeEnums.previewFovs;
+                FileType = FileTypeEnums.PreviewScan;
             }
             else if (Trigger == this.appTriggerEnumVersion.GetStartAwaitFovSelection())
             {

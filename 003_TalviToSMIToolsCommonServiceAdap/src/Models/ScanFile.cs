@@ -1,6 +1,7 @@
 namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Models
 {
     using TalviTo.SMI.Tools.Common.ServiceClients.Models;
+    using ApplicationService = TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService;
 
     /// <summary>
     /// Scan file. Created by parsing on disk file path.

@@ -4,6 +4,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Models
     using System.Collections.Generic;
     using System.Drawing;
     using TalviTo.SMI.Tools.Common.ServiceClients.Models;
+    using ApplicationService = TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService;
 
     /// <summary>
     /// Scan file ready result compiled in disk parsing and database compare.

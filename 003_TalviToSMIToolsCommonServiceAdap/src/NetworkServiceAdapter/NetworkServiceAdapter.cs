@@ -156,7 +156,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.NetworkServiceAdapter
                             {
                                 // A refused or failed connect is reported as blocked (true)
                                 // without pinging.
-                                await tcpClient.ConnectAsync(server, port, token);
+                                await Task.WhenAny(tcpClient.ConnectAsync(server, port), Task.Delay(Timeout.Infinite, token)).Unwrap();
                             }
                             catch (SocketException ex)
                             {
@@ -259,7 +259,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.NetworkServiceAdapter
                                 // Unlike IsPortBlocked, there is no ping here; a completed connect
                                 // alone counts as reachable. The return value also has the
                                 // opposite sense: true means reachable.
-                                await tcpClient.ConnectAsync(outboundConnection.Server, outboundConnection.Port, token);
+                                await Task.WhenAny(tcpClient.ConnectAsync(outboundConnection.Server, outboundConnection.Port), Task.Delay(Timeout.Infinite, token)).Unwrap();
                                 return true;
                             }
                             catch (SocketException ex)

@@ -40,8 +40,8 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
         Task<ScanArea> GetTissueFindScanAreaByFlowcellId(Guid flowCellId);
         Task<ScanArea> GetPreviewScanAreaByFlowcellId(Guid flowCellId);
         Task<HardwareState> GetHardwareState();
-        Task<InstrumentState> GetInstrumentState();
-        Task<TrayState> GetTrayState();
+        Task<Common.ServiceClients.Models.HardwareService.InstrumentState> GetInstrumentState();
+        Task<Common.ServiceClients.Models.HardwareService.TrayState> GetTrayState();
         Task<bool> PostUpperDoorLockState(bool locked);
         Task<bool> PostTrayDoorLockState(bool locked);
         Task<bool> PostWasteDoorLockState(bool locked);

@@ -15,6 +15,7 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
+using File = TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService.File;
 
 namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
 {
@@ -286,9 +287,9 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
                     {
                         HardwareState state = await GetHardwareState();
                         
-                        // None stands in when the hardware state cannot be read, so an unreadable
+                        // Unknown stands in when the hardware state cannot be read, so an unreadable
                         // state counts as not idle and polling continues.
-                        HardwareStatus hardwareState = HardwareStatus.None;
+                        HardwareStatus hardwareState = HardwareStatus.Unknown;
                         if (state != null)
                         {
                             hardwareState = state.HardwareStatus;

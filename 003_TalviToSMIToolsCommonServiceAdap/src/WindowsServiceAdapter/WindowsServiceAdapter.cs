@@ -7,7 +7,6 @@ using TalviTo.SMI.Tools.Common.ServiceAdapters.Events;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.Helpers;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.Models;
 using TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService;
-using RegistryAdapter;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -15,6 +14,7 @@ using System.IO;
 using System.Linq;
 using System.ServiceProcess;
 using System.Threading.Tasks;
+using File = System.IO.File;
 
 namespace TalviTo.SMI.Tools.Common.ServiceAdapters.WindowsServiceAdapter
 {
