@@ -11,6 +11,7 @@ using System.IO;
 using System.Linq;
 using System.Text.Json;
 using File = TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService.File;
+using FilePayload = TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService.FilePayload;
 
 namespace TalviTo.SMI.Tools.Common.ServiceAdapters.FileServiceAdapter
 {
@@ -176,7 +177,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.FileServiceAdapter
                         {
                             // There must be exactly one underscore, so a suffix that contains
                             // another "_" is rejected.
-                            var fileNameParts = fileName.Split(ChannelDelimiter1);
+                            var fileNameParts = fileName.Split(new[] { ChannelDelimiter1 }, StringSplitOptions.None);
                             if (fileNameParts == null || fileNameParts.Length != 2)
                             {
                                 Message = $"Invalid channel file name";
@@ -184,7 +185,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.FileServiceAdapter
                             }
                             else
                             {
-                                var channelNameParts = fileNameParts[0].Split(ChannelDelimiter2);
+                                var channelNameParts = fileNameParts[0].Split(new[] { ChannelDelimiter2 }, StringSplitOptions.None);
                                 if (channelNameParts == null || channelNameParts.Length != 2)
                                 {
                                     Message = $"Invalid channel name";
@@ -276,7 +277,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.FileServiceAdapter
                                 }
                                 else
                                 {
-                                    var slotFolderParts = slotFolderName.Split(SlotFolderDelimiter);
+                                    var slotFolderParts = slotFolderName.Split(new[] { SlotFolderDelimiter }, StringSplitOptions.None);
                                     if (slotFolderParts == null || slotFolderParts.Length != 3)
                                     {
                                         Message = $"Invalid slot folder";
