@@ -1,0 +1,125 @@
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using Microsoft.Extensions.Options;
+using TalviTo.SMI.Common.ProcessManager;
+using TalviTo.SMI.Common.RegistryAdapter;
+using TalviTo.SMI.Common.ServiceAdapters.GatherLogs;
+using TalviTo.SMI.Common.ServiceAdapters.OnlineInstall;
+using TalviTo.SMI.Common.ServiceAdapters.OnlineInstall.Configuration;
+using TalviTo.SMI.Common.Settings;
+using Xunit;
+
+namespace TalviTo.Tests.Common
+{
+    /// <summary>
+    /// The settings files and the online install that reads them, in a temporary smi_local and
+    /// SMI_HOME folder. Tests that set these variables share the "SMI folders" collection so they
+    /// do not run at the same time.
+    /// </summary>
+    [Collection("SMI folders")]
+    public class OnlineInstallTests : IDisposable
+    {
+        private readonly string local = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+        private readonly string config;
+
+        public OnlineInstallTests()
+        {
+            config = Path.Combine(local, "config");
+            Directory.CreateDirectory(config);
+            System.Environment.SetEnvironmentVariable("smi_local", local);
+            System.Environment.SetEnvironmentVariable("SMI_HOME", local);
+        }
+
+        public void Dispose()
+        {
+            System.Environment.SetEnvironmentVariable("smi_local", null);
+            System.Environment.SetEnvironmentVariable("SMI_HOME", null);
+            Directory.Delete(local, true);
+        }
+
+        private static InstallOnlineAdapter Adapter() => new InstallOnlineAdapter(new MicrosoftUpdatesManagement(), new SetupGroupsManagement(),
+            new InstrumentSettingsManagement(), new VersionSettingsManagement(), new DownloadAdapter(), new GatherLogsAdapter(), new ProcessMgr(),
+            Options.Create(new InstallOnlineSettings { SkipSyncUpdateFiles = true }), new RegistryAdapter());
+
+        [Fact]
+        public void InstrumentSettings_WriteRead_AndUnreadableFile()
+        {
+            var management = new InstrumentSettingsManagement();
+            Assert.Null(management.Read());
+            Assert.Contains("does not exist", management.Error);
+
+            Assert.True(management.Write(new InstrumentSettings { InstrumentSN = "SN1", UpdateType = "Beta" }));
+            Assert.Equal("SN1", new InstrumentSettingsManagement().Read().InstrumentSN);
+            Assert.Equal("beta", Adapter().GetUpdateType());
+
+            File.WriteAllText(Path.Combine(config, "InstrumentSettings.json"), "{ not json");
+            Assert.Null(management.Read());
+            Assert.Contains("InstrumentSettings.json", management.Error);
+        }
+
+        [Fact]
+        public async Task NextVersion_IsHighestVersionListingTheSerialNumber()
+        {
+            new InstrumentSettingsManagement().Write(new InstrumentSettings { InstrumentSN = "SN1" });
+            File.WriteAllText(Path.Combine(config, "setupgroups.json"), @"[
+                { ""Version"": ""1.10.0"", ""SetupVersion"": ""10"", ""SerialNumbers"": [ ""SN1"" ] },
+                { ""Version"": ""1.9.0"", ""SetupVersion"": ""9"", ""SerialNumbers"": [ ""SN1"", ""SN2"" ] },
+                { ""Version"": ""2.0.0"", ""SetupVersion"": ""20"", ""SerialNumbers"": [ ""SN2"" ] } ]");
+            var adapter = Adapter();
+            Assert.Equal("1.10.0", await adapter.GetNextVersion());
+            Assert.Equal("10", await adapter.GetSetupVersion());
+
+            new InstrumentSettingsManagement().Write(new InstrumentSettings { InstrumentSN = "SN3" });
+            Assert.Null(await adapter.GetNextVersion());
+            Assert.Contains("SN3", adapter.Error);
+        }
+
+        [Fact]
+        public async Task MicrosoftUpdates_KeepTheFileOrder()
+        {
+            new InstrumentSettingsManagement().Write(new InstrumentSettings { InstrumentSN = "SN1" });
+            File.WriteAllText(Path.Combine(config, "MicrosoftUpdates.json"), @"{ ""Updates"": {
+                ""z"": { ""Name"": ""Zeta"", ""Type"": ""RuntimeUpdate"" },
+                ""a"": { ""Name"": ""Alpha"", ""Type"": ""OsUpdate"" } } }");
+            var adapter = Adapter();
+            var updates = await adapter.GetMicrosoftUpdates();
+            Assert.True(updates != null, adapter.Error);
+            Assert.Equal(new[] { "Zeta", "Alpha" }, updates.Values.Select(u => u.Name));
+            Assert.Equal(MicrosoftUpdateType.RuntimeUpdate, updates["z"].Type);
+        }
+
+        [Fact]
+        public async Task MicrosoftUpdateDownload_ValidatesTheChecksum()
+        {
+            byte[] content = { 1, 2, 3, 4 };
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            using var listener = new HttpListener();
+            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+            listener.Start();
+            _ = Task.Run(async () =>
+            {
+                while (listener.IsListening)
+                {
+                    var context = await listener.GetContextAsync();
+                    context.Response.OutputStream.Write(content, 0, content.Length);
+                    context.Response.Close();
+                }
+            });
+
+            string sha = BitConverter.ToString(SHA256.Create().ComputeHash(content)).Replace("-", "").ToLowerInvariant();
+            var update = new MicrosoftUpdate { Name = "KB1", Version = "1", Url = $"http://127.0.0.1:{port}/KB1.msu", CheckSumEnforce = true, CheckSumAlgorithm = "SHA256", CheckSum = sha };
+            var adapter = Adapter();
+            Assert.True(await adapter.MicrosoftUpdateDownload(update));
+            Assert.Equal(content, File.ReadAllBytes(Path.Combine(local, "KB1.msu")));
+
+            update.CheckSum = "00";
+            Assert.False(await adapter.MicrosoftUpdateDownload(update));
+            Assert.StartsWith("Failed validating", adapter.Error);
+        }
+    }
+}
