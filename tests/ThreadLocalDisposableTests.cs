@@ -17,7 +17,11 @@ namespace TalviTo.Tests
             var made = new System.Collections.Concurrent.ConcurrentBag<Counted>();
             var local = new ThreadLocalDisposable<Counted>(() => { var c = new Counted(); made.Add(c); return c; });
             var main = local.Value;
-            var other = Task.Run(() => local.Value).Result;
+            // A thread of its own: a pool task waited on with .Result may run inline on this thread.
+            Counted other = null;
+            var thread = new Thread(() => other = local.Value);
+            thread.Start();
+            thread.Join();
             Assert.NotSame(main, other);
             local.Dispose();
             Assert.Equal(2, made.Count);
