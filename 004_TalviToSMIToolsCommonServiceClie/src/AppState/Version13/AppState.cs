@@ -436,10 +436,10 @@ namespace TalviTo.SMI.Tools.Common.ServiceClients.AppState.Version13
         [System.Runtime.Serialization.EnumMember(Value = @"AwaitCleanTrayPresent")]
         AwaitCleanTrayPresent = 131,
 
-        [System.Runtime.Serialization.EnumMember(Value = @"ErrorScreen")]
-        ErrorScreen = 132,
-
         [System.Runtime.Serialization.EnumMember(Value = @"LoginScreen")]
-        LoginScreen = 133,
+        LoginScreen = 132,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"ErrorScreen")]
+        ErrorScreen = 133,
     }
 }

@@ -324,9 +324,9 @@ namespace TalviTo.SMI.Tools.Common.ServiceClients.AppState.Version14
         CleanRinse,
         [EnumMember(Value = "AwaitCleanTrayPresent")]
         AwaitCleanTrayPresent,
-        [EnumMember(Value = "ErrorScreen")]
-        ErrorScreen,
         [EnumMember(Value = "LoginScreen")]
         LoginScreen,
+        [EnumMember(Value = "ErrorScreen")]
+        ErrorScreen,
     }
 }

@@ -320,9 +320,9 @@ namespace TalviTo.SMI.Tools.Common.ServiceClients.AppState.Version15
         CleanRinse,
         [EnumMember(Value = "AwaitCleanTrayPresent")]
         AwaitCleanTrayPresent,
-        [EnumMember(Value = "ErrorScreen")]
-        ErrorScreen,
         [EnumMember(Value = "LoginScreen")]
         LoginScreen,
+        [EnumMember(Value = "ErrorScreen")]
+        ErrorScreen,
     }
 }

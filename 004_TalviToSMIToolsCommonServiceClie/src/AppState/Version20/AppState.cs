@@ -772,6 +772,8 @@ public enum AppState : int
     AwaitFovSelection2,
     [EnumMember(Value = "AwaitTissueFindAutofocus")]
     AwaitTissueFindAutofocus,
+    [EnumMember(Value = "DebugWashTrayPresent1")]
+    DebugWashTrayPresent1,
     [EnumMember(Value = "AwaitTrayPresentWash1")]
     AwaitTrayPresentWash1,
     [EnumMember(Value = "AwaitTrayPresentWash2")]
@@ -790,17 +792,15 @@ public enum AppState : int
     AwaitTrayPresentSsbBath5,
     [EnumMember(Value = "DebugSsbBathTrayPresent5")]
     DebugSsbBathTrayPresent5,
-    [EnumMember(Value = "DebugWashTrayPresent1")]
-    DebugWashTrayPresent1,
-    [EnumMember(Value = "DebugWashUnloadFlowCells1")]
-    DebugWashUnloadFlowCells1,
-    [EnumMember(Value = "EndCleanSetup")]
-    EndCleanSetup,
     [EnumMember(Value = "UnloadEmptyWasteDebug")]
     UnloadEmptyWasteDebug,
     [EnumMember(Value = "UnloadFlowCellsDebug")]
     UnloadFlowCellsDebug,
+    [EnumMember(Value = "EndCleanSetup")]
+    EndCleanSetup,
     [EnumMember(Value = "DebugWashUnloadEmptyWaste")]
     DebugWashUnloadEmptyWaste,
+    [EnumMember(Value = "DebugWashUnloadFlowCells1")]
+    DebugWashUnloadFlowCells1,
 
 }
