@@ -10,9 +10,6 @@ namespace TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService
         Success = 0,
     }
 
-    /// <summary>
-    /// Unavailable is the default, so a report without a status never reads as healthy.
-    /// </summary>
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "13.15.5.0 (NJsonSchema v10.6.6.0 (Newtonsoft.Json v13.0.0.0))")]
     public enum HealthStatus
     {
