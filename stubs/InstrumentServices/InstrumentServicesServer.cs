@@ -6,6 +6,7 @@
 // (the start command), e.g. stub/state?appState=Running&activeRun=true&hardwareStatus=Busy.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -85,7 +86,7 @@ namespace InstrumentServices
                         Reply(context, 200, Quote(token));
                         return;
                     case "stub/state":
-                        SetState(request);
+                        SetState(request.QueryString);
                         Reply(context, 200, "{" + $"\"appState\":{Quote(AppState)},\"activeRun\":{Bool(ActiveRun)},\"hardwareStatus\":{Quote(HardwareStatus)},\"healthStatus\":{Quote(HealthStatus)},\"activeBatchIds\":{Ids(ActiveBatchIds)},\"errorBatchIds\":{Ids(ErrorBatchIds)}" + "}");
                         return;
                 }
@@ -150,9 +151,12 @@ namespace InstrumentServices
             }
         }
 
-        private void SetState(HttpListenerRequest request)
+        /// <summary>
+        /// Sets the state from query values: appState, activeRun, hardwareStatus, healthStatus,
+        /// activeBatchIds and errorBatchIds (comma-separated ids).
+        /// </summary>
+        public void SetState(NameValueCollection q)
         {
-            var q = request.QueryString;
             if (q["appState"] != null) AppState = q["appState"];
             if (q["activeRun"] != null) ActiveRun = bool.Parse(q["activeRun"]);
             if (q["hardwareStatus"] != null) HardwareStatus = q["hardwareStatus"];

@@ -93,7 +93,9 @@ namespace CosMxOSSetup.Controls
                 LoadResources();
             }
 
-            if (status.StartsWith("Busy"))
+            // The window reports Processing/Passed/Failed and the bootstrapper adapter
+            // Started/Completed/Error; they take the Busy/Pass/Fail marks.
+            if (status.StartsWith("Busy") || status == "Processing" || status == "Started")
             {
                 pictureBox.Image = _busyMark;
             }
@@ -101,11 +103,11 @@ namespace CosMxOSSetup.Controls
             {
                 pictureBox.Image = _pauseMark;
             }
-            else if (status.StartsWith("Pass"))
+            else if (status.StartsWith("Pass") || status == "Completed")
             {
                 pictureBox.Image = _passMark;
             }
-            else if (status.StartsWith("Fail"))
+            else if (status.StartsWith("Fail") || status == "Error")
             {
                 pictureBox.Image = _failMark;
             }

@@ -15,6 +15,7 @@ using TalviTo.SMI.Common.Install;
 using TalviTo.SMI.Common.ProcessManager;
 using TalviTo.SMI.Common.ServiceAdapters.GatherLogs;
 using TalviTo.SMI.Common.ServiceAdapters.Models;
+using TalviTo.SMI.Common.ServiceAdapters.OnlineInstall;
 using TalviTo.SMI.Common.Settings;
 using TalviTo.SMI.Install.Bootstrapper.Configuration;
 using TalviTo.SMI.Tools.Common.ServiceAdapters;
@@ -56,6 +57,7 @@ namespace TalviTo.SMI.Install.Bootstrapper.ServiceAdapters
         private readonly IDiskSpaceServiceAdapter _diskSpaceAdapter;
         private readonly IAppStateEnumVersion _appStateEnumVersion;
         private readonly IProcessMgr _processMgr;
+        private readonly IInstallOnlineAdapter _installOnlineAdapter;
 
         private readonly RootSettings rootSettings;
         private readonly GeneralSettings generalSettings;
@@ -87,7 +89,7 @@ namespace TalviTo.SMI.Install.Bootstrapper.ServiceAdapters
             IOptions<PreInstallSettings> preInstallSettings, IOptions<PostInstallSettings> postInstallSettings,
             IOptions<SMIServicesSettings> smiServiceSettings, IOptions<ConnectionSettings> connectionSettings,
             IOptions<LocalConfigDependencySettings> localConfigDependencySettings,
-            IOptions<DiskSpaceSettings> diskSpaceSettings)
+            IOptions<DiskSpaceSettings> diskSpaceSettings, IInstallOnlineAdapter installOnlineAdapter)
         {
             _logger = logger;
 
@@ -103,6 +105,7 @@ namespace TalviTo.SMI.Install.Bootstrapper.ServiceAdapters
             _diskSpaceAdapter = diskSpaceAdapter;
             _appStateEnumVersion = appStateEnumVersion;
             _processMgr = processMgr;
+            _installOnlineAdapter = installOnlineAdapter;
 
             this.rootSettings = rootSettings.Value;
             this.generalSettings = generalSettings.Value;
@@ -144,9 +147,18 @@ namespace TalviTo.SMI.Install.Bootstrapper.ServiceAdapters
             BootstrapperEvent.TriggerEvent(doWorkState);
         }
 
+        /// <summary>
+        /// The next version for this instrument's serial number, looked up in the update server's
+        /// setupgroups.json. A failed lookup throws with the reason.
+        /// </summary>
         public async Task<SoftwareVersion> GetLatestVersion(string updateType = "")
         {
-            return null;
+            string? version = await _installOnlineAdapter.GetNextVersion();
+            if (version == null)
+            {
+                throw new Exception(_installOnlineAdapter.Error);
+            }
+            return new SoftwareVersion { Version = version };
         }
 
         /// <summary>
@@ -417,10 +429,15 @@ namespace TalviTo.SMI.Install.Bootstrapper.ServiceAdapters
                         BootstrapperEvent.TriggerEvent(doWorkState);
 
                         var fileName = Path.GetFileName(keyValuePair.Value.Url);
-                        // The installer is always taken from the fixed setup folder, even when the
-                        // JSON was found next to the assembly. Only the file name is taken from
-                        // the update's Url.
-                        var exePath = $@"c:\CosMxOSSetup\{fileName}";
+                        // The installer is taken from the folder where the JSON was found. Only
+                        // the file name is taken from the update's Url.
+                        var exePath = Path.Combine(path, fileName);
+
+                        // Each update is judged by its own exit code; an earlier failure still
+                        // fails the whole step.
+                        var earlierFailure = installResult.Result ? null : installResult.FailureReason;
+                        installResult.Result = true;
+                        installResult.FailureReason = "";
 
                         Task<ProcessResult> waitTask;
 
@@ -435,7 +452,7 @@ namespace TalviTo.SMI.Install.Bootstrapper.ServiceAdapters
                         }
                         else
                         {
-                            waitTask = _processMgr.ExecuteShellCommand("wusa.exe", @"" + exePath + " /quiet /norestart", -1);
+                            waitTask = _processMgr.ExecuteShellCommand("wusa.exe", "\"" + exePath + "\" /quiet /norestart", -1);
                             waitTask.Wait();
                         }
 
@@ -506,7 +523,14 @@ namespace TalviTo.SMI.Install.Bootstrapper.ServiceAdapters
                         doWorkState.ProgressState = installResult.Result ? ProgressState.Completed : ProgressState.Error;
                         doWorkState.LogEventType = installResult.Result ? LogEventType.Debug : LogEventType.Error;
                         doWorkState.Message = installResult.FailureReason;
+                        doWorkState.FailureReason = installResult.Result ? "" : installResult.FailureReason;
                         BootstrapperEvent.TriggerEvent(doWorkState);
+
+                        if (earlierFailure != null)
+                        {
+                            installResult.Result = false;
+                            installResult.FailureReason = earlierFailure;
+                        }
                     }
 
                     // TLS configuration runs after every update step, whatever their results.
@@ -539,7 +563,12 @@ namespace TalviTo.SMI.Install.Bootstrapper.ServiceAdapters
                 if (restartRequired)
                 {
                     TriggerEvent("Restart required to complete update installation", LogEventType.Debug);
-                    if (MessageBox.Show("Restart required to complete update installation. Do you want to restart now?", "Restart Required", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    // A quiet run is unattended: nobody is asked, and nothing restarts unasked.
+                    if (rootSettings.Quiet)
+                    {
+                        TriggerEvent("Quiet mode: restart later to complete the update installation.", LogEventType.Warn);
+                    }
+                    else if (MessageBox.Show("Restart required to complete update installation. Do you want to restart now?", "Restart Required", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         // "/r /t 0" restarts at once with no delay, so the returned result may
                         // never reach the caller.

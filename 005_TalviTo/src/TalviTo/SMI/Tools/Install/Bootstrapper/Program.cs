@@ -36,6 +36,7 @@ using TalviTo.SMI.Common.ProcessManager;
 using TalviTo.SMI.Common.AtoMxAccessManagement;
 using TalviTo.SMI.Common.ServiceAdapters.PackageInstall;
 using TalviTo.SMI.Common.ServiceAdapters.OnlineInstall;
+using TalviTo.SMI.Common.ServiceAdapters.OnlineInstall.Configuration;
 using TalviTo.SMI.Common.NetworkManagement;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.NetworkServiceAdapter;
 
@@ -327,6 +328,7 @@ namespace TalviTo.SMI.Tools.Install.Bootstrapper
             IConfigurationSection diskSpaceSettingsSection = configuration.GetSection("DiskSpaceSettings");
             IConfigurationSection networkSettingsSection = configuration.GetSection("NetworkManagementSettings");
             IConfigurationSection chromeSettingsSection = configuration.GetSection("ChromeSettings");
+            IConfigurationSection installOnlineSettingsSection = configuration.GetSection("InstallOnlineSettings");
 
             RootSettings rootSettings = new RootSettings();
             // The Services section must be present. If it is missing, Get returns null and the
@@ -386,6 +388,7 @@ namespace TalviTo.SMI.Tools.Install.Bootstrapper
                 services.Configure<RootSettings>(configuration);
 
                 services.Configure<ChromeSettings>(chromeSettingsSection);
+                services.Configure<InstallOnlineSettings>(installOnlineSettingsSection);
 
                 services.AddSingleton<RootSettings>(rootSettings);
  
