@@ -379,6 +379,11 @@ namespace Emgu.CV
         {
             if (rtype == DepthType.Default)
                 rtype = _depth;
+            if (rtype == _depth && alpha == 1 && beta == 0)
+            {
+                CopyTo(dst);
+                return;
+            }
             var result = new Mat(_rows, _cols, rtype, _channels);
             int srcSize = Px.Size(_depth), dstSize = Px.Size(rtype), n = _cols * _channels;
             for (int r = 0; r < _rows; r++)
