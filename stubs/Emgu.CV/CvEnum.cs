@@ -42,8 +42,7 @@ namespace Emgu.CV.CvEnum
 
     public enum BorderType
     {
-        Constant = 0,
-        Replicate = 1
+        Constant = 0
     }
 
     public enum ColorConversion

@@ -203,7 +203,7 @@ namespace Emgu.CV
             _depth = mat._depth;
             _channels = mat._channels;
             _step = mat._step;
-            _ptr = mat._ptr + roi.Y * mat._step + roi.X * mat.ElementSize;
+            _ptr = (IntPtr)((byte*)mat._ptr + (long)roi.Y * mat._step + (long)roi.X * mat.ElementSize);
         }
 
         /// <summary>A header over a pinned block (an Image's Data).</summary>
