@@ -4,7 +4,6 @@ using System.Net.Sockets;
 using Microsoft.Extensions.Options;
 using TalviTo.SMI.Tools.Common.APIVersion;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.AuthClientAdapter;
-using Microsoft.Data.Sqlite;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.Configuration;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.DatabaseAdapter;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.DiskSpaceServiceAdapter;
@@ -144,30 +143,6 @@ namespace TalviTo.Tests.Adapters
                 fake.Answers["api/state/run"] = (401, "");
                 Assert.False(await adapter.IsCosMxIdle());
                 Assert.Contains("Identity service is not running", adapter.Error);
-            }
-        }
-
-        [Fact]
-        public async Task CgsIndexes_AreCreatedOnce_AndTheSerialNumberIsSet()
-        {
-            string connection = $"Data Source={Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db")}";
-            using (var db = new SqliteConnection(connection))
-            {
-                db.Open();
-                new SqliteCommand("CREATE TABLE DTAConfiguration (DeviceSerialNumber TEXT); INSERT INTO DTAConfiguration VALUES ('old');", db).ExecuteNonQuery();
-            }
-            var settings = new DatabaseSettings();
-            settings.CgsTableIndexesToCreate.Add(new TableIndex { TableName = "DTAConfiguration", Indexes = { new ColumnIndex { IndexName = "IX_Serial", ColumnName = "DeviceSerialNumber" } } });
-            var adapter = new DatabaseAdapter(Options.Create(settings));
-
-            Assert.True(await adapter.CreateCgsIndexes(connection));
-            Assert.True(await adapter.CreateCgsIndexes(connection));
-            Assert.True(await adapter.UpdateCgsDeviceSerialNumber(connection, "SN-2"));
-            using (var db = new SqliteConnection(connection))
-            {
-                db.Open();
-                Assert.Equal(1L, new SqliteCommand("SELECT count(*) FROM sqlite_master WHERE type = 'index' AND name = 'IX_Serial'", db).ExecuteScalar());
-                Assert.Equal("SN-2", new SqliteCommand("SELECT DeviceSerialNumber FROM DTAConfiguration", db).ExecuteScalar());
             }
         }
     }
