@@ -20,6 +20,6 @@ namespace rennedex
         /// <summary>
         /// Pixel depth: unsigned 8-bit, unsigned 16-bit or 32-bit float.
         /// </summary>
-        Dp8U, Dp16U, Dp32F
+        Depth_8u, Depth_16u, Depth_32f
     }
 }

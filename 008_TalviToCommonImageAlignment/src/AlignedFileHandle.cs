@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 
 using Emgu.CV;
-using TalviTo.DSP.Alignment;
 
 namespace TalviTo.Common.Image.Alignment
 {
@@ -18,9 +17,9 @@ namespace TalviTo.Common.Image.Alignment
         private rennedex.AlignedFileHandle _fileHandle;
         
         public AlignedFileHandle(string filename,
-            TalviTo.DSP.Alignment.AlignmentGrid? alignment_grid,
+            TalviTo.Common.Image.Alignment.AlignmentGrid? alignment_grid,
             System.Drawing.Drawing2D.Matrix affineTransform,
-            TalviTo.DSP.Alignment.HierarchicalGridTransformation? hierarchicalGridTransformation,
+            TalviTo.Common.Image.Alignment.HierarchicalGridTransformation? hierarchicalGridTransformation,
             int alignmentLevel)
         {
             if (alignment_grid == null)
