@@ -166,6 +166,42 @@ namespace TalviTo.Tests.Installer
         }
 
         [Fact]
+        public void FakeModeRunsItsStepsWithTheRealBackupsAndChecks()
+        {
+            string backups = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            using var installer = new InstallerHost(new Dictionary<string, string?>
+            {
+                ["GeneralSettings:UseFakeBootstrapperAdapter"] = "true",
+                ["GeneralSettings:UseFakeLocalApplyUpdates"] = "true",
+                ["PreInstallSettings:EnsureServicesRunning"] = "false",
+                ["PreInstallSettings:BackupConfiguration"] = "true",
+                ["PreInstallSettings:BackupConfigurationDestination"] = backups,
+                ["PreInstallSettings:BackupDatabase"] = "true",
+                ["PreInstallSettings:CheckEnvironmentState"] = "true",
+                ["PreInstallSettings:CheckDeviceSerialNumber"] = "true",
+                ["DatabaseSettings:BackupDestination"] = backups,
+                ["DatabaseSettings:PgDumpExe"] = "pg_dump",
+                ["DatabaseSettings:PostgresHost"] = "127.0.0.1",
+                ["DatabaseSettings:PostgresPort"] = "5432",
+                ["DatabaseSettings:PostgresUser"] = "postgres",
+                ["DatabaseSettings:PostgresPwd"] = "postgres",
+                ["DatabaseSettings:PostgresDatabase"] = "smi",
+                ["DatabaseSettings:TimeOut"] = "60000",
+            });
+            using var form = installer.Host.Services.GetRequiredService<MainForm>();
+            form.Show();
+            Assert.Equal(new[] { "PreInstallation", "Windows Update", ".Net Update" }, ErrorTexts(form).Keys);
+
+            InstallerHost.StartUpgrade(form);
+
+            Assert.True((bool)InstallResult()["Result"], ErrorTexts(form)["PreInstallation"]);
+            Assert.Single(Directory.GetFiles(backups, "2403H0123_config_*.zip"));
+            Assert.Contains("CREATE TABLE", File.ReadAllText(Directory.GetFiles(backups, "*-2403H0123-Database-smi.sql").Single()));
+            Assert.Contains("GET api/batches/active", installer.Services.Requests);
+            Directory.Delete(backups, true);
+        }
+
+        [Fact]
         public void LatestVersionPrintsTheSerialNumbersNextVersionOrFailsWithTheError()
         {
             var output = new StringWriter();
