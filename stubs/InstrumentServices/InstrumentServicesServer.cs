@@ -14,7 +14,7 @@ using System.Threading;
 
 namespace InstrumentServices
 {
-    public class InstrumentServicesServer
+    public partial class InstrumentServicesServer
     {
         private HttpListener? _listener;
         private Thread? _thread;
@@ -89,6 +89,7 @@ namespace InstrumentServices
                         Reply(context, 200, "{" + $"\"appState\":{Quote(AppState)},\"activeRun\":{Bool(ActiveRun)},\"hardwareStatus\":{Quote(HardwareStatus)},\"healthStatus\":{Quote(HealthStatus)},\"activeBatchIds\":{Ids(ActiveBatchIds)},\"errorBatchIds\":{Ids(ErrorBatchIds)}" + "}");
                         return;
                 }
+                if (AnswerAdapters(context, request, path)) return;
 
                 if (path.StartsWith("api/") || path.StartsWith("smi-service/"))
                 {

@@ -1200,7 +1200,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.BatchAdapter
             };
             
             var jsonString = JsonConvert.SerializeObject(payload, Newtonsoft.Json.Formatting.Indented);
-            System.IO.File.WriteAllText(@"C:\DTA\ads-json.txt", jsonString);
+            System.IO.File.WriteAllText(Path.Combine(batchSettings.BatchJsonDirectory, "ads-json.txt"), jsonString);
             
             Console.WriteLine(jsonString);
             Console.WriteLine(directory);
@@ -1262,7 +1262,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.BatchAdapter
             };
 
             var jsonString = JsonConvert.SerializeObject(payload, Newtonsoft.Json.Formatting.Indented);
-            System.IO.File.WriteAllText(@"C:\DTA\" + newFileNameIdentifier + ".txt", jsonString);
+            System.IO.File.WriteAllText(Path.Combine(batchSettings.BatchJsonDirectory, newFileNameIdentifier + ".txt"), jsonString);
             
             Console.WriteLine(jsonString);
             Console.WriteLine(directory);
