@@ -152,12 +152,14 @@ namespace InstrumentServices
             Reply(context, path.StartsWith("api/triggers/") || path.StartsWith("api/files/") ? 201 : 200, body);
         }
 
-        // A file event makes one batch of its files for the flow cell, active until it is updated.
+        // A file event makes one batch of its files for the flow cell (the batch's entity; its parent is the
+        // flow cell's run), active until it is updated.
         private string CreateBatch(string body, string schemaName)
         {
             var payload = (Dictionary<string, object>)Json.DeserializeObject(body);
             Guid batchId = Guid.NewGuid();
             object flowCellId = Field(payload, "FlowCellId");
+            object runId = _documents.TryGetValue("api/flowcells/" + flowCellId, out string flowCell) ? Field((Dictionary<string, object>)Json.DeserializeObject(flowCell), "runId") : null;
             var files = new List<object>();
             foreach (Dictionary<string, object> file in (IEnumerable)Field(payload, "Files") ?? new object[0])
             {
@@ -171,7 +173,7 @@ namespace InstrumentServices
             }
             var batch = new Dictionary<string, object>
             {
-                ["batchId"] = batchId.ToString(), ["entityId"] = batchId.ToString(), ["parentId"] = flowCellId,
+                ["batchId"] = batchId.ToString(), ["entityId"] = flowCellId, ["parentId"] = runId ?? Guid.Empty.ToString(),
                 ["schemaName"] = schemaName, ["schemaVersion"] = "1.0", ["status"] = "Created",
                 ["statusCreatedOn"] = DateTime.UtcNow.ToString("o"), ["files"] = files,
             };
@@ -184,7 +186,7 @@ namespace InstrumentServices
         private void UpdateBatch(HttpListenerContext context, string body)
         {
             var batch = (Dictionary<string, object>)Json.DeserializeObject(body);
-            Guid batchId = Guid.Parse(Field(batch, "entityId")?.ToString() ?? Guid.Empty.ToString());
+            Guid batchId = Guid.Parse(Field(batch, "batchId")?.ToString() ?? Guid.Empty.ToString());
             if (!_documents.ContainsKey("api/batches/" + batchId))
             {
                 Reply(context, 404, Quote($"Batch {batchId} not found"));
@@ -208,7 +210,7 @@ namespace InstrumentServices
         private int Redrive(string flowCellId)
         {
             var batchIds = ErrorBatchIds.Where(id => _documents.TryGetValue("api/batches/" + id, out string json)
-                && string.Equals(Field((Dictionary<string, object>)Json.DeserializeObject(json), "parentId")?.ToString(), flowCellId, StringComparison.OrdinalIgnoreCase)).ToList();
+                && string.Equals(Field((Dictionary<string, object>)Json.DeserializeObject(json), "entityId")?.ToString(), flowCellId, StringComparison.OrdinalIgnoreCase)).ToList();
             foreach (Guid batchId in batchIds)
             {
                 var batch = (Dictionary<string, object>)Json.DeserializeObject(_documents["api/batches/" + batchId]);
@@ -225,7 +227,7 @@ namespace InstrumentServices
         {
             string flowCellId = Field((Dictionary<string, object>)Json.DeserializeObject(body), "FlowCellId")?.ToString();
             var batches = _documents.Where(d => d.Key.StartsWith("api/batches/")).Select(d => (Dictionary<string, object>)Json.DeserializeObject(d.Value))
-                .Where(b => string.Equals(Field(b, "parentId")?.ToString(), flowCellId, StringComparison.OrdinalIgnoreCase) && (string)Field(b, "schemaName") == schemaName).ToList();
+                .Where(b => string.Equals(Field(b, "entityId")?.ToString(), flowCellId, StringComparison.OrdinalIgnoreCase) && (string)Field(b, "schemaName") == schemaName).ToList();
             // multibatchStatus is sent as a number: the model's status enum names no members.
             return Json.Serialize(new Dictionary<string, object>
             {
