@@ -175,7 +175,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.CgsCesAdapter
                 var getAtomxConfigurationUrl = string.Format(cosMxServiceAPIAdapter.GetCgsConfigurationAtomxConfigUrl, dtaApiVersion);
                 _httpClientCGS.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", access_token);
                 HttpResponseMessage response = _httpClientCGS.GetAsync(getAtomxConfigurationUrl).Result;
-
+                response.EnsureSuccessStatusCode();
             }
             catch (Exception ex)
             {
@@ -200,7 +200,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.CgsCesAdapter
 
                 StringContent stringContent = JsonHelpers.Serialize(payload);
                 HttpResponseMessage response = _httpClientCGS.PostAsync(getAtomxConfigurationUrl, stringContent).Result;
-
+                response.EnsureSuccessStatusCode();
             }
             catch (Exception ex)
             {
