@@ -1,8 +1,7 @@
 namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Configuration
 {
     /// <summary>
-    /// Holds a server and port to test. Port always starts at DefaultPort, because the constructor
-    /// ignores its port argument.
+    /// Holds a server and port to test.
     /// </summary>
     public class OutboundConnection
     {
@@ -18,7 +17,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Configuration
         {
             this.TimeoutSeconds = timeOut;
             this.Server = server;
-            this.Port = this.DefaultPort;
+            this.Port = port;
         }
 
         /// <summary>

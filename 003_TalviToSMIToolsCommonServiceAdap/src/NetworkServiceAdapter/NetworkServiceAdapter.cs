@@ -93,7 +93,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.NetworkServiceAdapter
                                 break;
                             }
 
-                            await Task.Delay(networkCommunicationSettings.CheckNetworkCommunicationTimeout);
+                            await Task.Delay(networkCommunicationSettings.CheckNetworkCommunicationDelay);
                         }
 
                         // Error keeps the status of the last response. A later success does not
