@@ -12,6 +12,9 @@ namespace TalviTo.Common.Image.Data.Enums
         /// <summary>
         /// None is -1 so that values 0 to 3 stay the stain pipelines.
         /// </summary>
-        None = -1
+        None = -1,
+        Unknown = None,
+        NORA_RED = NoraRed,
+        AP_BLUE = APBlue
     }
 }

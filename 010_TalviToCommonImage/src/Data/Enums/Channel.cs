@@ -20,6 +20,18 @@ namespace TalviTo.Common.Image.Data.Enums
         B,
         G,
         Y,
-        R
+        R,
+
+        //Scanner channel names, as the scan's WaveName strings spell them
+        GREEN,
+        RED,
+        BLUE,
+        PUR,
+        FL,
+        DAPI,
+        Cy3,
+        Cy5,
+        WhiteLight,
+        Bf
     }
 }

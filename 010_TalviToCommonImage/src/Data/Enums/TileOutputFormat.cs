@@ -8,7 +8,12 @@ namespace TalviTo.Common.Image.Data.Enums
         Jpeg = 0,
         Png = 1,
         Tiff = 2,
-        Raw = 3
+        Raw = 3,
+        JPG = Jpeg,
+        JPEG = Jpeg,
+        PNG = Png,
+        TIFF = Tiff,
+        RAW = Raw
     };
 
 
