@@ -8,7 +8,6 @@ using Microsoft.Extensions.Logging;
 using TalviTo.Common.Image.Alignment;
 using TalviTo.Common.Image.Data.Enums;
 using TalviTo.Common.Image.Processing;
-using TalviTo.DSP.Alignment;
 
 namespace TalviTo.Common.Image.Core
 {

@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.IO;
-using TalviTo.Common.ImageProcessing.Channel;
 using System.Runtime.InteropServices;
 
 namespace TalviTo.Common.Image.Core

@@ -38,7 +38,7 @@ namespace TalviTo.Common.Image.Core.Processing
             var data = new Histogram();
             var numBins = data.UpdateHistogram(values);
 
-            var cdf = CDF.GetCDF(data, numBins);
+            var cdf = CDF.GetCDF(data, numBins + 1);
 
             int median_index = -1;
             for (int i = 0; i < numBins; i++)
