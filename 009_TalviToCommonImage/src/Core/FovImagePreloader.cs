@@ -170,11 +170,10 @@ namespace TalviTo.Common.Image.Core
                         {
                             // fluorescent images may have tissue in the middle due to centering so use the lower left quad
                             var halfWidth = img.Width / 2 - 1;
-                            // The rectangle starts at x = 0, y = halfWidth and is halfWidth
-                            // square. For a 2048-pixel-wide tile, halfWidth is 1023, so it covers
-                            // x 0..1022 and y 1023..2045. Both the offset and the size come from
-                            // the width.
-                            var roi = new Rectangle(0, halfWidth, halfWidth, halfWidth);
+                            var halfHeight = img.Height / 2 - 1;
+                            // The lower-left quadrant: for a 2048-pixel square tile it covers
+                            // x 0..1022 and y 1023..2045.
+                            var roi = new Rectangle(0, halfHeight, halfWidth, halfHeight);
                             using var imgsub = new Mat(img.Mat, roi).ToImage<Gray, ushort>();
                             backVal = Statistics.Median(imgsub);
                         } else
