@@ -326,9 +326,8 @@ namespace TalviTo.Common.Image.Core
                 int imageWidth = inputTiff.GetField(TiffTag.IMAGEWIDTH)[0].ToInt();
                 int imageHeight = inputTiff.GetField(TiffTag.IMAGELENGTH)[0].ToInt();
                 // Resolution is pixels per unit, and this level has half as many pixels per unit.
-                // Multiplying by 2 sets the value that gets written.
-                int previousResolutionX = inputTiff.GetField(TiffTag.XRESOLUTION)[0].ToInt() * 2; //*2 because we're downsampling by 2
-                int previousResolutionY = inputTiff.GetField(TiffTag.YRESOLUTION)[0].ToInt() * 2; //*2 because we're downsampling by 2
+                int previousResolutionX = inputTiff.GetField(TiffTag.XRESOLUTION)[0].ToInt() / 2; // /2 because we're downsampling by 2
+                int previousResolutionY = inputTiff.GetField(TiffTag.YRESOLUTION)[0].ToInt() / 2; // /2 because we're downsampling by 2
                 ResUnit resUnit = (ResUnit)inputTiff.GetField(TiffTag.RESOLUTIONUNIT)[0].ToInt();
                 Compression comp = (Compression)inputTiff.GetField(TiffTag.COMPRESSION)[0].ToInt();
                 Photometric photometric = (Photometric)inputTiff.GetField(TiffTag.PHOTOMETRIC)[0].ToInt();
