@@ -99,7 +99,7 @@ namespace TalviTo.Tests.Image
         }
 
         [Fact]
-        public void Pyramids_AddHalfResolutionLevels()
+        public async Task Pyramids_AddHalfResolutionLevels()
         {
             var pyramid = _f.Copy("pyramid.tif");
             new TiffConverter().BuildPyramid("GREEN", pyramid, Jobs.Logger);
@@ -115,7 +115,7 @@ namespace TalviTo.Tests.Image
             }
 
             var vips = Path.Combine(_f.Dir, "vips.tif");
-            TiffPyramidWriter.CreatePyramidAsync(_f.Copy("vips_source.tif"), vips).Wait();
+            await TiffPyramidWriter.CreatePyramidAsync(_f.Copy("vips_source.tif"), vips);
             var vipsDims = new PyramidalTiffDimensions(vips);
             Assert.Equal((256, 192, 4), (vipsDims.Width, vipsDims.Height, vipsDims.ZoomLevels));
             Assert.Equal(dims.PhysicalSizeXinMM, vipsDims.PhysicalSizeXinMM, 3);
