@@ -14,7 +14,7 @@ namespace ImageJobs
     /// </summary>
     public class DemoScanFile : AbstractScanFile
     {
-        public const int FovWidth = 128, FovHeight = 96, StepX = 116, StepY = 86, GridCols = 2, GridRows = 2;
+        public const int FovWidth = 128, FovHeight = 96, StepX = 100, StepY = 86, GridCols = 4, GridRows = 2;
         public static readonly string[] ChannelNames = { "GREEN", "FL" };
 
         public DemoScanFile(string scanFilePath) : base(scanFilePath)
@@ -96,7 +96,10 @@ namespace ImageJobs
         }
     }
 
-    /// <summary>The caller's stitch grid: FOVs at their nominal stage steps, the whole rounded up to TIFF tiles.</summary>
+    /// <summary>
+    /// The caller's stitch grid: FOVs at their nominal stage steps, the whole rounded up to an even number of TIFF
+    /// tiles, so that BuildPyramid can halve it.
+    /// </summary>
     public class DemoGridCreator : IStitchGridCreator
     {
         private readonly IScanFile _scan;
@@ -121,6 +124,6 @@ namespace ImageJobs
             return grid;
         }
 
-        private int RoundUp(int px) => (px + _tiffTileSize - 1) / _tiffTileSize * _tiffTileSize;
+        private int RoundUp(int px) => (px + 2 * _tiffTileSize - 1) / (2 * _tiffTileSize) * 2 * _tiffTileSize;
     }
 }

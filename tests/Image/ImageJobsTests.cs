@@ -66,8 +66,8 @@ namespace TalviTo.Tests.Image
         {
             var scan = _f.Scan;
             Assert.Equal(new[] { "GREEN", "FL" }, scan.ImageChannels);
-            Assert.Equal((2, 2, 4, 1), (scan.Cols, scan.Rows, scan.FovCount, scan.GetBlockCount()));
-            Assert.Equal(3, scan.FovNumber(1, 1));
+            Assert.Equal((4, 2, 8, 1), (scan.Cols, scan.Rows, scan.FovCount, scan.GetBlockCount()));
+            Assert.Equal(5, scan.FovNumber(1, 1));
             Assert.True(scan.FovExist(1, 0, out var tile));
             Assert.Equal(Path.Combine(_f.Dir, $"{scan.ScanId}_w2_s1_t1.tif"), tile["FL"]);
             Assert.Equal(tile["GREEN"], scan.FirstFovFilename().Replace("_s0_", "_s1_"));
@@ -92,10 +92,10 @@ namespace TalviTo.Tests.Image
         {
             var pixels = Level(_f.Tiled, 0);
             // Inside single FOVs, in the overlaps of two and of four FOVs: the signal, continuous.
-            foreach (var (x, y) in new[] { (10, 10), (120, 40), (40, 90), (122, 92), (240, 170) })
-                Assert.InRange(pixels[y * 256 + x] - DemoScanFile.Signal(1, x, y), -3, 3);
+            foreach (var (x, y) in new[] { (10, 10), (110, 40), (40, 90), (112, 92), (10, 170), (420, 170) })
+                Assert.InRange(pixels[y * 448 + x] - DemoScanFile.Signal(1, x, y), -3, 3);
             // Outside every FOV: the clear colour, the channel's background.
-            Assert.Equal(242, pixels[190 * 256 + 250], 10.0);
+            Assert.Equal(242, pixels[190 * 448 + 440], 10.0);
         }
 
         [Fact]
@@ -106,7 +106,7 @@ namespace TalviTo.Tests.Image
             var dims = new PyramidalTiffDimensions(pyramid);
             Assert.Equal(2, dims.ZoomLevels);
             var half = Level(pyramid, 1);
-            Assert.InRange(half[20 * 128 + 30] - DemoScanFile.Signal(1, 60, 40), -4, 4);
+            Assert.InRange(half[20 * 224 + 30] - DemoScanFile.Signal(1, 60, 40), -4, 4);
             using (var tiff = Tiff.Open(pyramid, "r"))
             {
                 float full = tiff.GetField(TiffTag.XRESOLUTION)[0].ToFloat();
@@ -117,7 +117,7 @@ namespace TalviTo.Tests.Image
             var vips = Path.Combine(_f.Dir, "vips.tif");
             await TiffPyramidWriter.CreatePyramidAsync(_f.Copy("vips_source.tif"), vips);
             var vipsDims = new PyramidalTiffDimensions(vips);
-            Assert.Equal((256, 192, 4), (vipsDims.Width, vipsDims.Height, vipsDims.ZoomLevels));
+            Assert.Equal((448, 192, 5), (vipsDims.Width, vipsDims.Height, vipsDims.ZoomLevels));
             Assert.Equal(dims.PhysicalSizeXinMM, vipsDims.PhysicalSizeXinMM, 3);
         }
 
@@ -130,8 +130,8 @@ namespace TalviTo.Tests.Image
             {
                 Assert.True(ok);
                 var tiled = Level(_f.Tiled, 0);
-                Assert.Equal(tiled[100 * 256 + 200], image.Data[100, 200, 0]);
-                Assert.Equal(tiled[191 * 256 + 255], image.Data[191, 255, 0]);
+                Assert.Equal(tiled[100 * 448 + 200], image.Data[100, 200, 0]);
+                Assert.Equal(tiled[191 * 448 + 447], image.Data[191, 447, 0]);
             }
             Assert.Equal(15385, TiffConverter.CalculateScaleResolution(0.5, 0.325));
         }

@@ -57,7 +57,8 @@ namespace TalviTo.Common.Image.Core
                 return new Rectangle(new Point(tileX0, tileY0), new Size(tileX1 - tileX0+1, tileY1 - tileY0+1));
             }
 
-            return new Rectangle(new Point(tileX0, tileY0), new Size(tileX1 - tileX0, tileY1 - tileY0));
+            // The partly covered last tile column is written with the next column; every tile row is written now.
+            return new Rectangle(new Point(tileX0, tileY0), new Size(tileX1 - tileX0, tileY1 - tileY0+1));
         }
 
         public int Width
