@@ -4,7 +4,8 @@
 // Plain in-memory state, nothing canned: a body PUT or POSTed at a path is what a later GET of that path
 // answers (and a GET of a folder lists the documents under it); a file event creates an active batch,
 // a batch update moves it between the active and error lists, a redrive moves a flow cell's error
-// batches back, the triggers that end a setup or an error return the application state to Idle.
+// batches back, the triggers that end a setup or an error return the application state (and a run state
+// PUT at api/state/run, which then answers in place of the plain one) to Idle.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -139,6 +140,12 @@ namespace InstrumentServices
                 case "api/triggers/cancel-run-setup":
                 case "api/triggers/clear-critical-error":
                     AppState = "Idle";
+                    if (_documents.TryGetValue("api/state/run", out string run))
+                    {
+                        var runState = (Dictionary<string, object>)Json.DeserializeObject(run);
+                        runState["appState"] = AppState;
+                        _documents["api/state/run"] = Json.Serialize(runState);
+                    }
                     break;
             }
             // Door locks: the state posted as the last segment is kept at the door's path.
