@@ -274,8 +274,8 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.TelemetryServiceAdapter
                 {
                     string serviceName = this.healthMonitoringSettings.SplunkForwarderService;
 
-                    // Opt-out passes the same start type as opt-in.
-                    ProcessResult serviceChangeResult = this.processMgr.ChangeServiceStartType(serviceName, ServiceStartupType.Startup);
+                    // Opt-out disables the forwarder, so it does not come back at the next start.
+                    ProcessResult serviceChangeResult = this.processMgr.ChangeServiceStartType(serviceName, ServiceStartupType.Disabled);
                     if (serviceChangeResult.ExitCode != 0)
                     {
                         doWorkState.LogEventType = LogEventType.Warning;

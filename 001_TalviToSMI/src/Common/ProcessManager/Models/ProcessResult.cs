@@ -22,5 +22,6 @@ public enum OutputType
 
 public enum ServiceStartupType
 {
-    Startup
+    Startup,
+    Disabled
 }
