@@ -16,6 +16,7 @@ namespace TalviTo.Tests.SystemAdapters
     /// files in the state folder). UpdateSMIBoard on hardware first stops the services through
     /// ServiceController, which Mono lacks.
     /// </summary>
+    [Collection("SMI folders")]
     public class FirmwareUpdateAdapterTests : SmiFolders
     {
         private readonly string release;

@@ -6,10 +6,9 @@ namespace TalviTo.Tests.SystemAdapters
     /// <summary>
     /// A temporary smi_local/SMI_HOME folder for the settings files, and the stand-ins of stubs/bin
     /// first on PATH keeping their state (services, firewall rules, boards, monitored folders) in
-    /// that folder's "state". Tests that set these variables share the "SMI folders" collection so
-    /// they do not run at the same time.
+    /// that folder's "state". The test classes share the "SMI folders" collection with the other
+    /// tests that set these variables, so they do not run at the same time.
     /// </summary>
-    [Collection("SMI folders")]
     public abstract class SmiFolders : IDisposable
     {
         protected readonly string Local = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());

@@ -14,6 +14,7 @@ namespace TalviTo.Tests.SystemAdapters
     /// service start type (sc.exe stand-in) and the saved HealthMonitoring.json. The service
     /// start/stop at the end goes through ServiceController, which Mono lacks.
     /// </summary>
+    [Collection("SMI folders")]
     public class TelemetryServiceAdapterTests : SmiFolders
     {
         private readonly string[] folders;

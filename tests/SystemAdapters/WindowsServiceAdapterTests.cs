@@ -11,6 +11,7 @@ namespace TalviTo.Tests.SystemAdapters
     /// sc.exe and netsh.exe stand-ins (their service list and rules are files in the state folder).
     /// Starting, stopping and "is installed" go through ServiceController, which Mono lacks.
     /// </summary>
+    [Collection("SMI folders")]
     public class WindowsServiceAdapterTests : SmiFolders
     {
         private static WindowsServiceAdapter Adapter(SMIServicesSettings settings = null) => new WindowsServiceAdapter(
