@@ -36,7 +36,9 @@ using TalviTo.SMI.Common.ProcessManager;
 using TalviTo.SMI.Common.AtoMxAccessManagement;
 using TalviTo.SMI.Common.ServiceAdapters.PackageInstall;
 using TalviTo.SMI.Common.ServiceAdapters.OnlineInstall;
+using TalviTo.SMI.Common.ServiceAdapters.OnlineInstall.Configuration;
 using TalviTo.SMI.Common.NetworkManagement;
+using TalviTo.SMI.Tools.Common.ServiceAdapters.NetworkServiceAdapter;
 
 namespace TalviTo.SMI.Tools.Install.Bootstrapper
 {
@@ -261,8 +263,9 @@ namespace TalviTo.SMI.Tools.Install.Bootstrapper
             }
 
             // The command line is added last, so its keys override every JSON file. For example,
-            // "--Method LatestVersion" wins over a Method value in appsettings.json.
-            builder.AddCommandLine(global::System.Environment.GetCommandLineArgs());
+            // "--Method LatestVersion" wins over a Method value in appsettings.json. Element 0 is
+            // the program's own path, not an argument, so it is skipped.
+            builder.AddCommandLine(global::System.Environment.GetCommandLineArgs().Skip(1).ToArray());
 
             Configuration = builder.Build();
 
@@ -325,6 +328,7 @@ namespace TalviTo.SMI.Tools.Install.Bootstrapper
             IConfigurationSection diskSpaceSettingsSection = configuration.GetSection("DiskSpaceSettings");
             IConfigurationSection networkSettingsSection = configuration.GetSection("NetworkManagementSettings");
             IConfigurationSection chromeSettingsSection = configuration.GetSection("ChromeSettings");
+            IConfigurationSection installOnlineSettingsSection = configuration.GetSection("InstallOnlineSettings");
 
             RootSettings rootSettings = new RootSettings();
             // The Services section must be present. If it is missing, Get returns null and the
@@ -384,6 +388,7 @@ namespace TalviTo.SMI.Tools.Install.Bootstrapper
                 services.Configure<RootSettings>(configuration);
 
                 services.Configure<ChromeSettings>(chromeSettingsSection);
+                services.Configure<InstallOnlineSettings>(installOnlineSettingsSection);
 
                 services.AddSingleton<RootSettings>(rootSettings);
  
