@@ -1,7 +1,15 @@
+using System.Drawing;
+using BitMiracle.LibTiff.Classic;
 using Microsoft.Extensions.Options;
+using TalviTo.SMI.Tools.Common.ServiceAdapters.Configuration;
+using TalviTo.SMI.Tools.Common.ServiceAdapters.FileServiceAdapter;
+using TalviTo.SMI.Tools.Common.ServiceAdapters.Models;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.RunArtifactAdapters;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.RunArtifactAdapters.Models;
+using TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService;
 using Xunit;
+using File = System.IO.File;
+using FileRecord = TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService.File;
 
 namespace TalviTo.Tests.LocalAdapters
 {
@@ -20,6 +28,65 @@ namespace TalviTo.Tests.LocalAdapters
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.WriteAllText(file, "");
             return file;
+        }
+
+        // A one-level tiled TIFF of the given size, as the scan pyramids are.
+        private string WritePyramid(int width, int height, params string[] path)
+        {
+            string file = WriteFile(path);
+            using (var tif = Tiff.Open(file, "w"))
+            {
+                tif.SetField(TiffTag.IMAGEWIDTH, width);
+                tif.SetField(TiffTag.IMAGELENGTH, height);
+                tif.SetField(TiffTag.BITSPERSAMPLE, 8);
+                tif.SetField(TiffTag.SAMPLESPERPIXEL, 1);
+                tif.SetField(TiffTag.PHOTOMETRIC, Photometric.MINISBLACK);
+                tif.SetField(TiffTag.TILEWIDTH, 256);
+                tif.SetField(TiffTag.TILELENGTH, 256);
+                tif.SetField(TiffTag.RESOLUTIONUNIT, ResUnit.CENTIMETER);
+                tif.SetField(TiffTag.XRESOLUTION, 30769f);
+                tif.SetField(TiffTag.YRESOLUTION, 30769f);
+                var tile = new byte[256 * 256];
+                for (int t = 0; t < tif.NumberOfTiles(); t++)
+                {
+                    tif.WriteEncodedTile(t, tile, tile.Length);
+                }
+                tif.WriteDirectory();
+            }
+            return file;
+        }
+
+        [Fact]
+        public void ScanFiles_OnDiskAreComparedWithTheDatabaseRecords()
+        {
+            var flowCell = new FlowCell
+            {
+                FlowCellId = Guid.NewGuid(), RunId = Guid.NewGuid(), SlotNumber = 2,
+                Fluorescences = new List<Fluorescence> { new Fluorescence { ChannelId = 1 }, new Fluorescence { ChannelId = 2 }, new Fluorescence { ChannelId = 3 } },
+                Files = new List<FileRecord> { new FileRecord { ChannelId = 2, FileTypeName = "PreviewScan" } },
+            };
+            string run = $"Run_{flowCell.RunId}_{System.Environment.MachineName}_ControlCenter";
+            WritePyramid(600, 300, run, "20240101_120000_S2", "PreviewScan", "Channel-2_PreviewScanPyramid.tiff");
+            string missing = WritePyramid(600, 300, run, "20240101_120000_S2", "PreviewScan", "Channel-3_PreviewScanPyramid.tiff");
+            File.WriteAllText(WriteFile(run, "20240101_120000_S2", "PreviewScan", "Padding.json"), "{ \"xOffsetPx\": 10, \"yOffsetPx\": 5 }");
+            WritePyramid(600, 300, run, "20240101_120000_S1", "PreviewScan", "Channel-3_PreviewScanPyramid.tiff");
+            var adapter = new FileServiceAdapter(Options.Create(new StateRecoverySettings { RootDataDrive = drive }));
+
+            var result = adapter.CanMoveFromAwaitingScanFiles(flowCell, FileTypeEnums.PreviewScan, "PreviewScan");
+            Assert.Equal(ScanFileErrorType.MissingFromDatabase, result.ScanFileErrorType);
+            Assert.Equal((2, 1, 2), (result.TotalExpectedFiles, result.FilesReadyInDatabase, result.FilesReadyOnDisk));
+            var file = Assert.Single(result.MissingDatabaseScanFiles);
+            Assert.Equal((missing, 3, 2), (file.FilePath, file.Channel, file.Slot));
+            Assert.Equal(new[] { new PointF(10, 5), new PointF(590, 5), new PointF(10, 295), new PointF(590, 295) }, result.ScanArea.ToArray());
+            var payload = adapter.ScanAssemblyCompletePayload(flowCell.FlowCellId, result.MissingDatabaseScanFiles, result.ScanPadding, result.ScanArea);
+            Assert.Equal((10, 5, missing), (payload.PaddingOffsetX, payload.PaddingOffsetY, Assert.Single(payload.Files).FilePath));
+            Assert.False(adapter.AreAllPyramidsReady(new List<FlowCell> { flowCell }, FileTypeEnums.PreviewScan));
+
+            File.Delete(missing);
+            Assert.Equal(ScanFileErrorType.MissingFromDisk, adapter.CanMoveFromAwaitingScanFiles(flowCell, FileTypeEnums.PreviewScan, "PreviewScan").ScanFileErrorType);
+            flowCell.Fluorescences.Remove(flowCell.Fluorescences.Last());
+            Assert.Equal(ScanFileErrorType.None, adapter.CanMoveFromAwaitingScanFiles(flowCell, FileTypeEnums.PreviewScan, "PreviewScan").ScanFileErrorType);
+            Assert.True(adapter.AreAllPyramidsReady(new List<FlowCell> { flowCell }, FileTypeEnums.PreviewScan));
         }
 
         [Fact]
