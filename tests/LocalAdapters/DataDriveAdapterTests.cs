@@ -102,6 +102,10 @@ namespace TalviTo.Tests.LocalAdapters
             string spots = WriteFile(run, "20240102_090000", "S1", "SpotFiles", "spots.csv");
             WriteFile(run, "20240102_090000", "S1", "ProjDir", "C002.tif");
             string projection = WriteFile(run, "20240102_090000", "S1", "ProjDir", "C001.tif");
+            string summary = WriteFile(run, "20240102_090000", "S1", "RunSummary", "S1_Quality_Summary.txt");
+            string runLog = WriteFile(run, "20240102_090000", "Logs", "run.log");
+            string encoded = WriteFile(run, "20240102_090000", "S1", "ProteinDir", "FOV001", "EncodedImages", "encoded.tif");
+            string mask = WriteFile(run, "20240102_090000", "S1", "ProteinDir", "FOV001", "mask.tif");
             WriteFile("Run_developer", "notes.txt");
             WriteFile("Installers", "setup.exe");
             var adapter = new RunArtifactAdapter(Options.Create(new RunArtifactSettings { DataDriveRoot = drive }), null);
@@ -110,7 +114,7 @@ namespace TalviTo.Tests.LocalAdapters
             Assert.Equal(ArtifactTreeType.DevApp, folders["Run_developer"].DataDirectoryType);
             Assert.Equal(ArtifactTreeType.Extraneous, folders["Installers"].DataDirectoryType);
             Assert.Equal(ArtifactTreeType.ControlCenter, folders[run].DataDirectoryType);
-            Assert.Equal(new[] { AtoMxArtifactTag.PreviewScan, AtoMxArtifactTag.SpatialProfilingRNA }, folders[run].AtoMxTags.ToArray());
+            Assert.Equal(new[] { AtoMxArtifactTag.PreviewScan, AtoMxArtifactTag.SpatialProfilingRNA, AtoMxArtifactTag.SpatialProfilingProtein }, folders[run].AtoMxTags.ToArray());
             Assert.Equal(new[] { 1, 3 }, folders[run].SlotsPresent.OrderBy(s => s).ToArray());
             Assert.Equal(run, Assert.Single((await adapter.GetControlCenterRunDataFolders(null))[runId]).RootDirectoryInfo.Name);
 
@@ -119,6 +123,9 @@ namespace TalviTo.Tests.LocalAdapters
             string profiling = Path.Combine(drive, run, "20240102_090000");
             Assert.Equal(overlay, Assert.Single((await adapter.GetMorphology2DArtifactsForRun(profiling))[1]).FilePath);
             Assert.Equal(morphology3D, Assert.Single((await adapter.GetMorphology3DArtifactsForRun(profiling))[1]).FilePath);
+            Assert.Equal(new[] { summary, runLog }, (await adapter.GetRunSummaryArtifactsForRun(profiling))[1].Select(a => Path.GetFullPath(a.FilePath)).ToArray());
+            Assert.Equal(encoded, Assert.Single((await adapter.GetEncoderImageArtifactsForRun(profiling))[1]).FilePath);
+            Assert.Equal(mask, Assert.Single((await adapter.GetEncoderMaskArtifactsForRun(profiling))[1]).FilePath);
             Assert.Equal(new[] { spots, projection }, (await adapter.GetSpotFileArtifactsForRun(profiling))[1].Select(a => a.FilePath).ToArray());
         }
 
