@@ -21,7 +21,7 @@ namespace InstrumentServices
             }
             int port = int.Parse(args[0]);
             server.Start(port);
-            Console.WriteLine($"Instrument services stand-in on http://127.0.0.1:{port}/");
+            Console.Error.WriteLine($"Instrument services stand-in on http://127.0.0.1:{port}/");
             Thread.Sleep(Timeout.Infinite);
         }
     }
