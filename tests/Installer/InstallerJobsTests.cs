@@ -172,21 +172,9 @@ namespace TalviTo.Tests.Installer
             using var installer = new InstallerHost(new Dictionary<string, string?>
             {
                 ["GeneralSettings:UseFakeBootstrapperAdapter"] = "true",
-                ["GeneralSettings:UseFakeLocalApplyUpdates"] = "true",
                 ["PreInstallSettings:EnsureServicesRunning"] = "false",
-                ["PreInstallSettings:BackupConfiguration"] = "true",
                 ["PreInstallSettings:BackupConfigurationDestination"] = backups,
-                ["PreInstallSettings:BackupDatabase"] = "true",
-                ["PreInstallSettings:CheckEnvironmentState"] = "true",
-                ["PreInstallSettings:CheckDeviceSerialNumber"] = "true",
                 ["DatabaseSettings:BackupDestination"] = backups,
-                ["DatabaseSettings:PgDumpExe"] = "pg_dump",
-                ["DatabaseSettings:PostgresHost"] = "127.0.0.1",
-                ["DatabaseSettings:PostgresPort"] = "5432",
-                ["DatabaseSettings:PostgresUser"] = "postgres",
-                ["DatabaseSettings:PostgresPwd"] = "postgres",
-                ["DatabaseSettings:PostgresDatabase"] = "smi",
-                ["DatabaseSettings:TimeOut"] = "60000",
             });
             using var form = installer.Host.Services.GetRequiredService<MainForm>();
             form.Show();
