@@ -34,13 +34,24 @@ namespace TalviTo.Tests.Installer
             using var form = installer.Host.Services.GetRequiredService<MainForm>();
             form.Show();
 
-            // The TLS script succeeds, so the restart question comes; it is answered Yes.
-            var button = InstallerHost.All(form).OfType<Button>().Single(b => b.Text == "Start Upgrade");
-            button.PerformClick();
-            InstallerHost.RunUntil(() => Application.OpenForms.Cast<Form>().Any(f => f.Text == "Restart Required"));
-            var question = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Restart Required");
-            question.BeginInvoke((MethodInvoker)(() => question.DialogResult = DialogResult.Yes));
-            InstallerHost.RunUntil(() => button.Enabled);
+            // The TLS script succeeds, so the restart question comes (modal, on the window's
+            // thread); a timer there answers it Yes.
+            bool asked = false;
+            using var answer = new System.Windows.Forms.Timer { Interval = 50 };
+            answer.Tick += (sender, e) =>
+            {
+                var question = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Restart Required");
+                if (question != null)
+                {
+                    asked = true;
+                    answer.Stop();
+                    question.DialogResult = DialogResult.Yes;
+                }
+            };
+            answer.Start();
+            InstallerHost.StartUpgrade(form);
+
+            Assert.True(asked);
 
             Assert.True((bool)InstallResult()["Result"]);
             Assert.All(ErrorTexts(form).Values, text => Assert.Equal("", text));

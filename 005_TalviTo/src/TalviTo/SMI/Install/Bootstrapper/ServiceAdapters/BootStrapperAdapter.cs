@@ -563,12 +563,16 @@ namespace TalviTo.SMI.Install.Bootstrapper.ServiceAdapters
                 if (restartRequired)
                 {
                     TriggerEvent("Restart required to complete update installation", LogEventType.Debug);
+                    // The question is asked on the installer window's thread, in front of it (a
+                    // second UI thread can hang the window under Mono).
+                    var window = Application.OpenForms.Cast<Form>().FirstOrDefault();
+                    Func<DialogResult> ask = () => MessageBox.Show(window, "Restart required to complete update installation. Do you want to restart now?", "Restart Required", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     // A quiet run is unattended: nobody is asked, and nothing restarts unasked.
                     if (rootSettings.Quiet)
                     {
                         TriggerEvent("Quiet mode: restart later to complete the update installation.", LogEventType.Warn);
                     }
-                    else if (MessageBox.Show("Restart required to complete update installation. Do you want to restart now?", "Restart Required", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    else if ((window != null ? (DialogResult)window.Invoke(ask) : ask()) == DialogResult.Yes)
                     {
                         // "/r /t 0" restarts at once with no delay, so the returned result may
                         // never reach the caller.
