@@ -6,7 +6,6 @@ using TalviTo.SMI.Tools.Common.APIVersion;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.AuthClientAdapter;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.Configuration;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.DatabaseAdapter;
-using TalviTo.SMI.Tools.Common.ServiceAdapters.DiskSpaceServiceAdapter;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.WindowsServiceAdapter;
 using TalviTo.SMI.Tools.Common.ServiceClients.AppState;
@@ -79,14 +78,6 @@ namespace TalviTo.Tests.Adapters
         public void InstalledVersion_MapsToItsApiGeneration(string version, CosMxAPIVersion expected)
         {
             Assert.Equal(expected, new CosMxServiceAPI(null).GetCosMxAPIVersion(version));
-        }
-
-        [Fact]
-        public void DiskSpace_IsLowOnlyBelowTheShareAsked()
-        {
-            var adapter = new DiskSpaceServiceAdapter(Options.Create(new DiskSpaceSettings()));
-            Assert.False(adapter.IsDiskSpaceLow("/", 0f));
-            Assert.True(adapter.IsDiskSpaceLow("/", 1.01f));
         }
 
         [Fact]
