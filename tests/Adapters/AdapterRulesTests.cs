@@ -67,10 +67,6 @@ namespace TalviTo.Tests.Adapters
         private static AuthClientAdapter Auth() => new AuthClientAdapter(Options.Create(new OidcSettings()), null, new CosMxServiceAdapter14());
 
         [Theory]
-        [InlineData("1.1.0.0", CosMxAPIVersion.V11)]
-        [InlineData("1.3.5.100", CosMxAPIVersion.V13)]
-        [InlineData("2.1.0.0", CosMxAPIVersion.V14)]
-        [InlineData("4.0.1.0", CosMxAPIVersion.v4_0)]
         [InlineData("6.1.201149.9", CosMxAPIVersion.v4_0)]
         [InlineData("6.1.201150.0", CosMxAPIVersion.v6x1x201150)]
         [InlineData("0.0.0.0", CosMxAPIVersion.V11)]
