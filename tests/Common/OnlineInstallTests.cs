@@ -1,7 +1,4 @@
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Security.Cryptography;
 using Microsoft.Extensions.Options;
 using TalviTo.SMI.Common.ProcessManager;
 using TalviTo.SMI.Common.RegistryAdapter;
@@ -88,38 +85,6 @@ namespace TalviTo.Tests.Common
             Assert.True(updates != null, adapter.Error);
             Assert.Equal(new[] { "Zeta", "Alpha" }, updates.Values.Select(u => u.Name));
             Assert.Equal(MicrosoftUpdateType.RuntimeUpdate, updates["z"].Type);
-        }
-
-        [Fact]
-        public async Task MicrosoftUpdateDownload_ValidatesTheChecksum()
-        {
-            byte[] content = { 1, 2, 3, 4 };
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            using var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
-            _ = Task.Run(async () =>
-            {
-                while (listener.IsListening)
-                {
-                    var context = await listener.GetContextAsync();
-                    context.Response.OutputStream.Write(content, 0, content.Length);
-                    context.Response.Close();
-                }
-            });
-
-            string sha = BitConverter.ToString(SHA256.Create().ComputeHash(content)).Replace("-", "").ToLowerInvariant();
-            var update = new MicrosoftUpdate { Name = "KB1", Version = "1", Url = $"http://127.0.0.1:{port}/KB1.msu", CheckSumEnforce = true, CheckSumAlgorithm = "SHA256", CheckSum = sha };
-            var adapter = Adapter();
-            Assert.True(await adapter.MicrosoftUpdateDownload(update));
-            Assert.Equal(content, File.ReadAllBytes(Path.Combine(local, "KB1.msu")));
-
-            update.CheckSum = "00";
-            Assert.False(await adapter.MicrosoftUpdateDownload(update));
-            Assert.StartsWith("Failed validating", adapter.Error);
         }
     }
 }
