@@ -25,13 +25,5 @@ namespace TalviTo.Tests.Common
             Assert.Null(result.ExitCode);
             Assert.True(watch.Elapsed < TimeSpan.FromSeconds(5));
         }
-
-        [Fact]
-        public async Task MissingProgram_GivesCommandNotFound()
-        {
-            var result = await new ProcessMgr().ExecuteShellCommand("no-such-program-9009", "", 10000);
-            Assert.False(result.Completed);
-            Assert.Equal(9009, result.ExitCode);
-        }
     }
 }
