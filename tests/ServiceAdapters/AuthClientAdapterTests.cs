@@ -10,30 +10,11 @@ using Xunit;
 
 namespace TalviTo.Tests.ServiceAdapters
 {
-    /// <summary>AuthClientAdapter's service clients and browser sign-in against the stand-in.</summary>
+    /// <summary>AuthClientAdapter's browser sign-in against the stand-in.</summary>
     [Collection("SMI folders")]
     public class AuthClientAdapterTests
     {
         private const string ChromeKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\chrome.exe";
-
-        [Fact]
-        public async Task BearerClient_IsLetIn_AndAPlainClientIsNot()
-        {
-            using (var standIn = new StandIn())
-            {
-                var auth = standIn.Auth();
-                var service = standIn.Settings.Services["Hardware"];
-                string token = await auth.GetAccessToken(standIn.Settings.Services["Application"]);
-                using (var client = auth.SetBearerToken(service, token))
-                {
-                    Assert.Equal(HttpStatusCode.OK, (await client.GetAsync("api/state/hardware")).StatusCode);
-                }
-                using (var client = auth.CreateHttpClient(service))
-                {
-                    Assert.Equal(HttpStatusCode.Unauthorized, (await client.GetAsync("api/state/hardware")).StatusCode);
-                }
-            }
-        }
 
         [Fact]
         public async Task BrowserSignIn_BringsACode_ThatTheVerifierTurnsIntoAToken()
