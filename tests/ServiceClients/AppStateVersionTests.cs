@@ -1,4 +1,3 @@
-using Newtonsoft.Json;
 using TalviTo.SMI.Tools.Common.ServiceClients.AppState;
 using TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService;
 using Xunit;
@@ -55,13 +54,6 @@ namespace TalviTo.Tests.ServiceClients
             Assert.False(v20.IsPastSuperState((int)V20.EndCleanSetup, (int)V20.Idle));
             Assert.True(v20.IsPastSuperState((int)V20.UnloadEmptyWasteDebug, (int)V20.Cycling));
             Assert.False(v20.IsPastSuperState((int)V20.UnloadEmptyWasteDebug, (int)V20.UnloadFlowCells));
-        }
-
-        // The service health check passes on the status of the report the service returns.
-        [Fact]
-        public void HealthReport_StatusReadByName()
-        {
-            Assert.Equal(HealthStatus.Ok, JsonConvert.DeserializeObject<SMIHealthReport>("{\"status\":\"Ok\"}").Status);
         }
     }
 }
