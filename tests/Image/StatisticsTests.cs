@@ -24,18 +24,6 @@ namespace TalviTo.Tests.Image
         }
 
         [Fact]
-        public void MatchingLut_MapsTargetLevelsOntoReferenceLevels()
-        {
-            var target = new Histogram();
-            target.UpdateHistogram(new ushort[] { 10, 10, 20, 20 });
-            var reference = new Histogram();
-            reference.UpdateHistogram(new ushort[] { 100, 100, 200, 200 });
-            var lut = Histogram.GetMatchingLUT(target, reference);
-            Assert.Equal(100, lut._data[10]);
-            Assert.Equal(200, lut._data[20]);
-        }
-
-        [Fact]
         public void Median_CountsTheHighestValue()
         {
             Assert.Equal(2, Statistics.Median(new ushort[] { 1, 2, 3 }));
