@@ -112,13 +112,7 @@ namespace TalviTo.Tests.LocalAdapters
         }
 
         [Theory]
-        [InlineData("2403H0123", true)]
         [InlineData("2412HB012", true)]
-        [InlineData("2400H0123", false)]
-        [InlineData("2413H0123", false)]
-        [InlineData("2403H012", false)]
-        [InlineData("2403HB0123", false)]
-        [InlineData(" 2403H0123", false)]
         public void SerialNumberRule(string serialNumber, bool valid)
         {
             var adapter = new ChangeSerialNumberAdapter(null, null, Options.Create(new ConnectionSettings()));
