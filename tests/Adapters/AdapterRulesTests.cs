@@ -1,6 +1,5 @@
 using System.Collections.Concurrent;
 using System.Net;
-using System.Net.Sockets;
 using Microsoft.Extensions.Options;
 using TalviTo.SMI.Tools.Common.APIVersion;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.AuthClientAdapter;
@@ -25,11 +24,7 @@ namespace TalviTo.Tests.Adapters
 
             public FakeServices()
             {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                BaseUrl = $"http://127.0.0.1:{port}/";
+                BaseUrl = $"http://127.0.0.1:{TestEnvironment.FreePort()}/";
                 listener.Prefixes.Add(BaseUrl);
                 listener.Start();
                 Task.Run(Serve);

@@ -4,8 +4,6 @@ using System.Collections.Specialized;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using InstrumentServices;
@@ -31,7 +29,7 @@ namespace TalviTo.Tests.Installer
     /// </summary>
     public sealed class InstallerHost : IDisposable
     {
-        public static readonly string Root = FindRoot();
+        public static readonly string Root = TestEnvironment.Root;
         public static readonly string OutputFolder = AppContext.BaseDirectory;
         public static readonly string[] UpdateFiles = { "windows10.0-kb5005565-x64.msu", "windows10.0-kb5011487-x64.msu" };
 
@@ -41,14 +39,11 @@ namespace TalviTo.Tests.Installer
 
         public InstallerHost(Dictionary<string, string?>? settings = null, string state = "")
         {
-            Environment.SetEnvironmentVariable("PATH", Path.Combine(Root, "stubs", "bin") + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+            TestEnvironment.StubBinFirstOnPath();
             Environment.SetEnvironmentVariable("STUB_BIN_LOG", ProgramLog);
             File.Delete(Path.Combine(OutputFolder, "config", "install_result.json"));
 
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = TestEnvironment.FreePort();
             Services.FilesFolder = Path.Combine(Root, "stubs", "InstrumentServices", "files");
             var query = new NameValueCollection();
             foreach (var pair in state.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
@@ -141,16 +136,6 @@ namespace TalviTo.Tests.Installer
             Services.Stop();
             Environment.SetEnvironmentVariable("STUB_BIN_LOG", null);
             File.Delete(ProgramLog);
-        }
-
-        private static string FindRoot()
-        {
-            var folder = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(folder.FullName, "stubs", "bin")))
-            {
-                folder = folder.Parent;
-            }
-            return folder.FullName;
         }
     }
 }

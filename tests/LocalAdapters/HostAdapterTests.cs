@@ -32,11 +32,7 @@ namespace TalviTo.Tests.LocalAdapters
 
         static HostAdapterTests()
         {
-            // Mono keeps HKLM in files (/etc/mono/registry) and reads this variable once, at its first use.
-            if (System.Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") == null)
-            {
-                System.Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "mono-registry"));
-            }
+            TestEnvironment.UseTestRegistry();
         }
 
         public HostAdapterTests() => Directory.CreateDirectory(folder);

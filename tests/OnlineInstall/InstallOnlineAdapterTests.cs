@@ -1,6 +1,4 @@
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Security.Cryptography;
 using InstrumentServices;
 using Microsoft.Extensions.Options;
@@ -29,7 +27,7 @@ namespace TalviTo.Tests.OnlineInstall
         private readonly string served;
         private readonly string stubBin;
         private readonly InstrumentServicesServer server = new InstrumentServicesServer();
-        private readonly int port = FreePort();
+        private readonly int port = TestEnvironment.FreePort();
 
         public InstallOnlineAdapterTests()
         {
@@ -38,27 +36,14 @@ namespace TalviTo.Tests.OnlineInstall
             string local = Path.Combine(root, "local");
             Directory.CreateDirectory(home);
             Directory.CreateDirectory(served);
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "stubs", "bin")))
-            {
-                dir = Path.GetDirectoryName(dir.TrimEnd('/'));
-            }
-            stubBin = Path.Combine(dir, "stubs", "bin");
+            stubBin = TestEnvironment.StubBin;
 
             System.Environment.SetEnvironmentVariable("SMI_HOME", home);
             System.Environment.SetEnvironmentVariable("smi_local", local);
-            string path = System.Environment.GetEnvironmentVariable("PATH");
-            if (!path.StartsWith(stubBin + ":"))
-            {
-                // Left in place for the whole run, as other tests may use the stand-ins meanwhile.
-                System.Environment.SetEnvironmentVariable("PATH", stubBin + ":" + path);
-            }
+            TestEnvironment.StubBinFirstOnPath();
             System.Environment.SetEnvironmentVariable("STUB_BIN_LOG", Path.Combine(root, "calls.log"));
             System.Environment.SetEnvironmentVariable("STUB_HOTFIXES", Path.Combine(root, "hotfixes"));
-            if (System.Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") is null)
-            {
-                System.Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "talvito-tests-registry"));
-            }
+            TestEnvironment.UseTestRegistry();
 
             new InstrumentSettingsManagement().Write(new InstrumentSettings { InstrumentSN = "SN1" });
             File.WriteAllText(Path.Combine(home, "VersionSettings.json"), @"{ ""Version"": ""1.0.0.0"" }");
@@ -74,15 +59,6 @@ namespace TalviTo.Tests.OnlineInstall
                 System.Environment.SetEnvironmentVariable(variable, null);
             }
             Directory.Delete(root, true);
-        }
-
-        private static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
 
         private static InstallOnlineAdapter Adapter(int port) => new InstallOnlineAdapter(new MicrosoftUpdatesManagement(), new SetupGroupsManagement(),
@@ -130,7 +106,7 @@ namespace TalviTo.Tests.OnlineInstall
         [Fact]
         public async Task InstallUpdate_Fails_OnUnreachableServer_MissingClientFile_AndWyUpdateError()
         {
-            var result = await Adapter(FreePort()).InstallUpdate();
+            var result = await Adapter(TestEnvironment.FreePort()).InstallUpdate();
             Assert.False(result.Result);
             Assert.StartsWith("Exception downloading setupgroups.json", result.FailureReason);
 

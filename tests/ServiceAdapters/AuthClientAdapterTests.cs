@@ -19,15 +19,11 @@ namespace TalviTo.Tests.ServiceAdapters
         [Fact]
         public async Task BrowserSignIn_BringsACode_ThatTheVerifierTurnsIntoAToken()
         {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(root, "stubs", "bin")))
-            {
-                root = Path.GetDirectoryName(root.TrimEnd('/'));
-            }
+            TestEnvironment.UseTestRegistry();
             var registry = new RegistryAdapter();
-            Assert.True(registry.SetRegistryValue(RegistryHive.LocalMachine, ChromeKey, null, Path.Combine(root, "stubs", "bin", "chrome"), RegistryView.Registry32));
+            Assert.True(registry.SetRegistryValue(RegistryHive.LocalMachine, ChromeKey, null, Path.Combine(TestEnvironment.StubBin, "chrome"), RegistryView.Registry32));
             var redirect = new HttpListener();
-            string redirectUri = $"http://127.0.0.1:{StandIn.FreePort()}/signin/";
+            string redirectUri = $"http://127.0.0.1:{TestEnvironment.FreePort()}/signin/";
             redirect.Prefixes.Add(redirectUri);
             redirect.Start();
             try

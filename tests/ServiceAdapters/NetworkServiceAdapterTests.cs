@@ -23,7 +23,7 @@ namespace TalviTo.Tests.ServiceAdapters
                 Assert.InRange(watch.ElapsedMilliseconds, 200, 4000);
                 Assert.Contains("(NotFound)", adapter.Error);
 
-                Assert.False(await adapter.CheckNetworkCommunication($"http://127.0.0.1:{StandIn.FreePort()}/"));
+                Assert.False(await adapter.CheckNetworkCommunication($"http://127.0.0.1:{TestEnvironment.FreePort()}/"));
                 Assert.StartsWith("There was a network communication problem.", adapter.Error);
             }
         }
@@ -37,7 +37,7 @@ namespace TalviTo.Tests.ServiceAdapters
                 Assert.False(await adapter.IsPortBlocked("127.0.0.1", standIn.Port, 2));
                 Assert.True(await adapter.IsUrlReachable(new OutboundConnection("127.0.0.1", standIn.Port, 2)));
 
-                int closed = StandIn.FreePort();
+                int closed = TestEnvironment.FreePort();
                 Assert.True(await adapter.IsPortBlocked("127.0.0.1", closed, 2));
                 Assert.False(await adapter.IsUrlReachable(new OutboundConnection("127.0.0.1", closed, 2)));
             }

@@ -1,6 +1,4 @@
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using InstrumentServices;
 using Microsoft.Extensions.Options;
 using TalviTo.SMI.Common.Settings;
@@ -23,7 +21,7 @@ namespace TalviTo.Tests.ServiceAdapters
     public sealed class StandIn : IDisposable
     {
         public InstrumentServicesServer Server { get; } = new InstrumentServicesServer();
-        public int Port { get; } = FreePort();
+        public int Port { get; } = TestEnvironment.FreePort();
         public string BaseUrl { get; }
         public string Home { get; } = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
         public SMIServicesSettings Settings { get; }
@@ -40,15 +38,6 @@ namespace TalviTo.Tests.ServiceAdapters
             {
                 Settings.Services[name] = new SMIWindowsService { Name = name, BaseUrl = BaseUrl, ApiScope = scope, AssumeRunning = true };
             }
-        }
-
-        public static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
 
         public AuthClientAdapter Auth(OidcSettings oidc = null, IChromePathFinderAdapter chrome = null) =>

@@ -19,17 +19,7 @@ namespace TalviTo.Tests.SystemAdapters
             State = Path.Combine(Local, "state");
             Directory.CreateDirectory(Path.Combine(Local, "config"));
             Directory.CreateDirectory(State);
-            var root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(root.FullName, "stubs", "bin")))
-            {
-                root = root.Parent;
-            }
-            string bin = Path.Combine(root.FullName, "stubs", "bin");
-            string path = System.Environment.GetEnvironmentVariable("PATH");
-            if (!path.StartsWith(bin + Path.PathSeparator))
-            {
-                System.Environment.SetEnvironmentVariable("PATH", bin + Path.PathSeparator + path);
-            }
+            TestEnvironment.StubBinFirstOnPath();
             System.Environment.SetEnvironmentVariable("smi_local", Local);
             System.Environment.SetEnvironmentVariable("SMI_HOME", Local);
             System.Environment.SetEnvironmentVariable("STUB_BIN_STATE", State);
