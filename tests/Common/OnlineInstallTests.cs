@@ -16,24 +16,13 @@ namespace TalviTo.Tests.Common
     /// do not run at the same time.
     /// </summary>
     [Collection("SMI folders")]
-    public class OnlineInstallTests : IDisposable
+    public class OnlineInstallTests : SmiFolders
     {
-        private readonly string local = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
         private readonly string config;
 
         public OnlineInstallTests()
         {
-            config = Path.Combine(local, "config");
-            Directory.CreateDirectory(config);
-            System.Environment.SetEnvironmentVariable("smi_local", local);
-            System.Environment.SetEnvironmentVariable("SMI_HOME", local);
-        }
-
-        public void Dispose()
-        {
-            System.Environment.SetEnvironmentVariable("smi_local", null);
-            System.Environment.SetEnvironmentVariable("SMI_HOME", null);
-            Directory.Delete(local, true);
+            config = Path.Combine(Local, "config");
         }
 
         private static InstallOnlineAdapter Adapter() => new InstallOnlineAdapter(new MicrosoftUpdatesManagement(), new SetupGroupsManagement(),

@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-namespace TalviTo.Tests.SystemAdapters
+namespace TalviTo.Tests
 {
     /// <summary>
     /// A temporary smi_local/SMI_HOME folder for the settings files, and the stand-ins of stubs/bin
