@@ -13,7 +13,10 @@ namespace TalviTo.Tests.LocalAdapters
 {
     /// <summary>
     /// The certificate store, the registry, processes and browser profile folders of this machine.
+    /// The registry's chrome.exe key is the one the browser sign-in test sets, so the class runs in
+    /// the "SMI folders" collection with it.
     /// </summary>
+    [Collection("SMI folders")]
     public class HostAdapterTests : IDisposable
     {
         private const string ChromeKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\chrome.exe";
