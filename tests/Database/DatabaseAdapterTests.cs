@@ -17,7 +17,7 @@ namespace TalviTo.Tests.Database
     public class DatabaseAdapterTests : IDisposable
     {
         public const string Postgres = "Server=127.0.0.1;Port=5432;Database=smi;User Id=postgres;Password=postgres;";
-        public const string Unreachable = "Server=127.0.0.1;Port=1;Database=smi;User Id=postgres;Password=postgres;";
+        public static readonly string Unreachable = $"Server=127.0.0.1;Port={TestEnvironment.FreePort()};Database=smi;User Id=postgres;Password=postgres;";
         private readonly string folder = Path.Combine(Path.GetTempPath(), "dbtest-" + Guid.NewGuid().ToString("N"));
 
         public DatabaseAdapterTests()

@@ -215,7 +215,7 @@ namespace TalviTo.Tests.Installer
                 {
                     Assert.Equal(0, ((System.Threading.Tasks.Task<int>)InstallerHost.ProgramMethod("RunLatestVersion").Invoke(null, new object[] { installer.Host })).Result);
                 }
-                using (var installer = new InstallerHost(new Dictionary<string, string?> { ["InstallOnlineSettings:SetupUrl"] = "http://127.0.0.1:9/{0}/Setup" }))
+                using (var installer = new InstallerHost(new Dictionary<string, string?> { ["InstallOnlineSettings:SetupUrl"] = $"http://127.0.0.1:{TestEnvironment.FreePort()}/{{0}}/Setup" }))
                 {
                     Assert.Equal(-1, ((System.Threading.Tasks.Task<int>)InstallerHost.ProgramMethod("RunLatestVersion").Invoke(null, new object[] { installer.Host })).Result);
                 }
