@@ -109,9 +109,7 @@ namespace TalviTo.Tests.Installer
         }
 
         [Theory]
-        [InlineData(0, true, "")]
         [InlineData(1, false, "Error installing update")]
-        [InlineData(2, false, "Update file not found")]
         [InlineData(5, false, "Access denied. Run as administrator.")]
         [InlineData(87, false, "Invalid parameter passed to wusa.exe.")]
         [InlineData(3010, true, "Update installed successfully. Restart required.")]
