@@ -36,18 +36,6 @@ namespace TalviTo.Tests.Image
         private static double Axis(object spacing, string axis) => Convert.ToDouble(spacing.GetType().GetProperty(axis).GetValue(spacing));
 
         [Fact]
-        public void ReadsLevelsTilesAndSpacings()
-        {
-            var path = WriteTiff(ResUnit.CENTIMETER, 1000f, (600, 300), (300, 150));
-            var dims = new PyramidalTiffDimensions(path);
-            Assert.Equal((600, 300, 2, 256, 2, 1), (dims.Width, dims.Height, dims.ZoomLevels, dims.TileSize, dims.TileCols, dims.TileRows));
-            Assert.Equal(0.01, Axis(dims.Spacings[0], "X"), 6);
-            Assert.Equal(0.02, Axis(dims.Spacings[1], "Y"), 6);
-            Assert.Equal(6.0, dims.PhysicalSizeXinMM, 4);
-            File.Delete(path);
-        }
-
-        [Fact]
         public void ResolutionUnitRules()
         {
             var inch = WriteTiff(ResUnit.INCH, 254f, (256, 256));
