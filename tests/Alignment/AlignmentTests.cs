@@ -6,18 +6,12 @@ using Xunit;
 
 namespace TalviTo.Tests.Alignment
 {
-    public class AlignmentTests : IDisposable
+    public class AlignmentTests : TempFolder
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "align-" + Guid.NewGuid().ToString("N"));
-
-        public AlignmentTests() => Directory.CreateDirectory(_dir);
-
-        public void Dispose() => Directory.Delete(_dir, true);
-
         // Writes 16-bit tiled pages (16x16 tiles), one per level, 10000 px/cm at level 0.
         private string WriteTiff(string name, params (int Size, Func<int, int, ushort> Value)[] pages)
         {
-            var path = Path.Combine(_dir, name);
+            var path = Path.Combine(Folder, name);
             using (var tif = Tiff.Open(path, "w"))
             {
                 foreach (var page in pages)
@@ -93,7 +87,7 @@ namespace TalviTo.Tests.Alignment
         public void AlignedFileHandle_ShiftsByAffineGridAndHierarchicalLevels()
         {
             var file = WriteTiff("source.tif", (64, (x, y) => (ushort)(1000 + x + 100 * y)));
-            var gridFile = Path.Combine(_dir, "grid.txt");
+            var gridFile = Path.Combine(Folder, "grid.txt");
             File.WriteAllText(gridFile, "# cols rows spacing offset, then dx dy per node\n2 2 64 64 0 0\n3 4\n3 4\n3 4\n3 4\n");
             var bytes = new MemoryStream();
             using (var writer = new BinaryWriter(bytes))

@@ -14,19 +14,10 @@ namespace TalviTo.Tests.Database
     }
 
     [Collection("PostgreSQL")]
-    public class DatabaseAdapterTests : IDisposable
+    public class DatabaseAdapterTests : TempFolder
     {
         public const string Postgres = "Server=127.0.0.1;Port=5432;Database=smi;User Id=postgres;Password=postgres;";
         public static readonly string Unreachable = $"Server=127.0.0.1;Port={TestEnvironment.FreePort()};Database=smi;User Id=postgres;Password=postgres;";
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "dbtest-" + Guid.NewGuid().ToString("N"));
-
-        public DatabaseAdapterTests()
-        {
-            Directory.CreateDirectory(folder);
-        }
-
-        public void Dispose() => Directory.Delete(folder, true);
-
         public static object Sql(string sql, params (string Name, object Value)[] args)
         {
             using (var connection = new NpgsqlConnection(Postgres))
@@ -45,7 +36,7 @@ namespace TalviTo.Tests.Database
 
         private string Sqlite(params string[] statements)
         {
-            var connectionString = $"Data Source={Path.Combine(folder, "cgs.db")}";
+            var connectionString = $"Data Source={Path.Combine(Folder, "cgs.db")}";
             using (var connection = new SqliteConnection(connectionString))
             {
                 connection.Open();
@@ -171,11 +162,11 @@ namespace TalviTo.Tests.Database
         [Fact]
         public async Task BackupDatabase_DumpsThroughPgDump_ReplacingTheOldBackup_OrReportsPgDumpsError()
         {
-            var old = Path.Combine(folder, "20200101-SN1-Database-smi.sql");
+            var old = Path.Combine(Folder, "20200101-SN1-Database-smi.sql");
             File.WriteAllText(old, "old");
             var settings = new DatabaseSettings
             {
-                BackupDestination = folder,
+                BackupDestination = Folder,
                 PgDumpExe = "pg_dump",
                 PostgresHost = "127.0.0.1",
                 PostgresPort = 5432,
@@ -187,7 +178,7 @@ namespace TalviTo.Tests.Database
 
             Assert.True(await Adapter(settings).BackupDatabase("SN1"));
             Assert.False(File.Exists(old));
-            var backup = Path.Combine(folder, DateTime.Now.ToString("yyyyMMdd") + "-SN1-Database-smi.sql");
+            var backup = Path.Combine(Folder, DateTime.Now.ToString("yyyyMMdd") + "-SN1-Database-smi.sql");
             Assert.Contains("CREATE TABLE public.\"Batches\"", File.ReadAllText(backup));
 
             settings.PostgresPwd = "wrong";

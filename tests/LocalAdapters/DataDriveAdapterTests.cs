@@ -16,15 +16,11 @@ namespace TalviTo.Tests.LocalAdapters
     /// <summary>
     /// Run folders on a data drive made in a temporary folder.
     /// </summary>
-    public class DataDriveAdapterTests : IDisposable
+    public class DataDriveAdapterTests : TempFolder
     {
-        private readonly string drive = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
-
-        public void Dispose() => Directory.Delete(drive, true);
-
         private string WriteFile(params string[] path)
         {
-            string file = Path.Combine(drive, Path.Combine(path));
+            string file = Path.Combine(Folder, Path.Combine(path));
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.WriteAllText(file, "");
             return file;
@@ -70,7 +66,7 @@ namespace TalviTo.Tests.LocalAdapters
             string missing = WritePyramid(600, 300, run, "20240101_120000_S2", "PreviewScan", "Channel-3_PreviewScanPyramid.tiff");
             File.WriteAllText(WriteFile(run, "20240101_120000_S2", "PreviewScan", "Padding.json"), "{ \"xOffsetPx\": 10, \"yOffsetPx\": 5 }");
             WritePyramid(600, 300, run, "20240101_120000_S1", "PreviewScan", "Channel-3_PreviewScanPyramid.tiff");
-            var adapter = new FileServiceAdapter(Options.Create(new StateRecoverySettings { RootDataDrive = drive }));
+            var adapter = new FileServiceAdapter(Options.Create(new StateRecoverySettings { RootDataDrive = Folder }));
 
             var result = adapter.CanMoveFromAwaitingScanFiles(flowCell, FileTypeEnums.PreviewScan, "PreviewScan");
             Assert.Equal(ScanFileErrorType.MissingFromDatabase, result.ScanFileErrorType);
@@ -108,7 +104,7 @@ namespace TalviTo.Tests.LocalAdapters
             string mask = WriteFile(run, "20240102_090000", "S1", "ProteinDir", "FOV001", "mask.tif");
             WriteFile("Run_developer", "notes.txt");
             WriteFile("Installers", "setup.exe");
-            var adapter = new RunArtifactAdapter(Options.Create(new RunArtifactSettings { DataDriveRoot = drive }), null);
+            var adapter = new RunArtifactAdapter(Options.Create(new RunArtifactSettings { DataDriveRoot = Folder }), null);
 
             var folders = (await adapter.ScanDataDrive()).ToDictionary(d => d.RootDirectoryInfo.Name);
             Assert.Equal(ArtifactTreeType.DevApp, folders["Run_developer"].DataDirectoryType);
@@ -118,9 +114,9 @@ namespace TalviTo.Tests.LocalAdapters
             Assert.Equal(new[] { 1, 3 }, folders[run].SlotsPresent.OrderBy(s => s).ToArray());
             Assert.Equal(run, Assert.Single((await adapter.GetControlCenterRunDataFolders(null))[runId]).RootDirectoryInfo.Name);
 
-            var previewScans = await adapter.GetPreviewScanArtifactsForRun(Path.Combine(drive, run, "20240101_120000"));
+            var previewScans = await adapter.GetPreviewScanArtifactsForRun(Path.Combine(Folder, run, "20240101_120000"));
             Assert.Equal(new[] { preview, fovs }, previewScans[1].Select(a => a.FilePath).ToArray());
-            string profiling = Path.Combine(drive, run, "20240102_090000");
+            string profiling = Path.Combine(Folder, run, "20240102_090000");
             Assert.Equal(overlay, Assert.Single((await adapter.GetMorphology2DArtifactsForRun(profiling))[1]).FilePath);
             Assert.Equal(morphology3D, Assert.Single((await adapter.GetMorphology3DArtifactsForRun(profiling))[1]).FilePath);
             Assert.Equal(new[] { summary, runLog }, (await adapter.GetRunSummaryArtifactsForRun(profiling))[1].Select(a => Path.GetFullPath(a.FilePath)).ToArray());

@@ -17,7 +17,7 @@ namespace TalviTo.Tests.LocalAdapters
     /// the "SMI folders" collection with it.
     /// </summary>
     [Collection("SMI folders")]
-    public class HostAdapterTests : IDisposable
+    public class HostAdapterTests : TempFolder
     {
         private const string ChromeKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\chrome.exe";
 
@@ -31,16 +31,10 @@ namespace TalviTo.Tests.LocalAdapters
             "LZXdQ29/ug2Kw1jQcZio+r/r3HVq4di+7PigDBmlrzyF6eZVHcWRCuO7O4cdAKYLY8tPPNBeI2D3JHfkBXSN5GIr6O4LdO9SutmMqa1/3Jilbj" +
             "A/iPsEQJ0Bx6ZyNTRTJcbV+fEDqYvoIvnH+Xr1ZpkGsC0iQ+NFXB28iW1LF8";
 
-        private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-
         static HostAdapterTests()
         {
             TestEnvironment.UseTestRegistry();
         }
-
-        public HostAdapterTests() => Directory.CreateDirectory(folder);
-
-        public void Dispose() => Directory.Delete(folder, true);
 
         private ChromePathFinderAdapter Chrome(ChromeSettings settings) => new ChromePathFinderAdapter(new ProcessMgr(), Options.Create(settings), new RegistryAdapter());
 
@@ -84,14 +78,14 @@ namespace TalviTo.Tests.LocalAdapters
         [Fact]
         public async Task Chrome_IsFoundInTheRegistry_AndOpenedWithTheUrl()
         {
-            string chrome = Path.Combine(folder, "chrome");
+            string chrome = Path.Combine(Folder, "chrome");
             File.WriteAllText(chrome, "#!/bin/sh\necho \"$1\" > \"$0.url\"\n");
             Process.Start("chmod", $"+x \"{chrome}\"").WaitForExit();
             var registry = new RegistryAdapter();
             Assert.True(registry.SetRegistryValue(RegistryHive.LocalMachine, ChromeKey, null, chrome, RegistryView.Registry64));
             try
             {
-                var adapter = Chrome(new ChromeSettings { ChromeExe = Path.Combine(folder, "not-installed.exe") });
+                var adapter = Chrome(new ChromeSettings { ChromeExe = Path.Combine(Folder, "not-installed.exe") });
                 Assert.Equal(chrome, adapter.GetChromePath());
 
                 Assert.True(await adapter.OpenChrome("http://127.0.0.1/sign-in"));
@@ -115,7 +109,7 @@ namespace TalviTo.Tests.LocalAdapters
         public async Task CloseChrome_EndsTheConfiguredBrowserProcesses()
         {
             // A program whose process is named "chrome": a copy of sleep.
-            string chrome = Path.Combine(folder, "chrome");
+            string chrome = Path.Combine(Folder, "chrome");
             File.Copy("/bin/sleep", chrome);
             Process.Start("chmod", $"+x \"{chrome}\"").WaitForExit();
             using (var browser = Process.Start(chrome, "60"))
@@ -129,14 +123,14 @@ namespace TalviTo.Tests.LocalAdapters
         [Fact]
         public async Task ChromeCacheAndCookies_AreClearedInEveryProfile()
         {
-            var settings = new ChromeSettings { UserProfilePath = folder, CacheRelativePath = Path.Combine("Default", "Cache"), UserRelativeDefaultPath = "Default" };
-            string cache = Path.Combine(folder, "user1", "Default", "Cache");
-            string cookies = Path.Combine(folder, "user1", "Default", "Network", "Cookies");
+            var settings = new ChromeSettings { UserProfilePath = Folder, CacheRelativePath = Path.Combine("Default", "Cache"), UserRelativeDefaultPath = "Default" };
+            string cache = Path.Combine(Folder, "user1", "Default", "Cache");
+            string cookies = Path.Combine(Folder, "user1", "Default", "Network", "Cookies");
             Directory.CreateDirectory(Path.Combine(cache, "data"));
             File.WriteAllText(Path.Combine(cache, "index"), "");
             Directory.CreateDirectory(Path.GetDirectoryName(cookies));
             File.WriteAllText(cookies, "");
-            Directory.CreateDirectory(Path.Combine(folder, "user2"));
+            Directory.CreateDirectory(Path.Combine(Folder, "user2"));
             var adapter = Chrome(settings);
 
             Assert.True(await adapter.ClearChromeCache());
@@ -148,7 +142,7 @@ namespace TalviTo.Tests.LocalAdapters
             Assert.False(Directory.Exists(cache));
             Assert.False(File.Exists(cookies));
 
-            Assert.False(await Chrome(new ChromeSettings { UserProfilePath = Path.Combine(folder, "absent") }).ClearChromeCache());
+            Assert.False(await Chrome(new ChromeSettings { UserProfilePath = Path.Combine(Folder, "absent") }).ClearChromeCache());
         }
     }
 }
