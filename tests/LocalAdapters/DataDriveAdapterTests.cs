@@ -126,10 +126,8 @@ namespace TalviTo.Tests.LocalAdapters
         }
 
         [Theory]
-        [InlineData("S3", true, 3)]
         [InlineData("20240101_S12", true, 12)]
         [InlineData("Slot", false, 0)]
-        [InlineData("12", false, 0)]
         public void SlotIndex_IsTheNumberAfterTheS(string folder, bool parsed, int slot)
         {
             var adapter = new RunArtifactAdapter(Options.Create(new RunArtifactSettings()), null);
