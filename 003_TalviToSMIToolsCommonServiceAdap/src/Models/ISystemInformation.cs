@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using TalviTo.SMI.Common.ServiceAdapters.Models;
 
 namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Models;
 

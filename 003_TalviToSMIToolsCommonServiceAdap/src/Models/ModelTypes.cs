@@ -19,16 +19,6 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Models
     }
 
     /// <summary>
-    /// How a new version relates to the installed one.
-    /// </summary>
-    public enum UpgradeSupportType
-    {
-        UPGRADE,
-        REINSTALL,
-        DOWNGRADE
-    }
-
-    /// <summary>
     /// Which scan files of a flow cell are missing, on disk or in the database.
     /// </summary>
     public enum ScanFileErrorType
