@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using TalviTo.SMI.Tools.Common.ServiceAdapters.Events;
 
 namespace TalviTo.SMI.Tools.Common.ServiceAdapters.MigrateAtoMxConnectionAdapter;
 
@@ -9,8 +8,6 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.MigrateAtoMxConnectionAdapter
 public interface IMigrateAtoMxConnectionAdapter
 {
     string Error { get; set; }
-
-    MigrateAtoMxConnectionEvent MigrateAtoMxConnectionEvent { get; set; }
 
     Task<bool> Migrate();
 }

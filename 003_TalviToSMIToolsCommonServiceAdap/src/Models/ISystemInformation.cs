@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using TalviTo.SMI.Common.ServiceAdapters.Models;
-
 namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Models;
 
 /// <summary>
@@ -8,20 +5,12 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Models;
 /// </summary>
 public interface ISystemInformation
 {
-    string Error { get; set; }
-
     string GetServiceEnviroment(string service);
 
     string GetAtoMxEnvironment();
 
     string GetCosMxVersion(string domain = null);
 
-    string GetComputerName();
-
     UpgradeSupportResult IsUpgradeSupported(string newVersion, string cosMxVersion,
         UpdateType updateType = UpdateType.Online, bool allowReinstall = false);
-
-    bool IsBootstrapperSupported(List<string> versions, string cosMxVersion, bool supportAllVersions = true);
-
-    UpgradeSupportType DetermineUpgradeSupportType(string newVersion);
 }

@@ -1,5 +1,3 @@
-using TalviTo.SMI.Tools.Common.ServiceAdapters.Events;
-
 namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateCorrectionAdapter;
 
 /// <summary>
@@ -7,9 +5,4 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateCorrectionAdapter;
 /// </summary>
 public interface IStateCorrectionAdapter
 {
-    StateCorrectionEvent StateCorrectionEvent { get; set; }
-
-    string Error { get; set; }
-
-    bool CorrectState(string trigger);
 }

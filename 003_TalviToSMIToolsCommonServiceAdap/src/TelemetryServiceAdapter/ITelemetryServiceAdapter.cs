@@ -1,5 +1,4 @@
 using TalviTo.SMI.Common.ProcessManager.Models;
-using TalviTo.SMI.Common.Settings;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.Events;
 using System.Threading.Tasks;
 
@@ -20,12 +19,8 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.TelemetryServiceAdapter
     /// </summary>
     public interface ITelemetryServiceAdapter
     {
-        string Error { get; set; }
         SplunkEvent SplunkEvent { get; set; }
-        Task<HealthMonitoring> UpdateHealthMonitoring(bool enable);
-        Task<HealthMonitoring> GetHealthMonitoring();
         Task<ProcessResult> TelemetryOptIn();
         Task<ProcessResult> TelemetryOptOut();
-        Task<TelemetryConfigurationType> DetermineTelemetryConfiguration();
     }
 }

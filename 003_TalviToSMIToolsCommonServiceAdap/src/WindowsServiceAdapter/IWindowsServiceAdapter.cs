@@ -16,23 +16,13 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.WindowsServiceAdapter
     {
         string Error { get; set; }
         ToggleServicesEvent ToggleServicesEvent { get; set; }
-        void TriggerEvent(string msg, LogEventType logEventType);
-        bool SetFirewallRule(string application, string name, string action, string args);
-        bool SetServiceStartupType(string serviceName, StartupType startupType = StartupType.Manual);
-        bool InstallService(string serviceName, string displayName, string servicePath, StartupType startupType = StartupType.Manual);
-        bool UninstallService(string serviceName);
         bool RestartService(string serviceName);
         bool StopService(string serviceName);
         bool StartService(string serviceName);
-        bool IsServiceInstalled(string serviceName);
         ServiceControllerStatus ServiceRunningStatus(SMIWindowsService service);
-        HealthStatus ServiceHealthStatus(SMIWindowsService service);
-        bool InstallCosMxServices();
-        bool UninstallCosMxServices();
         bool ToggleCosMxServices(ServiceControl serviceControl);
         Task<bool> EnsureServiceHealth(SMIWindowsService smiService);
         Task<bool> CheckNetworkCommunication(string url);
         Task<bool> StopServicesWithVerification(SMIWindowsService smiServiceA, SMIWindowsService smiServiceB);
-        Task<bool> CleanupHardwareDriverServices();
     }
 }

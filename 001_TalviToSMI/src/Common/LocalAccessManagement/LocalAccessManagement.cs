@@ -13,7 +13,6 @@ public class LocalAccessSettings
 
 public interface ILocalAccessManagement
 {
-    LocalAccessSettings Read();
 }
 
 /// <summary>

@@ -28,7 +28,6 @@ public enum MachineType
 
 public interface IInstrumentSettingsManagement
 {
-    string Error { get; }
     InstrumentSettings? Read();
 }
 

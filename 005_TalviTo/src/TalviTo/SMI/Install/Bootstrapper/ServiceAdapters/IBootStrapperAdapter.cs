@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using TalviTo.SMI.Common.Install;
-using TalviTo.SMI.Common.ServiceAdapters.Models;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.Events;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.Models;
 
@@ -11,9 +10,7 @@ namespace TalviTo.SMI.Install.Bootstrapper.ServiceAdapters
     /// </summary>
     public interface IBootStrapperAdapter
     {
-        string Error { get; set; }
         BootstrapperEvent BootstrapperEvent { get; set; }
-        void TriggerEvent(string msg, LogEventType logEventType);
         string[] GetStepNames();
         Task<SoftwareVersion?> GetLatestVersion(string updateType = "");
         Task<InstallResult?> PreInstallation(string serialNumber);
