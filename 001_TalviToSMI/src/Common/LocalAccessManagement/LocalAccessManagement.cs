@@ -17,18 +17,14 @@ public interface ILocalAccessManagement
 
 /// <summary>
 /// Reads LocalAccessSettings.json from the local config folder; defaults when it is missing or
-/// unreadable (Error tells why), so Read never returns null.
+/// unreadable, so Read never returns null.
 /// </summary>
 public class LocalAccessManagement : ILocalAccessManagement
 {
-    public string Error { get; private set; }
-
     public LocalAccessSettings Read()
     {
         var constants = new Constants();
         string filePath = Path.Combine(constants.SmiLocalDirectory, constants.ConfigDirectory, "LocalAccessSettings.json");
-        var settings = JsonSettingsFile.Read<LocalAccessSettings>(filePath, out string error);
-        Error = error;
-        return settings ?? new LocalAccessSettings();
+        return JsonSettingsFile.Read<LocalAccessSettings>(filePath, out _) ?? new LocalAccessSettings();
     }
 }

@@ -10,12 +10,10 @@ public interface IRegistryAdapter
 
 /// <summary>
 /// Reads and writes registry values in the given hive and 32/64-bit view. Failures return
-/// false or null with Error set.
+/// false or null.
 /// </summary>
 public class RegistryAdapter : IRegistryAdapter
 {
-    public string Error { get; private set; }
-
     public bool SetRegistryValue(RegistryHive hive, string subKey, string name, object value, RegistryView view)
     {
         try
@@ -27,9 +25,8 @@ public class RegistryAdapter : IRegistryAdapter
             }
             return true;
         }
-        catch (Exception e)
+        catch (Exception)
         {
-            Error = $"Failed to set registry value {subKey}\\{name}. {e.Message}";
             return false;
         }
     }
@@ -47,9 +44,8 @@ public class RegistryAdapter : IRegistryAdapter
                 return key?.GetValue(name);
             }
         }
-        catch (Exception e)
+        catch (Exception)
         {
-            Error = $"Failed to read registry value {subKey}\\{name}. {e.Message}";
             return null;
         }
     }

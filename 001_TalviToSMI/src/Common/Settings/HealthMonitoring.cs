@@ -31,19 +31,13 @@ public class HealthMonitoringSettingsManagement : IHealthMonitoringSettingsManag
         filePath = Path.Combine(constants.SmiLocalDirectory, constants.ConfigDirectory, "HealthMonitoring.json");
     }
 
-    public string Error { get; private set; }
-
     public bool Write(HealthMonitoring healthMonitoring)
     {
-        bool written = JsonSettingsFile.Write(filePath, healthMonitoring, out string error);
-        Error = error;
-        return written;
+        return JsonSettingsFile.Write(filePath, healthMonitoring, out _);
     }
 
     public HealthMonitoring Read()
     {
-        var settings = JsonSettingsFile.Read<HealthMonitoring>(filePath, out string error);
-        Error = error;
-        return settings;
+        return JsonSettingsFile.Read<HealthMonitoring>(filePath, out _);
     }
 }

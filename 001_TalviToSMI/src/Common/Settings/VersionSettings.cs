@@ -23,8 +23,6 @@ public interface IVersionSettingsManagement
 /// </summary>
 public class VersionSettingsManagement : IVersionSettingsManagement
 {
-    public string Error { get; private set; }
-
     public string GetConfigurationPath()
     {
         return new Constants().SmiHomeDirectory;
@@ -33,8 +31,6 @@ public class VersionSettingsManagement : IVersionSettingsManagement
     public VersionSettings? Read(string? domain = null)
     {
         string filePath = Path.Combine(GetConfigurationPath(), domain ?? "", "VersionSettings.json");
-        var settings = JsonSettingsFile.Read<VersionSettings>(filePath, out string error);
-        Error = error;
-        return settings;
+        return JsonSettingsFile.Read<VersionSettings>(filePath, out _);
     }
 }
