@@ -29,16 +29,10 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Models
     }
 
     /// <summary>
-    /// The report a batch query asks for, one per report of BatchQueryResults.
+    /// The report a batch query asks for.
     /// </summary>
     public enum BatchQueryType
     {
-        Status,
-        Error,
-        Hangfire,
-        TimeToComplete,
-        Batch,
-        Run
     }
 
     public enum StateQueryType
