@@ -68,7 +68,7 @@ public class InstallPackageAdapter : IInstallPackageAdapter
 
     public bool ExtractPackage(string localPackageFile)
     {
-        if (string.IsNullOrEmpty(localPackageFile) || !File.Exists(localPackageFile))
+        if (!File.Exists(localPackageFile))
         {
             Error = $"Package file '{localPackageFile}' not found.";
             return false;
