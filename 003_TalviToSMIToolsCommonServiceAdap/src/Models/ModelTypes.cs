@@ -19,16 +19,6 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Models
     }
 
     /// <summary>
-    /// How a new version relates to the installed one.
-    /// </summary>
-    public enum UpgradeSupportType
-    {
-        UPGRADE,
-        REINSTALL,
-        DOWNGRADE
-    }
-
-    /// <summary>
     /// Which scan files of a flow cell are missing, on disk or in the database.
     /// </summary>
     public enum ScanFileErrorType
@@ -39,16 +29,10 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Models
     }
 
     /// <summary>
-    /// The report a batch query asks for, one per report of BatchQueryResults.
+    /// The report a batch query asks for.
     /// </summary>
     public enum BatchQueryType
     {
-        Status,
-        Error,
-        Hangfire,
-        TimeToComplete,
-        Batch,
-        Run
     }
 
     public enum StateQueryType
