@@ -224,7 +224,9 @@ namespace TalviTo.Tests.Installer
                 Console.SetError(consoleError);
             }
 
-            Assert.Equal("1.5.0.0", (string)JObject.Parse(output.ToString().Trim())["Version"]);
+            var version = JObject.Parse(output.ToString().Trim());
+            Assert.Equal("1.5.0.0", (string)version["Version"]);
+            Assert.Equal("1.1.0", (string)version["SetupVersion"]);
             Assert.Contains("setupgroups.json", error.ToString());
         }
     }

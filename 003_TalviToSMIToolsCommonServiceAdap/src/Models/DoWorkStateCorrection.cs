@@ -105,12 +105,12 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Models
             if (Trigger == this.appTriggerEnumVersion.GetStartScanAreaSelection())
             {
                 HardwareStatus = HardwareStatus.WaitingForDispository;
-                FileType = FileTypeEnums.TissueScan;
+                FileType = FileTypeEnums.tiff;
             }
             else if (Trigger == this.appTriggerEnumVersion.GetStartFovSelection())
             {
                 HardwareStatus = HardwareStatus.WaitingForFovSelection;
-                FileType = FileTypeEnums.PreviewScan;
+                FileType = FileTypeEnums.previewFovs;
             }
             else if (Trigger == this.appTriggerEnumVersion.GetStartAwaitFovSelection())
             {

@@ -287,9 +287,9 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
                     {
                         HardwareState state = await GetHardwareState();
                         
-                        // Unknown stands in when the hardware state cannot be read, so an unreadable
+                        // None stands in when the hardware state cannot be read, so an unreadable
                         // state counts as not idle and polling continues.
-                        HardwareStatus hardwareState = HardwareStatus.Unknown;
+                        HardwareStatus hardwareState = HardwareStatus.None;
                         if (state != null)
                         {
                             hardwareState = state.HardwareStatus;

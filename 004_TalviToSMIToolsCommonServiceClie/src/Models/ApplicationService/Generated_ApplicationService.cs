@@ -540,7 +540,19 @@ namespace TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService
         FlowCellBarcodeImage = 15,
 
         [System.Runtime.Serialization.EnumMember(Value = @"RunSummary")]
-        RunSummary = 16
+        RunSummary = 16,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"PanelFocusScan")]
+        PanelFocusScan = 17,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"Morphology2d")]
+        Morphology2d = 18,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"tiff")]
+        tiff = 19,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"previewFovs")]
+        previewFovs = 20
 
     }
 
@@ -617,7 +629,10 @@ namespace TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService
         WaitingForDispository = 22,
 
         [System.Runtime.Serialization.EnumMember(Value = @"WaitingForFovSelection")]
-        WaitingForFovSelection = 23
+        WaitingForFovSelection = 23,
+
+        [System.Runtime.Serialization.EnumMember(Value = @"None")]
+        None = 24
 
     }
 

@@ -4,4 +4,5 @@ public interface IInstallOnlineAdapter
 {
     string Error { get; set; }
     Task<string?> GetNextVersion();
+    Task<string?> GetSetupVersion();
 }

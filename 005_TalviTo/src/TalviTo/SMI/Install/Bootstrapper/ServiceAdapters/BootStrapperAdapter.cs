@@ -148,17 +148,18 @@ namespace TalviTo.SMI.Install.Bootstrapper.ServiceAdapters
         }
 
         /// <summary>
-        /// The next version for this instrument's serial number, looked up in the update server's
-        /// setupgroups.json. A failed lookup throws with the reason.
+        /// The next version and its setup version for this instrument's serial number, looked up in
+        /// the update server's setupgroups.json. A failed lookup throws with the reason.
         /// </summary>
         public async Task<SoftwareVersion> GetLatestVersion(string updateType = "")
         {
             string? version = await _installOnlineAdapter.GetNextVersion();
-            if (version == null)
+            string? setupVersion = version == null ? null : await _installOnlineAdapter.GetSetupVersion();
+            if (setupVersion == null)
             {
                 throw new Exception(_installOnlineAdapter.Error);
             }
-            return new SoftwareVersion { Version = version };
+            return new SoftwareVersion { Version = version!, SetupVersion = setupVersion };
         }
 
         /// <summary>
