@@ -2,11 +2,12 @@ using System.Diagnostics;
 using Microsoft.Extensions.Options;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.Configuration;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.NetworkServiceAdapter;
+using TalviTo.SMI.Tools.Common.ServiceAdapters.WindowsServiceAdapter;
 using Xunit;
 
 namespace TalviTo.Tests.ServiceAdapters
 {
-    /// <summary>NetworkServiceAdapter's checks on 127.0.0.1: the stand-in's port is open, a free one is closed.</summary>
+    /// <summary>NetworkServiceAdapter's checks (and WindowsServiceAdapter's communication check) on 127.0.0.1: the stand-in's port is open, a free one is closed.</summary>
     [Collection("SMI folders")]
     public class NetworkServiceAdapterTests
     {
@@ -25,6 +26,19 @@ namespace TalviTo.Tests.ServiceAdapters
 
                 Assert.False(await adapter.CheckNetworkCommunication($"http://127.0.0.1:{TestEnvironment.FreePort()}/"));
                 Assert.StartsWith("There was a network communication problem.", adapter.Error);
+            }
+        }
+
+        [Fact]
+        public async Task WindowsServiceAdapterCommunication_WaitsTheDelayBetweenTries()
+        {
+            using (var standIn = new StandIn())
+            {
+                var adapter = new WindowsServiceAdapter(Options.Create(new SMIServicesSettings { Services = new Dictionary<string, SMIWindowsService>() }), null,
+                    Options.Create(new NetworkCommunicationSettings { CheckNetworkCommunicationRetries = 1, CheckNetworkCommunicationDelay = 100 }), null, null);
+                var watch = Stopwatch.StartNew();
+                Assert.False(await adapter.CheckNetworkCommunication(standIn.BaseUrl + "no/such/file"));
+                Assert.InRange(watch.ElapsedMilliseconds, 200, 4000);
             }
         }
 

@@ -736,8 +736,8 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.WindowsServiceAdapter
                     // not reused. ConnectionClose also keeps each request on a fresh socket.
                     using var client = new System.Net.Http.HttpClient();
 
-                    // The timeout setting is read as seconds here, but as milliseconds in the
-                    // delay below. A value of 5 gives a 5-second timeout and a 5 ms pause.
+                    // The timeout setting is read as seconds here; the pause between tries is
+                    // CheckNetworkCommunicationDelay, in milliseconds.
                     client.Timeout = TimeSpan.FromSeconds(networkCommunicationSettings.CheckNetworkCommunicationTimeout);
                     client.DefaultRequestHeaders.ConnectionClose = true;
 
@@ -752,7 +752,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.WindowsServiceAdapter
                             break;
                         }
 
-                        await Task.Delay(networkCommunicationSettings.CheckNetworkCommunicationTimeout);
+                        await Task.Delay(networkCommunicationSettings.CheckNetworkCommunicationDelay);
                     }
 
                     if (!result)
