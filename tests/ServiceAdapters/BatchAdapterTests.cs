@@ -102,6 +102,11 @@ namespace TalviTo.Tests.ServiceAdapters
                 Assert.Equal(0, adapter.GenerateBatches(root, "smi-preview-scan", flowCellId.ToString()));
                 var batchIds = await adapter.SendBatches("smi-preview-scan");
                 Assert.Equal(2, (await adapter.GetBatch(Guid.Parse(batchIds.Single()))).Files.Count);
+
+                // Other schemas: one batch per folder that holds files, named by its last two folders.
+                string multi = Path.Combine(standIn.Home, "multibatch");
+                Assert.Equal(2, standIn.Batch(new BatchSettings { BatchJsonDirectory = multi }).GenerateBatches(root, "smi-flowcell", flowCellId.ToString()));
+                Assert.True(System.IO.File.Exists(Path.Combine(multi, "scan-FOV001.txt")));
             }
         }
 

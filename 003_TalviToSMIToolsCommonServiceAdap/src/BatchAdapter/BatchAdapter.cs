@@ -1212,8 +1212,8 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.BatchAdapter
         {
             var count = 0;
             
-            var directorySplit = directory.Split('\\');
-            // The path is split on backslashes only, so a path with fewer than two segments cannot
+            var directorySplit = directory.Split('\\', '/');
+            // The path is split on either separator, so a path with fewer than two segments cannot
             // form an identifier. It yields 0 batches, and its subdirectories are never visited.
             if (directorySplit.Length < 2)
             {
