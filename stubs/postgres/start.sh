@@ -16,10 +16,13 @@ for i in $(seq 30); do
     pg_isready -q -h 127.0.0.1 -p 5432 && break
     sleep 1
 done
-psql_() { su postgres -c "psql -X -q -v ON_ERROR_STOP=1 -p 5432 $*"; }
-psql_ "-c \"ALTER USER postgres PASSWORD 'postgres'\""
-if [ -z "$(psql_ "-tA -c \"SELECT 1 FROM pg_database WHERE datname = 'smi'\"")" ]; then
-    psql_ "-c \"CREATE DATABASE smi\""
+db=smi
+password=postgres
+# The statements come on standard input, so psql puts the variables db and password into them.
+psql_() { su postgres -c "psql -X -q -v ON_ERROR_STOP=1 -p 5432 -v db=$db -v password=$password $*"; }
+echo "ALTER USER postgres PASSWORD :'password'" | psql_
+if [ -z "$(echo "SELECT 1 FROM pg_database WHERE datname = :'db'" | psql_ -tA)" ]; then
+    echo 'CREATE DATABASE :"db"' | psql_
 fi
-PGOPTIONS=--client-min-messages=warning su postgres -c "psql -X -q -v ON_ERROR_STOP=1 -p 5432 -d smi" < "$here/stubs/InstrumentServices/instrument-db.sql"
+PGOPTIONS=--client-min-messages=warning psql_ -d "$db" < "$here/stubs/InstrumentServices/instrument-db.sql"
 echo "PostgreSQL 15 ready on 127.0.0.1:5432 (database smi, user postgres, password postgres)"

@@ -41,11 +41,13 @@ namespace TalviTo.Tests.Database
             Sql("DELETE FROM public.\"BatchesFiles\"; DELETE FROM public.\"Batches\"; DELETE FROM public.\"Files\";");
             var ids = (Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid());
             Sql("INSERT INTO public.\"Batches\" VALUES "
-                + "(@a, NULL, @f, @r, 'Scan', 7, '2026-01-01 11:00', '2026-01-01 11:00', '2026-01-01 10:00'),"
-                + "(@b, @b, @f, @r, 'Scan', 7, '2026-01-02 10:30', '2026-01-02 10:30', '2026-01-02 10:00'),"
-                + "(@c, NULL, @f, @r, 'Run', 4, '2026-01-03 10:10', '2026-01-03 10:10', '2026-01-03 10:00');"
+                + "(@a, NULL, @f, @r, @scan, @error, @a1, @a1, @a0),"
+                + "(@b, @b, @f, @r, @scan, @error, @b1, @b1, @b0),"
+                + "(@c, NULL, @f, @r, @run, @completed, @c1, @c1, @c0);"
                 + "INSERT INTO public.\"BatchesFiles\" VALUES (@b, @a), (@b, @c), (@c, @a);",
-                ("a", ids.Item1), ("b", ids.Item2), ("c", ids.Item3), ("f", FlowCell), ("r", Run));
+                ("a", ids.Item1), ("b", ids.Item2), ("c", ids.Item3), ("f", FlowCell), ("r", Run), ("scan", "Scan"), ("run", "Run"), ("error", 7), ("completed", 4),
+                ("a0", new DateTime(2026, 1, 1, 10, 0, 0)), ("a1", new DateTime(2026, 1, 1, 11, 0, 0)), ("b0", new DateTime(2026, 1, 2, 10, 0, 0)),
+                ("b1", new DateTime(2026, 1, 2, 10, 30, 0)), ("c0", new DateTime(2026, 1, 3, 10, 0, 0)), ("c1", new DateTime(2026, 1, 3, 10, 10, 0)));
             return ids;
         }
 
@@ -97,7 +99,7 @@ namespace TalviTo.Tests.Database
         public async Task HasFile_OnlyForThatFlowCellAndPath()
         {
             Batches();
-            Sql("INSERT INTO public.\"Files\" VALUES (@a, @f, '/data/Run_1/a.tiff');", ("a", Guid.NewGuid()), ("f", FlowCell));
+            Sql("INSERT INTO public.\"Files\" VALUES (@a, @f, @p);", ("a", Guid.NewGuid()), ("f", FlowCell), ("p", "/data/Run_1/a.tiff"));
             var adapter = Adapter();
 
             Assert.True(await adapter.QueryDatabaseHasFile(Postgres, FlowCell, "/data/Run_1/a.tiff"));

@@ -34,30 +34,24 @@ namespace TalviTo.Tests.Database
             }
         }
 
-        private string Sqlite(params string[] statements)
+        private string Sqlite(string sql = null, params (string Name, object Value)[] args)
         {
             var connectionString = $"Data Source={Path.Combine(Folder, "cgs.db")}";
-            using (var connection = new SqliteConnection(connectionString))
-            {
-                connection.Open();
-                foreach (var statement in statements)
-                {
-                    using (var command = new SqliteCommand(statement, connection))
-                    {
-                        command.ExecuteNonQuery();
-                    }
-                }
-            }
+            SqliteScalar(connectionString, sql ?? "SELECT 1", args);
             return connectionString;
         }
 
-        private static object SqliteScalar(string connectionString, string sql)
+        private static object SqliteScalar(string connectionString, string sql, params (string Name, object Value)[] args)
         {
             using (var connection = new SqliteConnection(connectionString))
             {
                 connection.Open();
                 using (var command = new SqliteCommand(sql, connection))
                 {
+                    foreach (var arg in args)
+                    {
+                        command.Parameters.AddWithValue(arg.Name, arg.Value);
+                    }
                     return command.ExecuteScalar();
                 }
             }
@@ -69,7 +63,7 @@ namespace TalviTo.Tests.Database
         public async Task DropTables_EmptiesEachTable_AndKeepsEveryRowWhenOneTableFails()
         {
             Sql("DELETE FROM public.\"Files\"; DELETE FROM public.\"Instruments\";");
-            Sql("INSERT INTO public.\"Files\" VALUES (@a, @a, '/f'); INSERT INTO public.\"Instruments\" VALUES (@a, 1);", ("a", Guid.NewGuid()));
+            Sql("INSERT INTO public.\"Files\" VALUES (@a, @a, @p); INSERT INTO public.\"Instruments\" VALUES (@a, @s);", ("a", Guid.NewGuid()), ("p", "/f"), ("s", 1));
             var adapter = Adapter();
 
             Assert.False(await adapter.DropTables(Postgres, new List<string> { "Files", "NoSuchTable" }));
@@ -84,7 +78,7 @@ namespace TalviTo.Tests.Database
         [Fact]
         public async Task UpdateInstrumentAppState_SetsTheState_OrFailsWhenTheDatabaseIsUnreachable()
         {
-            Sql("DELETE FROM public.\"Instruments\"; INSERT INTO public.\"Instruments\" VALUES (@a, 1);", ("a", Guid.NewGuid()));
+            Sql("DELETE FROM public.\"Instruments\"; INSERT INTO public.\"Instruments\" VALUES (@a, @s);", ("a", Guid.NewGuid()), ("s", 1));
             var adapter = Adapter();
 
             Assert.True(await adapter.UpdateInstrumentAppState(Postgres, 12));
@@ -97,7 +91,8 @@ namespace TalviTo.Tests.Database
         [Fact]
         public async Task MigrationHistory_CosMx_MatchesTheNameAfterTheOnlyUnderscore()
         {
-            Sql("DELETE FROM public.\"__EFMigrationsHistory\"; INSERT INTO public.\"__EFMigrationsHistory\" VALUES ('20230101120000_AddRuns'), ('20230201120000_Add_Kits'), ('20230301120000_Other');");
+            Sql("DELETE FROM public.\"__EFMigrationsHistory\"; INSERT INTO public.\"__EFMigrationsHistory\" VALUES (@a), (@b), (@c);",
+                ("a", "20230101120000_AddRuns"), ("b", "20230201120000_Add_Kits"), ("c", "20230301120000_Other"));
             var settings = new DatabaseSettings
             {
                 CosMxMigrationHistory = new List<MigrationHistory>
@@ -122,7 +117,7 @@ namespace TalviTo.Tests.Database
             Assert.Empty(await adapter.GetMigrationHistory(empty, DatabaseType.Cgs));
             Assert.Contains("Exception getting Cgs database migration history", adapter.Error);
 
-            var cgs = Sqlite("CREATE TABLE \"__EFMigrationsHistory\" (\"MigrationId\" TEXT)", "INSERT INTO \"__EFMigrationsHistory\" VALUES ('2022_InitialCreate'), ('2023_AddKits')");
+            var cgs = Sqlite("CREATE TABLE \"__EFMigrationsHistory\" (\"MigrationId\" TEXT); INSERT INTO \"__EFMigrationsHistory\" VALUES (@a), (@b)", ("a", "2022_InitialCreate"), ("b", "2023_AddKits"));
             var only = Assert.Single(await adapter.GetMigrationHistory(cgs, DatabaseType.Cgs));
             Assert.Equal("2022_InitialCreate", only.Name);
             Assert.Equal("2.0", only.Version);
@@ -136,7 +131,7 @@ namespace TalviTo.Tests.Database
             Assert.False(await adapter.UpdateCgsDeviceSerialNumber(cgs, "SN0001"));
             Assert.Contains("DTAConfiguration", adapter.Error);
 
-            Sqlite("CREATE TABLE DTAConfiguration (DeviceSerialNumber TEXT)", "INSERT INTO DTAConfiguration VALUES ('OLD')");
+            Sqlite("CREATE TABLE DTAConfiguration (DeviceSerialNumber TEXT); INSERT INTO DTAConfiguration VALUES (@a)", ("a", "OLD"));
             Assert.True(await adapter.UpdateCgsDeviceSerialNumber(cgs, "SN0001"));
             Assert.Equal("SN0001", SqliteScalar(cgs, "SELECT DeviceSerialNumber FROM DTAConfiguration"));
         }
@@ -147,16 +142,16 @@ namespace TalviTo.Tests.Database
             var cgs = Sqlite("CREATE TABLE Kits (Name TEXT, Lot TEXT)");
             var kits = new TableIndex { TableName = "Kits", Indexes = new List<ColumnIndex> { new ColumnIndex { IndexName = "IX_Kits_Name", ColumnName = "Name" } } };
             var adapter = Adapter(new DatabaseSettings { CgsTableIndexesToCreate = new List<TableIndex> { kits } });
-            var count = "SELECT count(*) FROM sqlite_master WHERE type = 'index'";
+            var count = "SELECT count(*) FROM sqlite_master WHERE type = @t";
 
             kits.Indexes.Add(new ColumnIndex { IndexName = "IX_Kits_Missing", ColumnName = "Missing" });
             Assert.False(await adapter.CreateCgsIndexes(cgs));
-            Assert.Equal(0L, SqliteScalar(cgs, count));
+            Assert.Equal(0L, SqliteScalar(cgs, count, ("t", "index")));
 
             kits.Indexes.RemoveAt(1);
             Assert.True(await adapter.CreateCgsIndexes(cgs));
             Assert.True(await adapter.CreateCgsIndexes(cgs));
-            Assert.Equal("IX_Kits_Name", SqliteScalar(cgs, "SELECT name FROM sqlite_master WHERE type = 'index'"));
+            Assert.Equal("IX_Kits_Name", SqliteScalar(cgs, "SELECT name FROM sqlite_master WHERE type = @t", ("t", "index")));
         }
 
         [Fact]

@@ -127,7 +127,9 @@ namespace TalviTo.Tests.LocalAdapters
             using (var db = new SqliteConnection(connection))
             {
                 db.Open();
-                new SqliteCommand("CREATE TABLE DTAConfiguration (DeviceSerialNumber TEXT); INSERT INTO DTAConfiguration VALUES ('2401H0001');", db).ExecuteNonQuery();
+                var seed = new SqliteCommand("CREATE TABLE DTAConfiguration (DeviceSerialNumber TEXT); INSERT INTO DTAConfiguration VALUES (@s);", db);
+                seed.Parameters.AddWithValue("s", "2401H0001");
+                seed.ExecuteNonQuery();
             }
             // No Windows service manager here: System and Telemetry are skipped when starting and
             // get no stop attempts, so stopping reports failure, which the adapter does not check.
