@@ -1,7 +1,7 @@
 namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Models;
 
 /// <summary>
-/// Contract for the installed versions and environment of the instrument, and the upgrade policy.
+/// Contract for the installed versions and environment of the instrument.
 /// </summary>
 public interface ISystemInformation
 {
@@ -10,7 +10,4 @@ public interface ISystemInformation
     string GetAtoMxEnvironment();
 
     string GetCosMxVersion(string domain = null);
-
-    UpgradeSupportResult IsUpgradeSupported(string newVersion, string cosMxVersion,
-        UpdateType updateType = UpdateType.Online, bool allowReinstall = false);
 }
