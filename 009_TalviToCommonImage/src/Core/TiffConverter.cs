@@ -95,11 +95,11 @@ namespace TalviTo.Common.Image.Core
                         // Integer division, so 16-bit samples give 2. The buffer and Mat below
                         // assume 16-bit, single-channel data.
                         int bytesPerSample = tinput.GetField(TiffTag.BITSPERSAMPLE)[0].ToInt() / 8;
-                        // Integer division drops a partial tile column. For example, a width of
-                        // 1000 with 256-wide tiles gives 3 tiles per strip.
-                        int numTilesPerStrip = width / tileWidth;
-                        // Strip count comes from the tile count, so any partial tile row is
-                        // dropped as well.
+                        // Rounded up to count a partial tile column. For example, a width of
+                        // 1000 with 256-wide tiles gives 4 tiles per strip.
+                        int numTilesPerStrip = (width + tileWidth - 1) / tileWidth;
+                        // Strip count comes from the tile count, so a partial tile row is a
+                        // strip as well.
                         int numStrips = numberOfTiles / numTilesPerStrip;
                         // Sized for one tile, not a whole strip. It is reused for every tile read.
                         byte[] stripBuf = new byte[stripHeight * tileWidth * bytesPerSample];
@@ -125,10 +125,11 @@ namespace TalviTo.Common.Image.Core
                                         // 16-bit gray pixels.
                                         tile.Bytes = stripBuf;
                                         // This is a view into stripMat at the tile's column
-                                        // offset, so CopyTo writes straight into the strip.
-                                        using (Mat tileMat = new Mat(stripMat, new Rectangle((tileNumber) * tileWidth, 0, tileWidth, stripHeight)))
+                                        // offset, so CopyTo writes straight into the strip. A
+                                        // partial last tile gives only its in-image columns.
+                                        using (Mat tileMat = new Mat(stripMat, new Rectangle((tileNumber) * tileWidth, 0, Math.Min(tileWidth, width - tileNumber * tileWidth), stripHeight)))
                                         {
-                                            using (var tileMat2 = tile.Mat)
+                                            using (var tileMat2 = new Mat(tile.Mat, new Rectangle(0, 0, tileMat.Width, stripHeight)))
                                             {
                                                 tileMat2.CopyTo(tileMat);
                                                 tilesWritten++;
