@@ -174,7 +174,7 @@ namespace TalviTo.Common.Image.Core
                 var currentTiffPath = TiledTiffPath;
                 int layerNumber = 0;
 
-                // The loop ends only through the odd-tile check below. Each pass halves the size,
+                // The loop ends only through the stop check below. Each pass halves the size,
                 // so a level with an odd tile count is always reached.
                 while (true)
                 {
@@ -187,13 +187,13 @@ namespace TalviTo.Common.Image.Core
                         if (inputTiff == null) throw new Exception("Input tiff could not be opened.");
                         if (!inputTiff.IsTiled()) throw new Exception("Input tiff is not a tiled tiff.");
 
-                        // Built from the open Tiff and used only to read the tile row and column
-                        // counts for the stop check.
+                        // Built from the open Tiff and used only to read the sizes and tile row and
+                        // column counts for the stop check.
                         PyramidalTiffDimensions dimensions = new PyramidalTiffDimensions(inputTiff);
 
-                        //If the number of tile columns or rows is odd, just give up here. We don't want to have to handle partial tiles 
+                        //If the number of tile columns or rows is odd, or the image is not whole tiles, just give up here. We don't want to have to handle partial tiles 
                         //and by definition, recursing to the next level will always halve the number of tile rows anyway.
-                        if (Helpers.IsOdd(dimensions.TileCols) || Helpers.IsOdd(dimensions.TileRows)) break;
+                        if (Helpers.IsOdd(dimensions.TileCols) || Helpers.IsOdd(dimensions.TileRows) || dimensions.Width % dimensions.TileSize != 0 || dimensions.Height % dimensions.TileSize != 0) break;
 
                         // Writes the half-size level to a new temporary file next to the input and
                         // returns its path.
