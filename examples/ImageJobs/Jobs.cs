@@ -56,13 +56,13 @@ namespace ImageJobs
             tiff.SetField(TiffTag.XRESOLUTION, resolution);
             tiff.SetField(TiffTag.YRESOLUTION, resolution);
             var tileBytes = new byte[column.TileSizeInBytes()];
-            int tilesAcross = grid.OverallWidth / TiffTileSize;
+            int tilesAcross = (grid.OverallWidth + TiffTileSize - 1) / TiffTileSize;
             for (int col = 0; col < grid.Cols; col++)
             {
                 preloader.LoadColumnBuffer(channel, col);
                 column.PrepareNext(stitcher.StitchedSize(col).Width);
                 stitcher.Stitch(col, 0, column);
-                var tiles = column.TiffTileIndices();
+                var tiles = column.TiffTileIndices(col == grid.Cols - 1);
                 for (int y = tiles.Top; y < tiles.Bottom; y++)
                     for (int x = tiles.Left; x < tiles.Right; x++)
                     {

@@ -42,7 +42,7 @@ namespace TalviTo.Common.Image.Core
 
         // must be called before PrepareNext
         // tile indices to read while writing to file
-        public Rectangle TiffTileIndices()
+        public Rectangle TiffTileIndices(bool lastColumn)
         {
             // Integer division, e.g. with 256-pixel tiles, x = 700 and width 300 give tiles 2
             // through 3.
@@ -51,8 +51,9 @@ namespace TalviTo.Common.Image.Core
             var tileY0 = TileIndexFromPx(_globalTiffColumnCoordinates.Y);
             var tileY1 = TileIndexFromPx(_globalTiffColumnCoordinates.Y + _globalTiffColumnCoordinates.Height - 1);
 
-            // when the coordinate leads precisely to the next tile, don't increase the tile range
-            if ((_globalTiffColumnCoordinates.X + _globalTiffColumnCoordinates.Width) % _tiffTileSize == 0)
+            // when the coordinate leads precisely to the next tile, or on the last column (no next
+            // column writes its partial tile), the range takes every tile
+            if (lastColumn || (_globalTiffColumnCoordinates.X + _globalTiffColumnCoordinates.Width) % _tiffTileSize == 0)
             {
                 return new Rectangle(new Point(tileX0, tileY0), new Size(tileX1 - tileX0+1, tileY1 - tileY0+1));
             }
