@@ -54,8 +54,8 @@ namespace TalviTo.Common.Image.Core
                 tags.xResolution = input.GetField(TiffTag.XRESOLUTION)[0].ToInt();
                 tags.yResolution = input.GetField(TiffTag.YRESOLUTION)[0].ToInt();
 
-                // Levels stop once a tile count is odd, the same rule TiffConverter uses. Only the
-                // first level's resolution is used when saving.
+                // Levels stop once a tile count is odd or zero. Only the first level's resolution
+                // is used when saving.
                 _levelTags = EnumerateLevelTags(tags);
             }
         }
@@ -145,9 +145,9 @@ namespace TalviTo.Common.Image.Core
                 var columns = nextTags.width / TileSize;
                 var rows = nextTags.height / TileSize;
 
-                // Stops at the first level with an odd tile count. The last entry is always the
-                // first size that cannot be halved evenly.
-                if (columns % 2 == 1 || rows % 2 == 1)
+                // Stops at the first level with an odd or no tile count. The last entry is always
+                // the first size that cannot be halved evenly.
+                if (columns % 2 == 1 || rows % 2 == 1 || columns == 0 || rows == 0)
                 {
                     break;
                 }
