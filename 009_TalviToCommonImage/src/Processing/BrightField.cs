@@ -481,13 +481,6 @@ public class BrightField
 
         //Merge all of them to take advantage of the histogram matching information.
         CvInvoke.Merge(matMergeIn, outMat);
-        _redLUT.SaveHistogramToFile(@"H:\BrightField\test\redLUTHist.txt");
-        _greenLUT.SaveHistogramToFile(@"H:\BrightField\test\greenLUTHist.txt");
-        _blueLUT.SaveHistogramToFile(@"H:\BrightField\test\blueLUTHist.txt");
-
-        redAdaptiveHistogram.SaveHistogramToFile(@"H:\BrightField\test\redImHist.txt");
-        greenAdaptiveHistogram.SaveHistogramToFile(@"H:\BrightField\test\greenImHist.txt");
-        blueAdaptiveHistogram.SaveHistogramToFile(@"H:\BrightField\test\blueImHist.txt");
         return outMat;
     }
 
