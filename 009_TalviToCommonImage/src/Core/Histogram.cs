@@ -481,11 +481,10 @@ namespace TalviTo.Common.Image.Core
                 sum += hist._data[i];
                 if(sum > 0)
                 {
-                    // Maps the cumulative count into 0..65535, then the result is stored truncated
-                    // to a byte.
+                    // Maps the cumulative count into 0..65535.
                     double tval = (double)(sum - min) / (double)(total - 1);
                     int val = (int)(65535.0 * tval);
-                    histDest._data[i] = (byte)val;
+                    histDest._data[i] = val;
                 }
             }
 
