@@ -119,6 +119,38 @@ namespace TalviTo.Tests.Image
             var vipsDims = new PyramidalTiffDimensions(vips);
             Assert.Equal((448, 192, 5), (vipsDims.Width, vipsDims.Height, vipsDims.ZoomLevels));
             Assert.Equal(dims.PhysicalSizeXinMM, vipsDims.PhysicalSizeXinMM, 3);
+
+            // An image under one tile is a pyramid of one level.
+            var small = Path.Combine(_f.Dir, "small.tif");
+            NetVips.Image.NewFromFile(_f.Tiled).Crop(0, 0, 20, 20).Tiffsave(small, tile: true, tileWidth: 32, tileHeight: 32);
+            await TiffPyramidWriter.CreatePyramidAsync(small, vips);
+            vipsDims = new PyramidalTiffDimensions(vips);
+            Assert.Equal((20, 20, 1), (vipsDims.Width, vipsDims.Height, vipsDims.ZoomLevels));
+        }
+
+        [Fact]
+        public void PartialTileColumn_IsStitchedConvertedAndNotHalved()
+        {
+            // 400 px wide: 12.5 tiles of 32.
+            var grid = new DemoGridCreator(_f.Scan, Jobs.TiffTileSize).CreateGrid();
+            grid.OverallWidth = 400;
+            var tiled = Path.Combine(_f.Dir, "partial.tif");
+            var settings = Jobs.StitchSettings();
+            using (var preloader = Jobs.Preload(_f.Scan, settings))
+                Jobs.StitchToTiledTiff(_f.Scan, grid, preloader, settings, "GREEN", tiled);
+            var pixels = Level(tiled, 0);
+            foreach (var (x, y) in new[] { (390, 40), (398, 170) })
+                Assert.InRange(pixels[y * 400 + x] - DemoScanFile.Signal(1, x, y), -3, 3);
+
+            var striped = Path.Combine(_f.Dir, "partial_striped.tif");
+            new TiffConverter().TiledTiffToStripedTiff("GREEN", tiled, striped, Jobs.Logger);
+            using (var image = ImageIO.OpenImage(striped, out _))
+                foreach (var (x, y) in new[] { (398, 10), (200, 100), (390, 170) })
+                    Assert.Equal(pixels[y * 400 + x], image.Data[y, x, 0]);
+
+            // Not a whole number of tiles: no half-resolution level.
+            new TiffConverter().BuildPyramid("GREEN", tiled, Jobs.Logger);
+            Assert.Equal(1, new PyramidalTiffDimensions(tiled).ZoomLevels);
         }
 
         [Fact]
@@ -137,7 +169,7 @@ namespace TalviTo.Tests.Image
         }
 
         [Fact]
-        public void Display_GammaLutAndScalingLut()
+        public void Display_GammaScalingAndEqualizingLuts()
         {
             using var image = new Image<Gray, ushort>(3, 1);
             image.Data[0, 0, 0] = 100; image.Data[0, 1, 0] = 350; image.Data[0, 2, 0] = 2000;
@@ -150,6 +182,11 @@ namespace TalviTo.Tests.Image
             using var scanImage = new ScanImage(image.Mat, "GREEN", settings);
             using var scaled = scanImage.Get8bitImage().ToImage<Gray, ushort>();
             Assert.Equal(new ushort[] { 10, 35, 200 }, new[] { scaled.Data[0, 0, 0], scaled.Data[0, 1, 0], scaled.Data[0, 2, 0] });
+
+            var levels = new Histogram();
+            levels.UpdateHistogram(image);
+            var equalized = Histogram.GetEqualizedHistogram(levels);
+            Assert.Equal(new double[] { 0, 32767, 65535 }, new[] { equalized._data[100], equalized._data[350], equalized._data[2000] });
         }
 
         [Fact]
@@ -190,8 +227,13 @@ namespace TalviTo.Tests.Image
             Assert.Equal(BrightFieldType.HE, type);
             Assert.True(brightField.HasLUTs());
             double Mean(Image<Bgr, byte> i, int c) => Enumerable.Range(0, 64 * 64).Average(p => i.Data[p / 64, p % 64, c]);
+            // GetBrightField matches and applies in one call.
+            using var direct = brightField.GetBrightField(darker.Mat).ToImage<Bgr, byte>();
             for (int c = 0; c < 3; c++)
+            {
                 Assert.InRange(Mean(matched, c) - Mean(he, c), -4, 4);
+                Assert.Equal(Mean(matched, c), Mean(direct, c));
+            }
         }
     }
 }
