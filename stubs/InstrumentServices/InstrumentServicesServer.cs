@@ -24,7 +24,7 @@ namespace InstrumentServices
         public string AppState { get; set; } = "Idle";
         public bool ActiveRun { get; set; }
         public string HardwareStatus { get; set; } = "Idle";
-        public string HealthStatus { get; set; } = "Healthy";
+        public string HealthStatus { get; set; } = "Ok";
         public List<Guid> ActiveBatchIds { get; set; } = new List<Guid>();
         public List<Guid> ErrorBatchIds { get; set; } = new List<Guid>();
         /// <summary>Folder whose files are served for any other GET (setupgroups.json, updates).</summary>
