@@ -8,7 +8,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using InstrumentServices;
 using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
+using TalviTo.SMI.Tools.Common.ServiceAdapters.WindowsServiceAdapter;
 using TalviTo.SMI.Tools.Install.Bootstrapper;
 using Xunit;
 
@@ -25,7 +27,8 @@ namespace TalviTo.Tests.Installer
     /// <summary>
     /// Builds the installer the way its Main does: the program's own CreateHost over the shipped
     /// appsettings.json, pointed at the instrument services stand-in started here, with the
-    /// Windows program stand-ins (stubs/bin) first on PATH.
+    /// Windows program stand-ins (stubs/bin) first on PATH and the services that appsettings.json
+    /// names installed, stopped, in a state folder of its own (STUB_BIN_STATE).
     /// </summary>
     public sealed class InstallerHost : IDisposable
     {
@@ -36,11 +39,13 @@ namespace TalviTo.Tests.Installer
         public InstrumentServicesServer Services { get; } = new InstrumentServicesServer();
         public IHost Host { get; }
         public string ProgramLog { get; } = Path.GetTempFileName();
+        public string State { get; } = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
 
         public InstallerHost(Dictionary<string, string?>? settings = null, string state = "")
         {
             TestEnvironment.StubBinFirstOnPath();
             Environment.SetEnvironmentVariable("STUB_BIN_LOG", ProgramLog);
+            Environment.SetEnvironmentVariable("STUB_BIN_STATE", State);
             File.Delete(Path.Combine(OutputFolder, "config", "install_result.json"));
 
             int port = TestEnvironment.FreePort();
@@ -58,6 +63,7 @@ namespace TalviTo.Tests.Installer
                 ["InstallOnlineSettings:SetupUrl"] = $"http://127.0.0.1:{port}/{{0}}/Setup",
                 ["SMIServicesSettings:WaitForServiceIdleAttempts"] = "1",
                 ["SMIServicesSettings:WaitForServiceIdleDelay"] = "10",
+                ["SMIServicesSettings:WaitForServiceHealthDelay"] = "10",
                 ["GeneralSettings:FormSettings:ShowUpgradeCompleteDialog"] = "false",
             };
             foreach (var service in new[] { "Identity", "Application", "Hardware" })
@@ -73,6 +79,17 @@ namespace TalviTo.Tests.Installer
                 .AddInMemoryCollection(values)
                 .Build();
             Host = (IHost)ProgramMethod("CreateHost").Invoke(null, new object[] { configuration });
+            var windows = (WindowsServiceAdapter)Host.Services.GetRequiredService<IWindowsServiceAdapter>();
+            foreach (var service in configuration.GetSection("SMIServicesSettings:Services").GetChildren())
+            {
+                Assert.True(windows.InstallService(service["WindowsServiceName"], service["Name"], service["Name"] + ".exe"), windows.Error);
+            }
+        }
+
+        /// <summary>A service's state as the sc.exe stand-in keeps it (stopped, running).</summary>
+        public string ServiceState(string name)
+        {
+            return File.ReadAllLines(Path.Combine(State, "services", name)).Last(l => l.StartsWith("state=")).Substring(6);
         }
 
         public static MethodInfo ProgramMethod(string name)
@@ -135,7 +152,9 @@ namespace TalviTo.Tests.Installer
             Host.Dispose();
             Services.Stop();
             Environment.SetEnvironmentVariable("STUB_BIN_LOG", null);
+            Environment.SetEnvironmentVariable("STUB_BIN_STATE", null);
             File.Delete(ProgramLog);
+            Directory.Delete(State, true);
         }
     }
 }

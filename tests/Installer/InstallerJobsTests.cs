@@ -58,6 +58,8 @@ namespace TalviTo.Tests.Installer
             Assert.Contains("GET api/state/run", installer.Services.Requests);
             Assert.Contains("GET api/state/hardware", installer.Services.Requests);
             Assert.Contains("GET api/batches/error", installer.Services.Requests);
+            Assert.Equal(new[] { "running", "running", "stopped" }, new[] { "SMI.Identity", "SMI.Application", "SMI.Hardware" }.Select(installer.ServiceState));
+            Assert.Equal(2, installer.Services.Requests.Count(r => r == "GET smi-service/health-check"));
             string[] programs = File.ReadAllLines(installer.ProgramLog);
             Assert.Equal(InstallerHost.UpdateFiles.Select(f => $"wusa.exe {Path.Combine(InstallerHost.OutputFolder, f)} /quiet /norestart"),
                 programs.Where(p => p.StartsWith("wusa.exe")));
@@ -89,6 +91,19 @@ namespace TalviTo.Tests.Installer
             Assert.StartsWith(reason, ErrorTexts(form)["PreInstallation"]);
             Assert.False((bool)InstallResult()["Result"]);
             Assert.DoesNotContain(File.ReadAllLines(installer.ProgramLog), p => p.StartsWith("wusa.exe"));
+        }
+
+        [Fact]
+        public void PreInstallationGoesOnWhenTheStartedServicesStayUnavailable()
+        {
+            using var installer = new InstallerHost(null, "healthStatus=Unavailable");
+
+            var installResult = installer.Host.Services.GetRequiredService<IBootStrapperAdapter>().PreInstallation("2403H0123").Result;
+
+            Assert.True(installResult.Result, installResult.FailureReason);
+            Assert.Equal("running", installer.ServiceState("SMI.Application"));
+            // Each of Identity and Application is polled WaitForServiceHealthAttempts (5) times.
+            Assert.Equal(2 * 5, installer.Services.Requests.Count(r => r == "GET smi-service/health-check"));
         }
 
         [Fact]
