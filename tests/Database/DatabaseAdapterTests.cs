@@ -3,6 +3,8 @@ using Microsoft.Extensions.Options;
 using Npgsql;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.Configuration;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.DatabaseAdapter;
+using TalviTo.SMI.Tools.Common.ServiceAdapters.WindowsServiceAdapter;
+using TalviTo.Tests.ServiceAdapters;
 using Xunit;
 
 namespace TalviTo.Tests.Database
@@ -82,16 +84,31 @@ namespace TalviTo.Tests.Database
         }
 
         [Fact]
-        public async Task UpdateInstrumentAppState_SetsTheState_OrFailsWhenTheDatabaseIsUnreachable()
+        public async Task ForceStateChange_SetsTheStateAndRestartsTheApplicationService_OrNeitherWhenTheDatabaseIsUnreachable()
         {
             Sql("DELETE FROM public.\"Instruments\"; INSERT INTO public.\"Instruments\" VALUES (@a, 1);", ("a", Guid.NewGuid()));
-            var adapter = Adapter();
+            TestEnvironment.StubBinFirstOnPath();
+            System.Environment.SetEnvironmentVariable("STUB_BIN_STATE", Folder);
+            using (var standIn = new StandIn())
+            {
+                standIn.Settings.Services["Application"].AssumeRunning = false;
+                standIn.Settings.Services["Application"].WindowsServiceName = "SMI.Application";
+                var windows = new WindowsServiceAdapter(Options.Create(standIn.Settings), null, Options.Create(new NetworkCommunicationSettings()), null, null);
+                windows.InstallService("SMI.Application", "Application", "/opt/a.exe");
+                string State() => File.ReadAllLines(Path.Combine(Folder, "services", "SMI.Application")).Single(l => l.StartsWith("state="));
 
-            Assert.True(await adapter.UpdateInstrumentAppState(Postgres, 12));
-            Assert.Equal(12, Sql("SELECT \"AppState\" FROM public.\"Instruments\""));
+                var adapter = standIn.State(new ConnectionSettings { PostgresConnection = Unreachable }, Adapter(), windows);
+                var messages = new List<string>();
+                adapter.StateServiceEvent.EventOccurred += state => messages.Add(state.Message);
+                Assert.False(await adapter.ForceStateChange(3));
+                Assert.Contains(messages, m => m.StartsWith("Exception updating Instruments table AppState column."));
+                Assert.Equal("state=stopped", State());
 
-            Assert.False(await adapter.UpdateInstrumentAppState(Unreachable, 3));
-            Assert.StartsWith("Exception updating Instruments table AppState column.", adapter.Error);
+                Assert.True(await standIn.State(new ConnectionSettings { PostgresConnection = Postgres }, Adapter(), windows).ForceStateChange(12));
+                Assert.Equal(12, Sql("SELECT \"AppState\" FROM public.\"Instruments\""));
+                Assert.Equal("state=running", State());
+            }
+            System.Environment.SetEnvironmentVariable("STUB_BIN_STATE", null);
         }
 
         [Fact]

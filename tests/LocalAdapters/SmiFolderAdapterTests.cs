@@ -30,12 +30,14 @@ namespace TalviTo.Tests.LocalAdapters
             Directory.CreateDirectory(home);
             System.Environment.SetEnvironmentVariable("smi_local", local);
             System.Environment.SetEnvironmentVariable("SMI_HOME", home);
+            System.Environment.SetEnvironmentVariable("STUB_BIN_STATE", root);
         }
 
         public void Dispose()
         {
             System.Environment.SetEnvironmentVariable("smi_local", null);
             System.Environment.SetEnvironmentVariable("SMI_HOME", null);
+            System.Environment.SetEnvironmentVariable("STUB_BIN_STATE", null);
             Directory.Delete(root, true);
         }
 
@@ -129,18 +131,24 @@ namespace TalviTo.Tests.LocalAdapters
                 db.Open();
                 new SqliteCommand("CREATE TABLE DTAConfiguration (DeviceSerialNumber TEXT); INSERT INTO DTAConfiguration VALUES ('2401H0001');", db).ExecuteNonQuery();
             }
-            // No Windows service manager here: System and Telemetry are skipped when starting and
-            // get no stop attempts, so stopping reports failure, which the adapter does not check.
             var services = new SMIServicesSettings
             {
-                MaxServiceStopRetries = 0,
                 Services = new Dictionary<string, SMIWindowsService>
                 {
-                    ["System"] = new SMIWindowsService { Name = "System", WindowsServiceName = "System", StartOrder = -1 },
-                    ["Telemetry"] = new SMIWindowsService { Name = "Telemetry", WindowsServiceName = "Telemetry", StartOrder = -1 },
+                    ["System"] = new SMIWindowsService { Name = "System", WindowsServiceName = "SMI.System" },
+                    ["Telemetry"] = new SMIWindowsService { Name = "Telemetry", WindowsServiceName = "SMI.Telemetry" },
                 }
             };
-            var adapter = new ChangeSerialNumberAdapter(new WindowsServiceAdapter(Options.Create(services), null, Options.Create(new NetworkCommunicationSettings()), null, null),
+            var windows = new WindowsServiceAdapter(Options.Create(services), null, Options.Create(new NetworkCommunicationSettings()), null, null);
+            TestEnvironment.StubBinFirstOnPath();
+            foreach (var service in services.Services.Values)
+            {
+                windows.InstallService(service.WindowsServiceName, service.Name, "/opt/s.exe");
+                windows.StartService(service.WindowsServiceName);
+            }
+            var stopped = new List<string>();
+            windows.ToggleServicesEvent.EventOccurred += state => { if (state.Message.EndsWith(" service stopped")) stopped.Add(state.Message); };
+            var adapter = new ChangeSerialNumberAdapter(windows,
                 new DatabaseAdapter(Options.Create(new DatabaseSettings())), Options.Create(new ConnectionSettings { SqlLiteConnection = connection }));
             string Row()
             {
@@ -165,6 +173,9 @@ namespace TalviTo.Tests.LocalAdapters
             Assert.Equal("2403H0123", new InstrumentSettingsManagement().Read().InstrumentSN);
             Assert.Equal("Hardware", new InstrumentSettingsManagement().Read().MachineType);
             Assert.Equal("2403H0123", Row());
+            // Stopped around the database update, and started again.
+            Assert.Equal(new[] { "System service stopped", "Telemetry service stopped" }, stopped);
+            Assert.All(services.Services.Values, service => Assert.Contains("state=running", File.ReadAllLines(Path.Combine(root, "services", service.WindowsServiceName))));
         }
     }
 }

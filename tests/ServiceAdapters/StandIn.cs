@@ -8,7 +8,9 @@ using TalviTo.SMI.Tools.Common.ServiceAdapters.BatchAdapter;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.CgsCesAdapter;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.ChromePathFinderAdapter;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.Configuration;
+using TalviTo.SMI.Tools.Common.ServiceAdapters.DatabaseAdapter;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter;
+using TalviTo.SMI.Tools.Common.ServiceAdapters.WindowsServiceAdapter;
 using TalviTo.SMI.Tools.Common.ServiceClients.AppState;
 
 namespace TalviTo.Tests.ServiceAdapters
@@ -43,8 +45,9 @@ namespace TalviTo.Tests.ServiceAdapters
         public AuthClientAdapter Auth(OidcSettings oidc = null, IChromePathFinderAdapter chrome = null) =>
             new AuthClientAdapter(Options.Create(oidc ?? new OidcSettings()), chrome, new CosMxServiceAdapter14());
 
-        public StateServiceAdapter State() => new StateServiceAdapter(Options.Create(new ConnectionSettings()), Options.Create(Settings),
-            new CosMxServiceAdapter14(), Auth(), new AppStateEnumVersion14(), new CosMxServiceAPI(new VersionSettingsManagement()), null, null);
+        public StateServiceAdapter State(ConnectionSettings connection = null, IDatabaseAdapter database = null, IWindowsServiceAdapter windows = null) =>
+            new StateServiceAdapter(Options.Create(connection ?? new ConnectionSettings()), Options.Create(Settings),
+            new CosMxServiceAdapter14(), Auth(), new AppStateEnumVersion14(), new CosMxServiceAPI(new VersionSettingsManagement()), database, windows);
 
         public BatchAdapter Batch(BatchSettings batchSettings = null) => new BatchAdapter(Options.Create(Settings), new CosMxServiceAdapter14(),
             Auth(), new AppStateEnumVersion14(), Options.Create(batchSettings ?? new BatchSettings()), State());

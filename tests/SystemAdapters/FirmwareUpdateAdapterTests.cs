@@ -7,14 +7,15 @@ using TalviTo.SMI.Common.Settings;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.Configuration;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.FirmwareUpdateAdapter;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.FirmwareUpdateAdapter.Models;
+using TalviTo.SMI.Tools.Common.ServiceAdapters.WindowsServiceAdapter;
 using Xunit;
 
 namespace TalviTo.Tests.SystemAdapters
 {
     /// <summary>
     /// Board firmware through the HWTestApp.exe and netsh stand-ins (boards and firewall rules are
-    /// files in the state folder). UpdateSMIBoard on hardware first stops the services through
-    /// ServiceController, which Mono lacks.
+    /// files in the state folder). UpdateSMIBoard on hardware first stops the services through the
+    /// service control stand-in.
     /// </summary>
     [Collection("SMI folders")]
     public class FirmwareUpdateAdapterTests : SmiFolders
@@ -28,8 +29,15 @@ namespace TalviTo.Tests.SystemAdapters
             Directory.CreateDirectory(Path.Combine(State, "boards"));
         }
 
-        private FirmwareUpdateAdapter Adapter() => new FirmwareUpdateAdapter(NullLogger<FirmwareUpdateAdapter>.Instance, null, new ProcessMgr(), new InstrumentSettingsManagement(),
-            Options.Create(new SMIServicesSettings { Services = new Dictionary<string, SMIWindowsService>() }),
+        private static readonly SMIServicesSettings Services = new SMIServicesSettings
+        {
+            Services = new[] { "System", "Telemetry", "Hardware" }.ToDictionary(n => n, n => new SMIWindowsService { Name = n, WindowsServiceName = "SMI." + n })
+        };
+
+        private readonly WindowsServiceAdapter windows = new WindowsServiceAdapter(Options.Create(Services), null, Options.Create(new NetworkCommunicationSettings()), null, null);
+
+        private FirmwareUpdateAdapter Adapter() => new FirmwareUpdateAdapter(NullLogger<FirmwareUpdateAdapter>.Instance, windows, new ProcessMgr(), new InstrumentSettingsManagement(),
+            Options.Create(Services),
             Options.Create(new FirmwareUpdateSettings
             {
                 SMIBoardUpdateExePath = "HWTestApp.exe",
@@ -45,6 +53,14 @@ namespace TalviTo.Tests.SystemAdapters
             string image = Path.Combine(release, "smi.bin");
             File.WriteAllText(image, content);
             return image;
+        }
+
+        private void Md5(string image)
+        {
+            using (var hash = MD5.Create())
+            {
+                File.WriteAllText(Path.Combine(release, "smi.md5"), BitConverter.ToString(hash.ComputeHash(File.ReadAllBytes(image))).Replace("-", "") + "  smi.bin\n");
+            }
         }
 
         [Fact]
@@ -74,12 +90,7 @@ namespace TalviTo.Tests.SystemAdapters
             Assert.False(await adapter.ValidateSMIBoardImage(image));
             Assert.Equal("Checksum file not found. Cannot verify checksum.", adapter.Error);
 
-            string md5;
-            using (var hash = MD5.Create())
-            {
-                md5 = BitConverter.ToString(hash.ComputeHash(File.ReadAllBytes(image))).Replace("-", "");
-            }
-            File.WriteAllText(Path.Combine(release, "smi.md5"), md5 + "  smi.bin\n");
+            Md5(image);
             Assert.True(await adapter.ValidateSMIBoardImage(image));
 
             Image("firmware image, altered");
@@ -88,24 +99,33 @@ namespace TalviTo.Tests.SystemAdapters
         }
 
         [Fact]
-        public async Task Flashing_NeedsTheFirewallRule_ThatIsOpenedOnce()
+        public async Task UpdateOnHardware_StopsSystemAndTelemetry_OpensTheFirewallRuleFlashingNeeds_AndFlashesBothBoards()
         {
+            new InstrumentSettingsManagement().Write(new InstrumentSettings { MachineType = "Hardware" });
             Board("fluidics", "1.1.0");
             Board("optics", "1.1.0");
             string image = Image("firmware image");
+            Md5(image);
+            foreach (var service in Services.Services.Values)
+            {
+                windows.InstallService(service.WindowsServiceName, service.Name, "/opt/s.exe");
+            }
+            windows.StartService("SMI.System");
+            windows.StartService("SMI.Telemetry");
             var adapter = Adapter();
 
             Assert.Equal(FirewallRuleStatus.NotPresent, await adapter.IsFirewallOpenForSMIBoardUpdate());
             Assert.False(await adapter.ForceUpdateSMIBoard(SMIBoardType.SMI_Fluidics, image));
             Assert.Contains("blocked by firewall", adapter.Error);
 
-            Assert.True(await adapter.OpenFirewallForSMIBoardUpdate());
-            Assert.Equal(FirewallRuleStatus.Present, await adapter.IsFirewallOpenForSMIBoardUpdate());
-            Assert.True(await adapter.ForceUpdateSMIBoard(SMIBoardType.SMI_Fluidics, image));
+            Assert.True(await adapter.UpdateControlBoardFirmware());
 
+            Assert.Equal(FirewallRuleStatus.Present, await adapter.IsFirewallOpenForSMIBoardUpdate());
             var versions = await adapter.GetSMIBoardVersions();
             Assert.Equal("1.2.0", versions.FluidicsVersion.VersionString);
-            Assert.Equal("1.1.0", versions.OpticsVersion.VersionString);
+            Assert.Equal("1.2.0", versions.OpticsVersion.VersionString);
+            Assert.Contains("state=stopped", StateLines("services/SMI.System"));
+            Assert.Contains("state=stopped", StateLines("services/SMI.Telemetry"));
         }
 
         [Fact]

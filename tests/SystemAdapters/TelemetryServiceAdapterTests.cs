@@ -11,8 +11,8 @@ namespace TalviTo.Tests.SystemAdapters
 {
     /// <summary>
     /// Telemetry opt in/out through the forwarder's command line (splunk.exe stand-in), the
-    /// service start type (sc.exe stand-in) and the saved HealthMonitoring.json. The service
-    /// start/stop at the end goes through ServiceController, which Mono lacks.
+    /// service start type (sc.exe stand-in), the saved HealthMonitoring.json and the service
+    /// start/stop at the end (service control stand-in).
     /// </summary>
     [Collection("SMI folders")]
     public class TelemetryServiceAdapterTests : SmiFolders
@@ -54,11 +54,12 @@ namespace TalviTo.Tests.SystemAdapters
         [Fact]
         public async Task OptIn_MonitorsTheFolders_StartsAutomatically_AndSavesEnabled_AlsoWhenRepeated()
         {
-            await Adapter().TelemetryOptIn();
+            Assert.Equal(0, (await Adapter().TelemetryOptIn()).ExitCode);
 
             Assert.All(folders, folder => Assert.True(Directory.Exists(folder)));
             Assert.Equal(folders, StateLines("forwarder/monitors"));
             Assert.Contains("start=auto", StateLines("services/SplunkForwarder"));
+            Assert.Contains("state=running", StateLines("services/SplunkForwarder"));
             Assert.True(Saved());
 
             // Folders monitored already (exit 22, "one already exists") do not stop a second opt-in.
@@ -73,10 +74,11 @@ namespace TalviTo.Tests.SystemAdapters
         {
             await Adapter().TelemetryOptIn();
 
-            await Adapter().TelemetryOptOut();
+            Assert.Equal(0, (await Adapter().TelemetryOptOut()).ExitCode);
 
             Assert.Empty(StateLines("forwarder/monitors"));
             Assert.Contains("start=disabled", StateLines("services/SplunkForwarder"));
+            Assert.Contains("state=stopped", StateLines("services/SplunkForwarder"));
             Assert.False(Saved());
 
             // Folders not monitored (exit 22) do not stop a second opt-out.

@@ -1,6 +1,7 @@
 using System.IO;
 using Microsoft.Extensions.Options;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.Configuration;
+using TalviTo.SMI.Tools.Common.ServiceAdapters.Models;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.WindowsServiceAdapter;
 using Xunit;
 
@@ -8,8 +9,8 @@ namespace TalviTo.Tests.SystemAdapters
 {
     /// <summary>
     /// Service install/uninstall, firewall rules and driver file clean-up through the powershell.exe,
-    /// sc.exe and netsh.exe stand-ins (their service list and rules are files in the state folder).
-    /// Starting, stopping and "is installed" go through ServiceController, which Mono lacks.
+    /// sc.exe and netsh.exe stand-ins (their service list and rules are files in the state folder);
+    /// starting, stopping and "is installed" through the service control stand-in over that list.
     /// </summary>
     [Collection("SMI folders")]
     public class WindowsServiceAdapterTests : SmiFolders
@@ -65,6 +66,33 @@ namespace TalviTo.Tests.SystemAdapters
             Assert.Null(System.Environment.GetEnvironmentVariable("SMI_Hardware"));
             Assert.Equal("Production", System.Environment.GetEnvironmentVariable("SMI_Telemetry"));
             System.Environment.SetEnvironmentVariable("SMI_Telemetry", null);
+        }
+
+        [Fact]
+        public void Toggle_StartsInStartOrder_AndStopsSystemAndTelemetryFirst()
+        {
+            var services = new Dictionary<string, SMIWindowsService>
+            {
+                ["Application"] = new SMIWindowsService { Name = "Application", WindowsServiceName = "SMI.Application", StartOrder = 2, StopOrder = 1 },
+                ["System"] = new SMIWindowsService { Name = "System", WindowsServiceName = "SMI.System", StartOrder = 1, StopOrder = 2 },
+                ["Telemetry"] = new SMIWindowsService { Name = "Telemetry", WindowsServiceName = "SMI.Telemetry", StartOrder = 3, StopOrder = 3 },
+                ["Tools"] = new SMIWindowsService { Name = "Tools", WindowsServiceName = "SMI.Tools", StartOrder = -1, StopOrder = 0 }
+            };
+            var adapter = Adapter(new SMIServicesSettings { Services = services });
+            foreach (var service in services.Values)
+            {
+                adapter.InstallService(service.WindowsServiceName, service.Name, "/opt/s.exe");
+            }
+            var messages = new List<string>();
+            adapter.ToggleServicesEvent.EventOccurred += state => messages.Add(state.Message);
+            string[] States() => services.Values.Select(s => StateLines("services/" + s.WindowsServiceName).Single(l => l.StartsWith("state="))).ToArray();
+
+            Assert.True(adapter.ToggleCosMxServices(new ServiceControl { Mode = ServiceMode.Start }));
+            Assert.Equal(new[] { "state=running", "state=running", "state=running", "state=stopped" }, States());
+            Assert.True(adapter.ToggleCosMxServices(new ServiceControl { Mode = ServiceMode.Stop }));
+            Assert.All(States(), state => Assert.Equal("state=stopped", state));
+            Assert.Equal(new[] { "Starting service System", "Starting service Application", "Starting service Telemetry", "System service stopped", "Telemetry service stopped", "Stopping service Application" },
+                messages.Where(m => m.StartsWith("Starting service") || m.StartsWith("Stopping service") || m.EndsWith(" service stopped")));
         }
 
         [Fact]
