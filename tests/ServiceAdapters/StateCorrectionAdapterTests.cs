@@ -1,3 +1,5 @@
+using System.IO;
+using BitMiracle.LibTiff.Classic;
 using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
 using TalviTo.SMI.Tools.Common.APIVersion;
@@ -51,19 +53,42 @@ namespace TalviTo.Tests.ServiceAdapters
         }
 
         [Fact]
-        public void StartFovSelection_CountsNoPreviewFovsPyramids_AndSendsNoScanRequest()
+        public void PreviewScanOnDisk_MissingFromTheDatabase_IsSentAsAssembled()
         {
             using (var standIn = new StandIn())
             {
-                PutRunState(standIn, "AwaitingPreviewScan", FlowCell(Guid.NewGuid()));
+                var flowCell = FlowCell(Guid.NewGuid());
+                string scan = Path.Combine(standIn.Home, $"Run_{flowCell.RunId}_{System.Environment.MachineName}_ControlCenter", "FC_A_S2", "PreviewScan");
+                Directory.CreateDirectory(scan);
+                System.IO.File.WriteAllText(Path.Combine(scan, "Padding.json"), "{\"xOffsetPx\":4,\"yOffsetPx\":8}");
+                string pyramid = Path.Combine(scan, "Channel-2_PreviewScanPyramid.tiff");
+                using (var tiff = Tiff.Open(pyramid, "w"))
+                {
+                    tiff.SetField(TiffTag.IMAGEWIDTH, 64);
+                    tiff.SetField(TiffTag.IMAGELENGTH, 48);
+                    tiff.SetField(TiffTag.TILEWIDTH, 16);
+                    tiff.SetField(TiffTag.TILELENGTH, 16);
+                    tiff.SetField(TiffTag.BITSPERSAMPLE, 8);
+                    tiff.SetField(TiffTag.SAMPLESPERPIXEL, 1);
+                    tiff.SetField(TiffTag.PHOTOMETRIC, Photometric.MINISBLACK);
+                    tiff.SetField(TiffTag.RESOLUTIONUNIT, ResUnit.CENTIMETER);
+                    tiff.SetField(TiffTag.XRESOLUTION, 100f);
+                    tiff.SetField(TiffTag.YRESOLUTION, 100f);
+                    for (int tile = 0; tile < tiff.NumberOfTiles(); tile++)
+                    {
+                        tiff.WriteEncodedTile(tile, new byte[16 * 16], 16 * 16);
+                    }
+                }
+                PutRunState(standIn, "AwaitingPreviewScan", flowCell);
+
                 var adapter = Adapter(standIn);
-                var messages = new List<string>();
-                adapter.StateCorrectionEvent.EventOccurred += state => messages.Add(state.Message);
-                // StartFovSelection corrects with the file type previewFovs, for which no pyramid is
-                // expected and no scan endpoint exists: only the hardware sensor clear is attempted.
                 Assert.True(adapter.CorrectState("StartFovSelection"), adapter.Error);
-                Assert.Equal(new[] { "previewFovs automation database scan files are in sync", "Correcting state by sending StartFovSelection request" }, messages);
-                Assert.DoesNotContain(standIn.Server.Requests, r => r.Contains("preview-scan"));
+                var payload = JsonConvert.DeserializeObject<ScanAssemblyCompletePayload>(standIn.Server.Get("api/files/preview-scan-assembly"));
+                Assert.Equal(flowCell.FlowCellId, payload.FlowCellId);
+                Assert.Equal(pyramid, payload.Files.Single().FilePath);
+                Assert.Equal(2, payload.Files.Single().ChannelId);
+                Assert.Equal(new[] { 4f, 60f, 4f, 60f }, payload.ScanPolygon.Select(p => p.X));
+                Assert.Equal(new[] { 8f, 8f, 40f, 40f }, payload.ScanPolygon.Select(p => p.Y));
             }
         }
     }

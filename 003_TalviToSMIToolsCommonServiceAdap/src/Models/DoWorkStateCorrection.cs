@@ -105,12 +105,12 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Models
             if (Trigger == this.appTriggerEnumVersion.GetStartScanAreaSelection())
             {
                 HardwareStatus = HardwareStatus.WaitingForDispository;
-                FileType = FileTypeEnums.tiff;
+                FileType = FileTypeEnums.TissueScan;
             }
             else if (Trigger == this.appTriggerEnumVersion.GetStartFovSelection())
             {
                 HardwareStatus = HardwareStatus.WaitingForFovSelection;
-                FileType = FileTypeEnums.previewFovs;
+                FileType = FileTypeEnums.PreviewScan;
             }
             else if (Trigger == this.appTriggerEnumVersion.GetStartAwaitFovSelection())
             {

@@ -178,7 +178,7 @@ public class StateCorrectionAdapter : IStateCorrectionAdapter
     }
 
     /// <summary>
-    /// Builds the combined list of panel focus scan and 2D morphology files for one flow cell.
+    /// Builds the combined list of tissue scan and preview scan files for one flow cell.
     /// FileTypeName is stamped on each file so later checks can tell the two kinds apart. A null
     /// result for either type is skipped, so the method returns an empty list rather than null when
     /// nothing is found.
@@ -187,23 +187,23 @@ public class StateCorrectionAdapter : IStateCorrectionAdapter
     {
         var files = new List<File>();
 
-        // Read State Files (Panel Focus Scan File)
-        var stateFiles = this.stateServiceAdapter.GetFilesByFlowcellIdAndType(flowCellId, FileTypeEnums.PanelFocusScan).Result;
+        // Read State Files (Tissue Scan File)
+        var stateFiles = this.stateServiceAdapter.GetFilesByFlowcellIdAndType(flowCellId, FileTypeEnums.TissueScan).Result;
         if (stateFiles != null)
         {
             foreach (var stateFile in stateFiles.ToList())
             {
-                stateFile.FileTypeName = FileTypeEnums.PanelFocusScan.ToString();
+                stateFile.FileTypeName = FileTypeEnums.TissueScan.ToString();
                 files.Add(stateFile);
             }
         }
 
-        var morphologyFiles = this.stateServiceAdapter.GetFilesByFlowcellIdAndType(flowCellId, FileTypeEnums.Morphology2d).Result;
+        var morphologyFiles = this.stateServiceAdapter.GetFilesByFlowcellIdAndType(flowCellId, FileTypeEnums.PreviewScan).Result;
         if (morphologyFiles != null)
         {
             foreach (var morphologyFile in morphologyFiles.ToList())
             {
-                morphologyFile.FileTypeName = FileTypeEnums.Morphology2d.ToString();
+                morphologyFile.FileTypeName = FileTypeEnums.PreviewScan.ToString();
                 files.Add(morphologyFile);
             }
         }

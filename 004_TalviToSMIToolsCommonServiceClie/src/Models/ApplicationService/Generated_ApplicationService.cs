@@ -540,19 +540,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceClients.Models.ApplicationService
         FlowCellBarcodeImage = 15,
 
         [System.Runtime.Serialization.EnumMember(Value = @"RunSummary")]
-        RunSummary = 16,
-
-        [System.Runtime.Serialization.EnumMember(Value = @"PanelFocusScan")]
-        PanelFocusScan = 17,
-
-        [System.Runtime.Serialization.EnumMember(Value = @"Morphology2d")]
-        Morphology2d = 18,
-
-        [System.Runtime.Serialization.EnumMember(Value = @"tiff")]
-        tiff = 19,
-
-        [System.Runtime.Serialization.EnumMember(Value = @"previewFovs")]
-        previewFovs = 20
+        RunSummary = 16
 
     }
 
