@@ -200,7 +200,6 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.AuthClientAdapter
                 "&response_type=code" +
                 $"&code_challenge_method={this.oidcSettings.CodeChallengeMethod}" +
                 $"&code_challenge={Uri.EscapeDataString(codeChallenge)}" +
-                $"&code_verifier={Uri.EscapeDataString(codeVerifier)}" +
                 "&response_mode=query" +
                 $"&scope={Uri.EscapeDataString($"openid email profile api.dta")}" +
                 $"&state={Guid.NewGuid()}";
