@@ -58,8 +58,8 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.CgsCesAdapter
             // The constructor blocks on the token request; a failure here throws out of
             // construction, so no adapter instance is created.
             var tokenADS = this.oidcClientAdapter.GetAccessToken(_adsService).Result;
-            // The client returned here carries the initial token, but every request method except
-            // the full-configuration fetch replaces the Authorization header before sending.
+            // The client returned here carries the initial token, but every request method
+            // replaces the Authorization header before sending.
             _httpClientCGS = this.oidcClientAdapter.SetBearerToken(_cgsService, tokenADS);
         }
 
@@ -246,9 +246,9 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.CgsCesAdapter
         {
             try
             {
+                var tokenADS = oidcClientAdapter.GetAccessToken(_adsService).Result;
                 var getDtadConfigurationUrl = string.Format(cosMxServiceAPIAdapter.GetCgsConfigurationDtaFullConfigurationUrl, dtaApiVersion);
-                // No token is fetched here; the request uses whatever Authorization header the
-                // shared client last carried, set in the constructor or by an earlier call.
+                _httpClientCGS.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", tokenADS);
                 HttpResponseMessage response = _httpClientCGS.GetAsync(getDtadConfigurationUrl).Result;
 
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
