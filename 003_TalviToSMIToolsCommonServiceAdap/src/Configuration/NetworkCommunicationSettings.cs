@@ -30,9 +30,10 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.Configuration
             var port = this.Port;
 
             var serverArray = this.Server.Split(':');
-            if (serverArray != null && serverArray.Length == 2 && int.TryParse(serverArray[1], out port))
+            if (serverArray != null && serverArray.Length == 2 && int.TryParse(serverArray[1], out var parsedPort))
             {
                 server = serverArray[0];
+                port = parsedPort;
             }
 
             this.Port = port;
