@@ -662,9 +662,12 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.FileServiceAdapter
                     var pyramid = scanFilesReadyResult.MissingDatabaseScanFiles[0];
                     var paddingFile = Path.Combine(Path.GetDirectoryName(pyramid.FilePath), "Padding.json");
                     scanFilesReadyResult.ScanPadding = ReadScanPaddingFile(paddingFile);
-                    // When the padding file cannot be read, ScanPadding is null and
-                    // CalculateScanArea throws here.
-                    scanFilesReadyResult.ScanArea = CalculateScanArea(pyramid.FilePath, scanFilesReadyResult.ScanPadding);
+                    // When the padding file cannot be read, ScanPadding is null and no scan area
+                    // is computed.
+                    if (scanFilesReadyResult.ScanPadding != null)
+                    {
+                        scanFilesReadyResult.ScanArea = CalculateScanArea(pyramid.FilePath, scanFilesReadyResult.ScanPadding);
+                    }
                 }
             }
 
