@@ -127,6 +127,7 @@ namespace TalviTo.Tests.LocalAdapters
 
         [Theory]
         [InlineData("20240101_S12", true, 12)]
+        [InlineData("Slot3", true, 3)]
         [InlineData("Slot", false, 0)]
         public void SlotIndex_IsTheNumberAfterTheS(string folder, bool parsed, int slot)
         {

@@ -94,9 +94,8 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.RunArtifactAdapters
             {
                 // Walks up two levels from the first folder named exactly PreviewScanFolderName
                 // found anywhere under rootPath; the slot folders are expected as children of that
-                // grandparent. First() throws when no such folder exists, so the Exists check on
-                // rootPath alone does not guarantee a false return.
-                var upfrontScanningDir = spatialProfilingRoot.EnumerateDirectories(Settings.PreviewScanFolderName, SearchOption.AllDirectories).Where(d => d.Name == Settings.PreviewScanFolderName).ToList().First().Parent.Parent;
+                // grandparent. When no such folder exists, the method returns false.
+                var upfrontScanningDir = spatialProfilingRoot.EnumerateDirectories(Settings.PreviewScanFolderName, SearchOption.AllDirectories).Where(d => d.Name == Settings.PreviewScanFolderName).ToList().FirstOrDefault()?.Parent?.Parent;
                 if (upfrontScanningDir != null && upfrontScanningDir.Exists)
                 {
                     var directories = upfrontScanningDir.EnumerateDirectories().ToList();
@@ -129,7 +128,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.RunArtifactAdapters
                 // Same layout rule as the preview-scan search, but anchored on the first folder
                 // named exactly MorphologyFolderName. The variable name is shared with the
                 // preview-scan method; here it holds the morphology grandparent.
-                var upfrontScanningDir = spatialProfilingRoot.EnumerateDirectories(Settings.MorphologyFolderName, SearchOption.AllDirectories).Where(d => d.Name == Settings.MorphologyFolderName).ToList().First().Parent.Parent;
+                var upfrontScanningDir = spatialProfilingRoot.EnumerateDirectories(Settings.MorphologyFolderName, SearchOption.AllDirectories).Where(d => d.Name == Settings.MorphologyFolderName).ToList().FirstOrDefault()?.Parent?.Parent;
                 if (upfrontScanningDir != null && upfrontScanningDir.Exists)
                 {
                     var directories = upfrontScanningDir.EnumerateDirectories().ToList();
@@ -159,18 +158,19 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.RunArtifactAdapters
             slot = 0;
 
             // Matches any segment that contains an uppercase 'S' anywhere, not only at the start.
-            // The first matching segment whose remainder after its first character parses as an
-            // integer wins. For example, "S3" gives slot 3.
+            // The first matching segment whose remainder after its prefix parses as an
+            // integer wins. For example, "S3" or "Slot3" gives slot 3.
             Regex regex = new Regex(@"[S]"); //assume that there will be a 'S' for the slot
             var splits = sequenceRootPath.Split(Settings.SMIRunDataDelimiter);
             foreach (var split in splits)
             {
                 if (regex.IsMatch(split))
                 {
-                    // Substring(1) drops exactly one character, so only a single-letter prefix
-                    // leaves a parseable number. Segments that contain 'S' but fail the parse are
+                    // A leading "Slot" prefix is dropped whole; otherwise exactly one character is
+                    // dropped. Segments that contain 'S' but fail the parse are
                     // skipped, and the loop goes on to the next segment.
-                    if (Int32.TryParse(split.Substring(1), out int a))
+                    var slotDigits = split.StartsWith("Slot", StringComparison.Ordinal) ? split.Substring(4) : split.Substring(1);
+                    if (Int32.TryParse(slotDigits, out int a))
                     {
                         slot = a;
                         result = true;
@@ -302,7 +302,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.RunArtifactAdapters
                     // under it at TimestampDirRelative. If several folders match the pattern,
                     // which one comes first depends on enumeration order.
                     var timestampScanDir = new DirectoryInfo(Path.Combine(previewFolder.First().FullName, Settings.TimestampDirRelative));
-                    var slotFolders = timestampScanDir.EnumerateDirectories().ToList();
+                    var slotFolders = timestampScanDir.Exists ? timestampScanDir.EnumerateDirectories().ToList() : new List<DirectoryInfo>();
 
                     //Folders will be S1,S2,S3,S4,or Slot1,Slot2,Slot3,Slot4
                     foreach (var slotFolder in slotFolders)
@@ -323,7 +323,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.RunArtifactAdapters
                     if (previewFolder.Any())
                     {
                         var timestampScanDir = new DirectoryInfo(Path.Combine(previewFolder.First().FullName, Settings.TimestampDirRelative));
-                        var slotFolders = timestampScanDir.EnumerateDirectories().ToList();
+                        var slotFolders = timestampScanDir.Exists ? timestampScanDir.EnumerateDirectories().ToList() : new List<DirectoryInfo>();
 
                         //Folders will be S1,S2,S3,S4,or Slot1,Slot2,Slot3,Slot4
                         foreach (var slotFolder in slotFolders)
