@@ -18,9 +18,9 @@ namespace TalviTo.Tests.ServiceAdapters
     [Collection("SMI folders")]
     public class StateCorrectionAdapterTests
     {
-        private static StateCorrectionAdapter Adapter(StandIn standIn) => new StateCorrectionAdapter(Options.Create(new ConnectionSettings()),
+        private static StateCorrectionAdapter Adapter(StandIn standIn, IAppStateEnumVersion states = null, IAppTriggerEnumVersion triggers = null) => new StateCorrectionAdapter(Options.Create(new ConnectionSettings()),
             Options.Create(new StateRecoverySettings { RootDataDrive = standIn.Home }), Options.Create(standIn.Settings), Options.Create(new StateMachineSettings()),
-            new AppStateEnumVersion14(), new AppTriggerEnumVersion14(), new FileServiceAdapter(Options.Create(new StateRecoverySettings { RootDataDrive = standIn.Home })),
+            states ?? new AppStateEnumVersion14(), triggers ?? new AppTriggerEnumVersion14(), new FileServiceAdapter(Options.Create(new StateRecoverySettings { RootDataDrive = standIn.Home })),
             standIn.State(), null, null, new CosMxServiceAPI(new VersionSettingsManagement()));
 
         private static FlowCell FlowCell(Guid runId) => new FlowCell
@@ -49,6 +49,19 @@ namespace TalviTo.Tests.ServiceAdapters
                 Assert.Contains("POST api/triggers/clear-critical-error", standIn.Server.Requests);
                 Assert.False(adapter.CorrectState("EnterIdle"));
                 Assert.Equal("Must be in one of the following states to trigger EnterIdle: RunSetup,RunSetupLanding,ProcessingRun,RunComplete,CriticalError", adapter.Error);
+            }
+        }
+
+        [Fact]
+        public void ValidateTrayTypeClean_WithNoTrayPresent_IsNotCorrected()
+        {
+            using (var standIn = new StandIn())
+            {
+                PutRunState(standIn, "AwaitTrayRemoveClean", FlowCell(Guid.NewGuid()));
+                standIn.Server.Put("api/instrument/tray", "{\"trayPresent\":false}");
+                var adapter = Adapter(standIn, new AppStateEnumVersion11(), new AppTriggerEnumVersion11());
+                Assert.False(adapter.CorrectState("StartValidateTrayTypeClean"));
+                Assert.StartsWith("Hardware service tray sensor indicates that a tray is not present", adapter.Error);
             }
         }
 

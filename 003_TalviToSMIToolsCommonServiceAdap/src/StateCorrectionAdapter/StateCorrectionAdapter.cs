@@ -28,6 +28,9 @@ public class StateCorrectionAdapter : IStateCorrectionAdapter
     // Application Service
     private SMIWindowsService _adsService;
 
+    // Set by TriggerCorrection when a correction step fails
+    private bool correctionFailed;
+
     // Configuration
     private readonly ConnectionSettings connectionSettings;
     private readonly StateRecoverySettings stateRecoverySettings;
@@ -158,12 +161,13 @@ public class StateCorrectionAdapter : IStateCorrectionAdapter
                     flowCell.Files = GetFlowCellScanFiles(flowCell.FlowCellId);
                 }
 
-                // TriggerCorrection reports failures only through events and Error, and it returns
-                // nothing. Because of that, CorrectState returns true here even when the
+                // TriggerCorrection reports failures through events and Error, and it returns
+                // nothing. It sets correctionFailed so CorrectState returns false when the
                 // correction itself failed partway.
+                this.correctionFailed = false;
                 TriggerCorrection(runState, StateCorrection, hardwareStateResponse.HardwareStatus);
 
-                return true;
+                return !this.correctionFailed;
             }
             else
             {
@@ -301,6 +305,16 @@ public class StateCorrectionAdapter : IStateCorrectionAdapter
                                 eventData.Message = this.fileServiceAdapter.Message;
                                 this.StateCorrectionEvent.TriggerEvent(eventData);
 
+                                // Without a readable padding file there is no scan area to send
+                                if (scanFileReadyResult.ScanPadding == null)
+                                {
+                                    this.correctionFailed = true;
+                                    eventData.LogEventType = LogEventType.Error;
+                                    eventData.Message = this.Error = $"Cannot correct by sending {stateCorrection.FileType} automation complete request. {this.fileServiceAdapter.Message}";
+                                    this.StateCorrectionEvent.TriggerEvent(eventData);
+                                    continue;
+                                }
+
                                 // Notify that we are correcting
                                 eventData.LogEventType = LogEventType.Warning;
                                 eventData.Message = $"Correcting by sending {stateCorrection.FileType} automation complete request";
@@ -312,8 +326,9 @@ public class StateCorrectionAdapter : IStateCorrectionAdapter
                                 // Send scan assembly message state service
                                 if (!(success = this.stateServiceAdapter.ScanFileAssemblyEvent(payload, stateCorrection.FileType).Result))
                                 {
+                                    this.correctionFailed = true;
                                     eventData.LogEventType = LogEventType.Error;
-                                    eventData.Message = this.stateServiceAdapter.Error;
+                                    eventData.Message = this.Error = this.stateServiceAdapter.Error;
                                     this.StateCorrectionEvent.TriggerEvent(eventData);
                                     continue;
                                 }
@@ -334,6 +349,7 @@ public class StateCorrectionAdapter : IStateCorrectionAdapter
                                 this.StateCorrectionEvent.TriggerEvent(eventData);
 
                                 this.Error = $"Cannot correct by sending {stateCorrection.FileType} automation complete request. {this.fileServiceAdapter.Message}";
+                                this.correctionFailed = true;
                                 eventData.LogEventType = LogEventType.Error;
                                 eventData.Message = this.Error;
                                 this.StateCorrectionEvent.TriggerEvent(eventData);
@@ -361,6 +377,7 @@ public class StateCorrectionAdapter : IStateCorrectionAdapter
                 // In this case Error is set but the event is only Debug. Because this method runs
                 // on a timer, a retry is expected until the hardware status changes.
                 this.Error = $"Hardware {stateCorrection.HardwareStatus} automation is not complete";
+                this.correctionFailed = true;
                 eventData.LogEventType = LogEventType.Debug;
                 eventData.Message = this.Error;
                 this.StateCorrectionEvent.TriggerEvent(eventData);
@@ -384,8 +401,9 @@ public class StateCorrectionAdapter : IStateCorrectionAdapter
             // Only easy way to do this is to clear error so they can try again.
             if (!(success = this.stateServiceAdapter.ClearCriticalError().Result))
             {
+                this.correctionFailed = true;
                 eventData.LogEventType = LogEventType.Error;
-                eventData.Message = this.stateServiceAdapter.Error;
+                eventData.Message = this.Error = this.stateServiceAdapter.Error;
                 this.StateCorrectionEvent.TriggerEvent(eventData);
                 return;
             }
@@ -399,8 +417,9 @@ public class StateCorrectionAdapter : IStateCorrectionAdapter
             // advance through the logic in the FOV selection service
             if (!(success = this.stateServiceAdapter.ForceStateChange(this.appStateEnumVersion.GetAwaitFovSelection()).Result))
             {
+                this.correctionFailed = true;
                 eventData.LogEventType = LogEventType.Error;
-                eventData.Message = this.stateServiceAdapter.Error;
+                eventData.Message = this.Error = this.stateServiceAdapter.Error;
                 this.StateCorrectionEvent.TriggerEvent(eventData);
                 return;
             }
@@ -426,8 +445,9 @@ public class StateCorrectionAdapter : IStateCorrectionAdapter
                 {
                     if (!(success = this.stateServiceAdapter.BottleRfidReadComplete(id).Result))
                     {
+                        this.correctionFailed = true;
                         eventData.LogEventType = LogEventType.Error;
-                        eventData.Message = this.stateServiceAdapter.Error;
+                        eventData.Message = this.Error = this.stateServiceAdapter.Error;
                         this.StateCorrectionEvent.TriggerEvent(eventData);
                         return;
                     }
@@ -443,8 +463,9 @@ public class StateCorrectionAdapter : IStateCorrectionAdapter
             {
                 if (!(success = this.stateServiceAdapter.BottleRfidReadComplete(id).Result))
                 {
+                    this.correctionFailed = true;
                     eventData.LogEventType = LogEventType.Error;
-                    eventData.Message = this.stateServiceAdapter.Error;
+                    eventData.Message = this.Error = this.stateServiceAdapter.Error;
                     this.StateCorrectionEvent.TriggerEvent(eventData);
                     return;
                 }
@@ -464,8 +485,9 @@ public class StateCorrectionAdapter : IStateCorrectionAdapter
             // Each case gets its own message.
             if (trayStateResponse == null)
             {
+                this.correctionFailed = true;
                 eventData.LogEventType = LogEventType.Error;
-                eventData.Message = this.stateServiceAdapter.Error;
+                eventData.Message = this.Error = this.stateServiceAdapter.Error;
                 this.StateCorrectionEvent.TriggerEvent(eventData);
                 return;
             }
@@ -474,7 +496,8 @@ public class StateCorrectionAdapter : IStateCorrectionAdapter
             if (!trayStateResponse.TrayPresent)
             {
                 eventData.LogEventType = LogEventType.Error;
-                eventData.Message = "Hardware service tray sensor indicates that a tray is not present. Insert a cleaning tray before correcting.";
+                this.correctionFailed = true;
+                eventData.Message = this.Error = "Hardware service tray sensor indicates that a tray is not present. Insert a cleaning tray before correcting.";
                 this.StateCorrectionEvent.TriggerEvent(eventData);
                 return;
             }
@@ -494,8 +517,9 @@ public class StateCorrectionAdapter : IStateCorrectionAdapter
 
             if (!success)
             {
+                this.correctionFailed = true;
                 eventData.LogEventType = LogEventType.Error;
-                eventData.Message = this.stateServiceAdapter.Error;
+                eventData.Message = this.Error = this.stateServiceAdapter.Error;
                 this.StateCorrectionEvent.TriggerEvent(eventData);
                 return;
             }
@@ -509,8 +533,9 @@ public class StateCorrectionAdapter : IStateCorrectionAdapter
             success = this.stateServiceAdapter.TrayRfidReadComplete(this.stateMachineSettings.CleaningTrayRfid).Result;
             if (!success)
             {
+                this.correctionFailed = true;
                 eventData.LogEventType = LogEventType.Error;
-                eventData.Message = this.stateServiceAdapter.Error;
+                eventData.Message = this.Error = this.stateServiceAdapter.Error;
             }
             else
             {
