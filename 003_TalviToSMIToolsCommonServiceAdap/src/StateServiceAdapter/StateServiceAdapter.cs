@@ -885,6 +885,10 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
                         // "False".
                         uri = uri + String.Format(@"/{0}", locked);
                         var response = _httpClientHDS.PostAsync(uri, null).Result;
+                        if (!response.IsSuccessStatusCode)
+                        {
+                            throw new Exception($"Status code {response.StatusCode}, Reason {response.ReasonPhrase}");
+                        }
                         TriggerEvent($"Post Upper Door lock state {locked} success", SMI.Common.ServiceAdapters.Models.LogEventType.Debug);
                         return true;
                     }
@@ -918,6 +922,10 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
                         string uri = cosMxServiceAPIAdapter.PostTrayDoorLockStateUrl;
                         uri = uri + String.Format(@"/{0}", locked);
                         var response = _httpClientHDS.PostAsync(uri, null).Result;
+                        if (!response.IsSuccessStatusCode)
+                        {
+                            throw new Exception($"Status code {response.StatusCode}, Reason {response.ReasonPhrase}");
+                        }
                         TriggerEvent($"Post Tray Door lock state {locked} success", SMI.Common.ServiceAdapters.Models.LogEventType.Debug);
                         return true;
                     }
@@ -951,6 +959,10 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
                         string uri = cosMxServiceAPIAdapter.PostWasteDoorLockStateUrl;
                         uri = uri + String.Format(@"/{0}", locked);
                         var response = _httpClientHDS.PostAsync(uri, null).Result;
+                        if (!response.IsSuccessStatusCode)
+                        {
+                            throw new Exception($"Status code {response.StatusCode}, Reason {response.ReasonPhrase}");
+                        }
                         TriggerEvent($"Post Waste Door lock state {locked} success", SMI.Common.ServiceAdapters.Models.LogEventType.Debug);
                         return true;
                     }
@@ -978,6 +990,10 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
             {
                 string uri = cosMxServiceAPIAdapter.PostSetConsumablesUnusedUrl;
                 var response = _httpClientHDS.PostAsync(uri, null).Result;
+                if (!response.IsSuccessStatusCode)
+                {
+                    throw new Exception($"Status code {response.StatusCode}, Reason {response.ReasonPhrase}");
+                }
                 TriggerEvent($"Post set consumables unused success", SMI.Common.ServiceAdapters.Models.LogEventType.Debug);
                 return true;
             }
@@ -995,6 +1011,10 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
             {
                 string uri = cosMxServiceAPIAdapter.PostRFIDScanStartBottlesUrl;
                 var response = _httpClientHDS.PostAsync(uri, null).Result;
+                if (!response.IsSuccessStatusCode)
+                {
+                    throw new Exception($"Status code {response.StatusCode}, Reason {response.ReasonPhrase}");
+                }
                 TriggerEvent($"Post RFID scan start bottles success", SMI.Common.ServiceAdapters.Models.LogEventType.Debug);
                 return true;
             }
@@ -1012,6 +1032,10 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
             {
                 string uri = cosMxServiceAPIAdapter.PostRFIDScanStartTrayUrl;
                 var response = _httpClientHDS.PostAsync(uri, null).Result;
+                if (!response.IsSuccessStatusCode)
+                {
+                    throw new Exception($"Status code {response.StatusCode}, Reason {response.ReasonPhrase}");
+                }
                 TriggerEvent($"Post RFID scan start Tray success", SMI.Common.ServiceAdapters.Models.LogEventType.Debug);
                 return true;
             }
@@ -1029,6 +1053,10 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
             {
                 string uri = cosMxServiceAPIAdapter.PostRFIDScanCancelUrl;
                 var response = _httpClientHDS.PostAsync(uri, null).Result;
+                if (!response.IsSuccessStatusCode)
+                {
+                    throw new Exception($"Status code {response.StatusCode}, Reason {response.ReasonPhrase}");
+                }
                 TriggerEvent($"Post RFID scan cancel success", SMI.Common.ServiceAdapters.Models.LogEventType.Debug);
                 return true;
             }
