@@ -248,13 +248,13 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.WindowsServiceAdapter
         {
             var service = new ServiceController(serviceName);
 
-            if (service.Status != ServiceControllerStatus.Running)
-            {
-                return true;
-            }
-
             try
             {
+                if (service.Status != ServiceControllerStatus.Running)
+                {
+                    return true;
+                }
+
                 service.Stop();
                 // WaitForStatus throws System.ServiceProcess.TimeoutException once
                 // WaitForServiceTimeoutSeconds has passed, and the first catch reports that.
@@ -294,13 +294,13 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.WindowsServiceAdapter
         {
             var service = new ServiceController(serviceName);
 
-            if (service.Status != ServiceControllerStatus.Stopped)
-            {
-                return true;
-            }
-
             try
             {
+                if (service.Status != ServiceControllerStatus.Stopped)
+                {
+                    return true;
+                }
+
                 service.Start();
                 service.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(smiServiceSettings.WaitForServiceTimeoutSeconds));
             }
@@ -433,6 +433,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.WindowsServiceAdapter
                 }
                 else
                 {
+                    var installedHere = false;
                     if (IsServiceInstalled(service.WindowsServiceName))
                     {
                         state = new DoWorkState
@@ -454,7 +455,8 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.WindowsServiceAdapter
                         // example, Name "Telemetry" with WindowsServiceName "SmiTel" and no
                         // ExeName gives <config path>\Telemetry\SmiTel.exe.
                         var servicePath = Path.Combine(versionSettingsManagement.GetConfigurationPath(), service.Name, service.ExeName == null ? service.WindowsServiceName + ".exe" : service.ExeName);
-                        if (!InstallService(service.WindowsServiceName, service.WindowsServiceName, servicePath, service.StartupType))
+                        installedHere = InstallService(service.WindowsServiceName, service.WindowsServiceName, servicePath, service.StartupType);
+                        if (!installedHere)
                         {
                             state.Message = Error;
                             state.LogEventType = LogEventType.Error;
@@ -477,10 +479,13 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.WindowsServiceAdapter
                     var envVarValue = _systemInformation.GetAtoMxEnvironment();
                     if (!SetGlobalEnvironment(envVarName, envVarValue))
                     {
-                        // Rolls back the install when the variable cannot be set, so a service is
-                        // not left installed without its environment. The uninstall result is
-                        // ignored, so Error keeps the environment failure.
-                        UninstallService(service.WindowsServiceName);
+                        // Rolls back an install made by this call when the variable cannot be set,
+                        // so a service is not left installed without its environment. The uninstall
+                        // result is ignored, so Error keeps the environment failure.
+                        if (installedHere)
+                        {
+                            UninstallService(service.WindowsServiceName);
+                        }
                         state.Message = Error;
                         state.LogEventType = LogEventType.Error;
                         ToggleServicesEvent.TriggerEvent(state);
