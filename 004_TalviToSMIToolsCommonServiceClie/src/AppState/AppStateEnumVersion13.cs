@@ -515,7 +515,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceClients.AppState
             {
                 states = new List<int>
                 {
-                    GetCycling(),
+                    GetAwaitFovSelection(),
                 };
             }
 
