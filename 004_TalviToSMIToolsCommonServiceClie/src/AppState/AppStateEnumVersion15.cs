@@ -516,7 +516,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceClients.AppState
             {
                 states = new List<int>
                 {
-                    GetCycling(),
+                    GetAwaitFovSelection(),
                 };
             }
 
