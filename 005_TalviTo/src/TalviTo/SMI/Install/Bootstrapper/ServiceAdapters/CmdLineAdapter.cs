@@ -54,15 +54,14 @@ namespace TalviTo.SMI.Install.Bootstrapper.ServiceAdapters
                 {
                     // Matching is a case-insensitive prefix test on the property name, so an
                     // argument like "SilentMode=1" also matches a property named "Silent".
-                    // SingleOrDefault throws if two arguments match the same property, and a null
+                    // If several arguments match the same property the last one wins, and a null
                     // entry in args throws here.
-                    string arg = args.SingleOrDefault( (x) => x.StartsWith(property.Name ?? "", System.StringComparison.OrdinalIgnoreCase));
+                    string arg = args.LastOrDefault( (x) => x.StartsWith(property.Name ?? "", System.StringComparison.OrdinalIgnoreCase));
                     if (!string.IsNullOrEmpty(arg))
                     {
-                        // Splitting on every '=' means a value that itself contains '=' gives more
-                        // than two parts, and the whole argument is then skipped without any log
-                        // entry.
-                        string[] parts = arg.Split('=');
+                        // Splitting only on the first '=' keeps any '=' inside the value as part
+                        // of the value.
+                        string[] parts = arg.Split(new[] { '=' }, 2);
                         if (parts != null && parts.Length == 2)
                         {
                             if( property.PropertyType.IsEnum)
