@@ -889,22 +889,20 @@ public class FakeBootStrapperAdapter
                     result.FailureReason = _windowsServiceAdapter.Error;
                 }
                 /// Ensure application service is idle
-                result.Result = _stateServiceAdapter.EnsureServiceIdle(_adsService).Result;
-
-                if (!result.Result)
+                if (!_stateServiceAdapter.EnsureServiceIdle(_adsService).Result)
                 {
                     TriggerEvent(_stateServiceAdapter.Error, LogEventType.FailWarning);
 
+                    result.Result = false;
                     result.FailureReason = _stateServiceAdapter.Error;
                 }
 
                 /// Ensure hardware service is idle
-                result.Result = _stateServiceAdapter.EnsureServiceIdle(_hdsService).Result;
-
-                if (!result.Result)
+                if (!_stateServiceAdapter.EnsureServiceIdle(_hdsService).Result)
                 {
                     TriggerEvent(_stateServiceAdapter.Error, LogEventType.FailWarning);
 
+                    result.Result = false;
                     result.FailureReason = _stateServiceAdapter.Error;
                 }
             }
