@@ -454,6 +454,7 @@ namespace TalviTo.SMI.Tools.Install.Bootstrapper
             }
             else
             {
+                doWorkArgs.InstallResult.Result = true;
                 doWorkState = doWorkArgs;
             }
 
