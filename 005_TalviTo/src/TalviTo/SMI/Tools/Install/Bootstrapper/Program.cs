@@ -38,6 +38,7 @@ using TalviTo.SMI.Common.ServiceAdapters.PackageInstall;
 using TalviTo.SMI.Common.ServiceAdapters.OnlineInstall;
 using TalviTo.SMI.Common.ServiceAdapters.OnlineInstall.Configuration;
 using TalviTo.SMI.Common.NetworkManagement;
+using System.Threading;
 using TalviTo.SMI.Tools.Common.ServiceAdapters.NetworkServiceAdapter;
 
 namespace TalviTo.SMI.Tools.Install.Bootstrapper
@@ -214,15 +215,22 @@ namespace TalviTo.SMI.Tools.Install.Bootstrapper
 
             var lifetime = host.Services.GetRequiredService<IHostApplicationLifetime>();
 
-            using (var scope = host.Services.CreateScope())
+            // Windows Forms needs an STA thread, which an async entry point does not provide.
+            var uiThread = new Thread(() =>
             {
-                var services = scope.ServiceProvider;
-                // MainForm is registered as a singleton, so the scope does not own it, and
-                // disposing the scope does not dispose the form.
-                var frm = services.GetRequiredService<MainForm>();
+                using (var scope = host.Services.CreateScope())
+                {
+                    var services = scope.ServiceProvider;
+                    // MainForm is registered as a singleton, so the scope does not own it, and
+                    // disposing the scope does not dispose the form.
+                    var frm = services.GetRequiredService<MainForm>();
 
-                Application.Run(frm);
-            }
+                    Application.Run(frm);
+                }
+            });
+            uiThread.SetApartmentState(ApartmentState.STA);
+            uiThread.Start();
+            uiThread.Join();
 
             lifetime.StopApplication();
 
