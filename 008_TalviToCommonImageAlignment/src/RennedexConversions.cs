@@ -22,9 +22,8 @@ namespace TalviTo.Common.Image.Alignment
 
         public static Emgu.CV.Image<Gray, ushort> GetPyramidImage(string filename, int resolutionLevel)
         {
-            // This handle is never disposed, so the native file stays open until finalization, if
-            // that ever happens.
-            var fileHandle = new Image.Alignment.ImageFileHandle(filename, true);
+            // This handle is disposed when the method returns, which closes the native file.
+            using var fileHandle = new Image.Alignment.ImageFileHandle(filename, true);
             var numLevels = fileHandle.GetNumLevels();
             var extents = Enumerable.Range(0, numLevels).Select(lvl => fileHandle.GetExtents(lvl));
             var spacings_zero_indxd = fileHandle.GetSpacings(resolutionLevel);
