@@ -272,7 +272,8 @@ namespace TalviTo.Common.Image.Core
         /// <returns></returns>
         public double GetDoubleProperty(string property)
         {
-            double.TryParse(GetProperty(property), out var value);
+            double.TryParse(GetProperty(property), System.Globalization.NumberStyles.Float,
+                System.Globalization.CultureInfo.InvariantCulture, out var value);
             return value;
         }
 
