@@ -266,9 +266,12 @@ namespace TalviTo.Common.Image.Core
                 if (_shadingImages.ContainsKey(channel))
                 {
                     shadingImage = _shadingImages[channel];
-                    // This needs a maximum recorded by SetCorrectionParameters for this channel.
-                    // Otherwise it throws KeyNotFoundException.
-                    shadingMaxVal = _shadingMaxValues[channel];
+                    // The maximum is recorded by SetCorrectionParameters only for channels that
+                    // also have a dark image. Otherwise the placeholder stays.
+                    if (_shadingMaxValues.TryGetValue(channel, out var maxVal))
+                    {
+                        shadingMaxVal = maxVal;
+                    }
                 }
 
                 Image<Gray, ushort>? darkImage = null;
@@ -421,6 +424,12 @@ namespace TalviTo.Common.Image.Core
                                 // 'key' channel such as FL
                                 var fovImageFilename = scanTile[keyChannel.ToString()];
 
+                                var mat = CombineChannels(scanTile, channels);
+                                if (mat == null)
+                                {
+                                    return;
+                                }
+
                                 if (col == currentCol)
                                 {
                                     _shared.AddCurrentColumn(fovImageFilename);
@@ -431,9 +440,8 @@ namespace TalviTo.Common.Image.Core
                                 }
 
                                 // Entries are keyed by the key channel's file name, although the
-                                // Mat combines all listed channels. It is null if any channel
-                                // fails to load.
-                                var mat = CombineChannels(scanTile, channels);
+                                // Mat combines all listed channels. A tile is skipped if any
+                                // channel fails to load.
                                 if (!_shared.AddMat(fovImageFilename, mat))
                                 {
                                     // Image already exists
@@ -475,9 +483,14 @@ namespace TalviTo.Common.Image.Core
                                 // key channel such as FL
                                 var fovImageFilename = scanTile[keyChannel.ToString()];
 
+                                var mat = CombineChannels(scanTile, channels);
+                                if (mat == null)
+                                {
+                                    return;
+                                }
+
                                 _shared.AddNextColumn(fovImageFilename);
 
-                                var mat = CombineChannels(scanTile, channels);
                                 if (!_shared.AddMat(fovImageFilename, mat))
                                 {
                                     // Image already exists
