@@ -126,7 +126,7 @@ namespace TalviTo.Common.Image.Core
       if(_image!=null)
         return convert16bitTo8bit(_image).ToImage<Gray,byte>().ToBitmap();
       else
-        return new System.Drawing.Bitmap(0,0);
+        return new System.Drawing.Bitmap(1,1);
     }
 
     public Mat GetResizedImage(double ScaleBy)
@@ -186,7 +186,7 @@ namespace TalviTo.Common.Image.Core
         return convert16bitTo8bit(GetResizedImage(ScaleBy)).ToImage<Gray,byte>().ToBitmap();
       }
       else
-        return new System.Drawing.Bitmap(0,0);
+        return new System.Drawing.Bitmap(1,1);
     }
 
     private Mat convert16bitTo8bit(Mat img)
