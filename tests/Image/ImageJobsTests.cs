@@ -154,6 +154,19 @@ namespace TalviTo.Tests.Image
         }
 
         [Fact]
+        public void TilesLeftOfAndAboveTheOrigin_AreCopiedFromTheirInImagePart()
+        {
+            var grid = new DemoGridCreator(_f.Scan, Jobs.TiffTileSize).CreateGrid();
+            foreach (var item in grid.StitchGridItems.Where(i => i != null))
+                item.DestRect = new RectangleF(item.DestRect.X - 10, item.DestRect.Y - 10, item.DestRect.Width, item.DestRect.Height);
+            var tiled = Path.Combine(_f.Dir, "shifted.tif");
+            var settings = Jobs.StitchSettings();
+            using (var preloader = Jobs.Preload(_f.Scan, settings))
+                Jobs.StitchToTiledTiff(_f.Scan, grid, preloader, settings, "GREEN", tiled);
+            Assert.InRange(Level(tiled, 0)[10 * 448 + 10] - DemoScanFile.Signal(1, 20, 20), -3, 3);
+        }
+
+        [Fact]
         public void Conversions_StripedAndMultipage()
         {
             var striped = Path.Combine(_f.Dir, "striped.tif");

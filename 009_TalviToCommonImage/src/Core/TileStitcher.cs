@@ -269,7 +269,7 @@ namespace TalviTo.Common.Image.Core
             // the strip begins; otherwise it is read from column 0 and placed inside the strip.
             if (dest.X <= xOffset)
             {
-                src.X = xOffset - dest.X;    // 0  <= SrcRect.Left <= _cellWidth
+                src.X += xOffset - dest.X;    // 0  <= SrcRect.Left <= _cellWidth
                 dest.X = 0;                                 // DstRect.Left = 0
                 width = Math.Min(blockWidth, _cellWidth - src.X);
             }
@@ -288,7 +288,7 @@ namespace TalviTo.Common.Image.Core
             int SuitableWidth = Math.Min(_channelImage.Width, width + dest.X);
             width = Math.Min(_cellWidth, SuitableWidth - dest.X);
             var suitableHeight = Math.Min(_channelImage.Height, _cellHeight + dest.Y);
-            height = Math.Min(_cellHeight, suitableHeight - dest.Y);
+            height = Math.Min(_cellHeight - src.Y, suitableHeight - dest.Y);
 
             // The source location and dimensions filled by the current FoV
             srcRect = new Rectangle(src.X, src.Y, width, height);
@@ -473,9 +473,9 @@ namespace TalviTo.Common.Image.Core
                     for (int m = 0; m < overlapX; m++)
                     {
                         // Weight rises from 0 at the band's outer edge toward 1 inside; for
-                        // example with overlapX 4 the weights are 0, 0.25, 0.5, 0.75, so column 0
-                        // takes the neighbour value only.
-                        blendingFactor[m] = (double)m / overlapX;
+                        // example with a band of 4 copied from column 0 the weights are 0, 0.25,
+                        // 0.5, 0.75, so column 0 takes the neighbour value only.
+                        blendingFactor[m] = (m + srcRect.X) / overlapWidth;
                     }
 
                     for (int i = 0; i < height; i++)
