@@ -229,6 +229,11 @@ namespace TalviTo.Tests.Image
             var counts = new Dictionary<BrightFieldType, int>();
             BrightField.PickReference(dabHsv, counts, out var type, null);
             Assert.Equal(BrightFieldType.DAB, type);
+            // Background in neither hue range outnumbers the stain, which still covers over 20%.
+            for (int y = 0; y < 19; y++) for (int x = 0; x < 32; x++) dabHsv.Data[y, x, 0] = 60;
+            counts.Clear();
+            BrightField.PickReference(dabHsv, counts, out type, null);
+            Assert.Equal(BrightFieldType.DAB, type);
 
             // A darker H&E image is matched onto the H&E reference's histograms.
             using var he = Jobs.StainImage(150, 64, out var heHsv);

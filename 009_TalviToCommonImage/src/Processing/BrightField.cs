@@ -336,7 +336,7 @@ public class BrightField
                     continue;
                 }
 
-                // A pixel in neither range counts as Unknown, so Unknown can win the vote below.
+                // A pixel in neither range counts as Unknown; Unknown takes no part in the vote below.
                 var unknownCount = refCounts[BrightFieldType.Unknown];
                 ++unknownCount;
                 refCounts[BrightFieldType.Unknown] = unknownCount;
@@ -348,7 +348,7 @@ public class BrightField
         {
             // A strict greater-than means a tie keeps the type seen first during enumeration. An
             // image with no pixels stays Unknown.
-            if (pair.Value > maximum)
+            if (pair.Key != BrightFieldType.Unknown && pair.Value > maximum)
             {
                 maximum = pair.Value;
                 bfType = pair.Key;
@@ -472,6 +472,11 @@ public class BrightField
 
         //Match histograms of blue channel, green channel and red channel.
         MatchHistograms(blueAdaptiveHistogram, greenAdaptiveHistogram, redAdaptiveHistogram,false);
+        if (!HasLUTs())
+        {
+            bgrMat.CopyTo(outMat);
+            return outMat;
+        }
 
         //Apply 8 bit LUT on the corresponding results.
         using var matBlue0 = _blueLUT.Apply8BitLUT(matBlue[0]);
