@@ -12,7 +12,7 @@ export MONO_IOMAP=all PATH="$root/stubs/bin:$PATH" STUB_BIN_STATE="$(mktemp -d)"
 mono "$root/stubs/InstrumentServices/bin/Debug/net48/InstrumentServices.exe" 5180 "$root/stubs/InstrumentServices/files" "${INSTRUMENT_STATE:-}" &
 services=$!
 sleep 1
-cd "$root/005_TalviTo/bin/Debug/net48"
+cd "$root/CosMxOSSetup/bin/Debug/net48"
 for name in $(sed -n 's/.*"WindowsServiceName": "\([^"]*\)".*/\1/p' appsettings.json); do
   powershell.exe New-Service -Name "$name" -BinaryPathName "$name.exe" -DisplayName "$name" -StartupType Automatic
 done
