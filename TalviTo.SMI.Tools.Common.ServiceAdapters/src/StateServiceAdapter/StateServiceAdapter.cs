@@ -885,10 +885,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
                         // "False".
                         uri = uri + String.Format(@"/{0}", locked);
                         var response = _httpClientHDS.PostAsync(uri, null).Result;
-                        if (!response.IsSuccessStatusCode)
-                        {
-                            throw new Exception($"Status code {response.StatusCode}, Reason {response.ReasonPhrase}");
-                        }
+                        response.EnsureSuccessStatusCode();
                         TriggerEvent($"Post Upper Door lock state {locked} success", SMI.Common.ServiceAdapters.Models.LogEventType.Debug);
                         return true;
                     }
@@ -922,10 +919,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
                         string uri = cosMxServiceAPIAdapter.PostTrayDoorLockStateUrl;
                         uri = uri + String.Format(@"/{0}", locked);
                         var response = _httpClientHDS.PostAsync(uri, null).Result;
-                        if (!response.IsSuccessStatusCode)
-                        {
-                            throw new Exception($"Status code {response.StatusCode}, Reason {response.ReasonPhrase}");
-                        }
+                        response.EnsureSuccessStatusCode();
                         TriggerEvent($"Post Tray Door lock state {locked} success", SMI.Common.ServiceAdapters.Models.LogEventType.Debug);
                         return true;
                     }
@@ -959,10 +953,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
                         string uri = cosMxServiceAPIAdapter.PostWasteDoorLockStateUrl;
                         uri = uri + String.Format(@"/{0}", locked);
                         var response = _httpClientHDS.PostAsync(uri, null).Result;
-                        if (!response.IsSuccessStatusCode)
-                        {
-                            throw new Exception($"Status code {response.StatusCode}, Reason {response.ReasonPhrase}");
-                        }
+                        response.EnsureSuccessStatusCode();
                         TriggerEvent($"Post Waste Door lock state {locked} success", SMI.Common.ServiceAdapters.Models.LogEventType.Debug);
                         return true;
                     }
@@ -990,10 +981,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
             {
                 string uri = cosMxServiceAPIAdapter.PostSetConsumablesUnusedUrl;
                 var response = _httpClientHDS.PostAsync(uri, null).Result;
-                if (!response.IsSuccessStatusCode)
-                {
-                    throw new Exception($"Status code {response.StatusCode}, Reason {response.ReasonPhrase}");
-                }
+                response.EnsureSuccessStatusCode();
                 TriggerEvent($"Post set consumables unused success", SMI.Common.ServiceAdapters.Models.LogEventType.Debug);
                 return true;
             }
@@ -1011,10 +999,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
             {
                 string uri = cosMxServiceAPIAdapter.PostRFIDScanStartBottlesUrl;
                 var response = _httpClientHDS.PostAsync(uri, null).Result;
-                if (!response.IsSuccessStatusCode)
-                {
-                    throw new Exception($"Status code {response.StatusCode}, Reason {response.ReasonPhrase}");
-                }
+                response.EnsureSuccessStatusCode();
                 TriggerEvent($"Post RFID scan start bottles success", SMI.Common.ServiceAdapters.Models.LogEventType.Debug);
                 return true;
             }
@@ -1032,10 +1017,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
             {
                 string uri = cosMxServiceAPIAdapter.PostRFIDScanStartTrayUrl;
                 var response = _httpClientHDS.PostAsync(uri, null).Result;
-                if (!response.IsSuccessStatusCode)
-                {
-                    throw new Exception($"Status code {response.StatusCode}, Reason {response.ReasonPhrase}");
-                }
+                response.EnsureSuccessStatusCode();
                 TriggerEvent($"Post RFID scan start Tray success", SMI.Common.ServiceAdapters.Models.LogEventType.Debug);
                 return true;
             }
@@ -1053,10 +1035,7 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
             {
                 string uri = cosMxServiceAPIAdapter.PostRFIDScanCancelUrl;
                 var response = _httpClientHDS.PostAsync(uri, null).Result;
-                if (!response.IsSuccessStatusCode)
-                {
-                    throw new Exception($"Status code {response.StatusCode}, Reason {response.ReasonPhrase}");
-                }
+                response.EnsureSuccessStatusCode();
                 TriggerEvent($"Post RFID scan cancel success", SMI.Common.ServiceAdapters.Models.LogEventType.Debug);
                 return true;
             }
