@@ -120,12 +120,26 @@ namespace TalviTo.Tests.Image
             Assert.Equal((448, 192, 5), (vipsDims.Width, vipsDims.Height, vipsDims.ZoomLevels));
             Assert.Equal(dims.PhysicalSizeXinMM, vipsDims.PhysicalSizeXinMM, 3);
 
-            // An image under one tile is a pyramid of one level.
+            // An image under one tile is a pyramid of one level; its resolution in inches is kept (3.25 px/mm).
             var small = Path.Combine(_f.Dir, "small.tif");
-            NetVips.Image.NewFromFile(_f.Tiled).Crop(0, 0, 20, 20).Tiffsave(small, tile: true, tileWidth: 32, tileHeight: 32);
+            NetVips.Image.NewFromFile(_f.Tiled).Crop(0, 0, 20, 20).Tiffsave(small, tile: true, tileWidth: 32, tileHeight: 32,
+                resunit: NetVips.Enums.ForeignTiffResunit.Inch, xres: 3.25, yres: 3.25);
             await TiffPyramidWriter.CreatePyramidAsync(small, vips);
             vipsDims = new PyramidalTiffDimensions(vips);
             Assert.Equal((20, 20, 1), (vipsDims.Width, vipsDims.Height, vipsDims.ZoomLevels));
+            Assert.Equal(20 / 3.25, vipsDims.PhysicalSizeXinMM, 3);
+
+            // A 12-bit source, which NetVips cannot load, fails in place and keeps its own name.
+            var twelveBit = Path.Combine(_f.Dir, "twelve_bit.tif");
+            using (var tiff = Tiff.Open(twelveBit, "w"))
+            {
+                tiff.SetField(TiffTag.IMAGEWIDTH, 16); tiff.SetField(TiffTag.IMAGELENGTH, 16); tiff.SetField(TiffTag.BITSPERSAMPLE, 12);
+                tiff.SetField(TiffTag.TILEWIDTH, 16); tiff.SetField(TiffTag.TILELENGTH, 16);
+                tiff.SetField(TiffTag.XRESOLUTION, 100.0); tiff.SetField(TiffTag.YRESOLUTION, 100.0);
+                tiff.WriteRawTile(0, new byte[384], 384);
+            }
+            await Assert.ThrowsAnyAsync<Exception>(() => TiffPyramidWriter.CreatePyramidAsync(twelveBit));
+            Assert.True(File.Exists(twelveBit));
         }
 
         [Fact]
@@ -214,6 +228,17 @@ namespace TalviTo.Tests.Image
             Assert.Equal(new byte[] { 0, 98, 0 }, raw.Take(3).ToArray(), new Tolerance());
             using var png = new Bitmap(new MemoryStream(Jobs.DisplayTile(pyramid, _f.Dir, range, 1, 1, TileOutputFormat.PNG)));
             Assert.Equal(new Size(64, 64), png.Size);
+
+            // Three brightfield layers show DAPI (range 0..1, full) in red and Cy5 (range 60000..65000, none) in blue.
+            var display = new DisplayProperties(Jobs.Logger);
+            var ranges = new[] { new Range<int> { Minimum = 0, Maximum = 1 }, range, new Range<int> { Minimum = 60000, Maximum = 65000 } };
+            display.UpdateDisplayLUT(ranges, null);
+            using var grid = new TalviTo.Common.Image.Alignment.AlignmentGrid(Path.Combine(_f.Dir, "identity.grid"));
+            using var hgt = new TalviTo.Common.Image.Alignment.HierarchicalGridTransformation();
+            using var bf = new ScanDisplayTile(Jobs.Logger, new[] { pyramid, pyramid, pyramid }, new[] { Channel.DAPI, Channel.Cy3, Channel.Cy5 }, ranges,
+                new Mat?[3], null, display, grid, new System.Drawing.Drawing2D.Matrix(), hgt, 0, 64);
+            var bgr = bf.GetDisplayImageAsync(1, 1, bf.NumLevels, TileOutputFormat.RAW).Result;
+            Assert.Equal((0, 255), (bgr[0], bgr[2]));
         }
 
         private class Tolerance : IEqualityComparer<byte>

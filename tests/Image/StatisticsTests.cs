@@ -21,6 +21,7 @@ namespace TalviTo.Tests.Image
             var lut = Histogram.GetScalingLUT(0.5);
             Assert.Equal(150, lut._data[300]);
             Assert.Equal(255, lut._data[600]);
+            Assert.Equal(255, Histogram.GetScalingLUT(2)._data[32800]);
         }
 
         [Fact]

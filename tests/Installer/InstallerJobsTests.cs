@@ -107,6 +107,17 @@ namespace TalviTo.Tests.Installer
         }
 
         [Fact]
+        public void PreInstallationStopsWhenTheApplicationNeverBecomesIdle()
+        {
+            using var installer = new InstallerHost(new Dictionary<string, string?> { ["PreInstallSettings:CheckIdleState"] = "false" }, "appState=Running");
+
+            var installResult = installer.Host.Services.GetRequiredService<IBootStrapperAdapter>().PreInstallation("2403H0123").Result;
+
+            Assert.False(installResult.Result);
+            Assert.Equal("Application service is not idle (Running).", installResult.FailureReason);
+        }
+
+        [Fact]
         public void EachUpdateRowShowsItsOwnResult()
         {
             InstallerHost.UpdateFilesPresent(false, true);

@@ -564,7 +564,7 @@ namespace TalviTo.Common.Image.Core
             {
                 // Linear LUT clamped to 255. Example: with ScaleFactor 0.5, input 300 maps to 150
                 // and 600 maps to 255.
-                ushort val = (ushort)(i * ScaleFactor);                
+                double val = i * ScaleFactor;                
                 if (val > 255)
                 {
                     val = 255;

@@ -405,14 +405,14 @@ namespace TalviTo.Common.Image.Core
                 if (brightfieldChannelCount == 3)
                 {
                     // With three brightfield layers the channels must include DAPI, Cy3 and Cy5,
-                    // or IndexOf returns -1 and indexing fails. Merge order puts DAPI first, Cy3
-                    // second and Cy5 third.
+                    // or IndexOf returns -1 and indexing fails. The blend is a Bgr image, so Cy5
+                    // is merged first (blue), Cy3 second and DAPI third (red).
                     int r = Array.IndexOf(_layerImageChannels!, Channel.DAPI);
                     int g = Array.IndexOf(_layerImageChannels!, Channel.Cy3);
                     int b = Array.IndexOf(_layerImageChannels!, Channel.Cy5);
 
                     var channelImage8u3c = new Mat(channelImages8uMc[r].Size, DepthType.Cv8U, 3);
-                    using (var vector = new VectorOfMat(channelImages8uMc[r], channelImages8uMc[g], channelImages8uMc[b]))
+                    using (var vector = new VectorOfMat(channelImages8uMc[b], channelImages8uMc[g], channelImages8uMc[r]))
                     {
                         CvInvoke.Merge(vector, channelImage8u3c);
                     }

@@ -50,9 +50,8 @@ namespace TalviTo.Common.Image.Core
                 var tags = new TiffTags();
                 tags.width = input.GetField(TiffTag.IMAGEWIDTH)[0].ToInt();
                 tags.height = input.GetField(TiffTag.IMAGELENGTH)[0].ToInt();
-                // Resolution is stored as an integer, so fractions are truncated.
-                tags.xResolution = input.GetField(TiffTag.XRESOLUTION)[0].ToInt();
-                tags.yResolution = input.GetField(TiffTag.YRESOLUTION)[0].ToInt();
+                tags.xResolution = input.GetField(TiffTag.XRESOLUTION)[0].ToDouble();
+                tags.yResolution = input.GetField(TiffTag.YRESOLUTION)[0].ToDouble();
 
                 // Levels stop once a tile count is odd or zero. Only the first level's resolution
                 // is used when saving.
@@ -77,20 +76,34 @@ namespace TalviTo.Common.Image.Core
                 output = _filename;
             }
 
-            using (var image = NetVips.Image.NewFromFile(inFile))
+            try
             {
-                // Tile height is set equal to the width, so tiles are square.
-                image.Tiffsave(output,
-                    Enums.ForeignTiffCompression.Lzw,
-                    pyramid: true,
-                    tile: true,
-                    tileWidth: _commonTags.tileWidth,
-                    tileHeight: _commonTags.tileWidth,
-                    miniswhite: false,
-                    bigtiff: true,
-                    resunit: Enums.ForeignTiffResunit.Cm,
-                    xres: _levelTags[0].xResolution/10,
-                    yres: _levelTags[0].yResolution/10);
+                using (var image = NetVips.Image.NewFromFile(inFile))
+                {
+                    // Tile height is set equal to the width, so tiles are square. Resolution is
+                    // handed over in pixels per millimetre, from the source's inch or centimetre.
+                    image.Tiffsave(output,
+                        Enums.ForeignTiffCompression.Lzw,
+                        pyramid: true,
+                        tile: true,
+                        tileWidth: _commonTags.tileWidth,
+                        tileHeight: _commonTags.tileWidth,
+                        miniswhite: false,
+                        bigtiff: true,
+                        resunit: Enums.ForeignTiffResunit.Cm,
+                        xres: _levelTags[0].xResolution / (_commonTags.resolutionUnit == ResUnit.INCH ? 25.4 : 10),
+                        yres: _levelTags[0].yResolution / (_commonTags.resolutionUnit == ResUnit.INCH ? 25.4 : 10));
+                }
+            }
+            catch
+            {
+                // A failed save without an output path puts the source back under its own name.
+                if (inFile != _filename)
+                {
+                    File.Delete(_filename);
+                    File.Move(inFile, _filename);
+                }
+                throw;
             }
             // Deleting the temporary or input file is best effort. A failure leaves the file in
             // place without an error.
@@ -120,8 +133,8 @@ namespace TalviTo.Common.Image.Core
         {
             public int width;
             public int height;
-            public int xResolution;
-            public int yResolution;
+            public double xResolution;
+            public double yResolution;
         }
 
         /// <summary>
@@ -154,7 +167,6 @@ namespace TalviTo.Common.Image.Core
 
                 nextTags.width /= 2;
                 nextTags.height /= 2;
-                // Halving the resolution truncates toward zero. Example: 15385 becomes 7692.
                 nextTags.xResolution /= 2;
                 nextTags.yResolution /= 2;
 

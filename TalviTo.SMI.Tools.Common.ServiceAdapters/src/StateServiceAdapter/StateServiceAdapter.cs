@@ -229,8 +229,9 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
         }
 
         /// <summary>
-        /// Polls the named service until it reports idle or the attempts run out. Only names
-        /// "Application" and "Hardware" are polled; any other name returns true at once.
+        /// Polls the named service until it reports idle or the attempts run out, then returns
+        /// false with Error set. Only names "Application" and "Hardware" are polled; any other
+        /// name returns true at once.
         /// </summary>
         public async Task<bool> EnsureServiceIdle(SMIWindowsService smiService)
         {
@@ -241,9 +242,8 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
                     string msg = "Checking " + smiService.Name + " service idle";
                     TriggerEvent(msg, SMI.Common.ServiceAdapters.Models.LogEventType.Debug);
                     int attempts = 0;
-                    // The result only reports whether polling threw. Running out of attempts
-                    // without reaching idle still returns true. For example, 10 attempts with a 2
-                    // second delay wait about 20 seconds plus request time before giving up.
+                    // For example, 10 attempts with a 2 second delay wait about 20 seconds plus
+                    // request time before giving up.
                     while (attempts < smiServiceSettings.WaitForServiceIdleAttempts)
                     {
                         var state = await GetRunState();
@@ -274,9 +274,15 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
                             msg = msg + " " + Error;
                         }
                         TriggerEvent(msg, SMI.Common.ServiceAdapters.Models.LogEventType.Debug);
+                        Error = smiService.Name + " service is not idle (" + appState + ").";
 
                         await Task.Delay(smiServiceSettings.WaitForServiceIdleDelay);
                         attempts++;
+                    }
+
+                    if (attempts > 0 && attempts == smiServiceSettings.WaitForServiceIdleAttempts)
+                    {
+                        return false;
                     }
                 }
                 else if (smiService.Name == "Hardware")
@@ -300,8 +306,14 @@ namespace TalviTo.SMI.Tools.Common.ServiceAdapters.StateServiceAdapter
                             break;
                         }
                         TriggerEvent($"{smiService.Name} service state is not idle ({hardwareState})", SMI.Common.ServiceAdapters.Models.LogEventType.Debug);
+                        Error = $"{smiService.Name} service is not idle ({hardwareState}).";
                         await Task.Delay(smiServiceSettings.WaitForServiceIdleDelay);
                         attempts++;
+                    }
+
+                    if (attempts > 0 && attempts == smiServiceSettings.WaitForServiceIdleAttempts)
+                    {
+                        return false;
                     }
                 }
                 return true;
