@@ -76,12 +76,14 @@ namespace TalviTo.Common.Image.Core
                 output = _filename;
             }
 
+            // NetVips takes the resolution in pixels per millimetre.
+            var millimetresPerUnit = _commonTags.resolutionUnit == ResUnit.INCH ? 25.4 : 10;
+
             try
             {
                 using (var image = NetVips.Image.NewFromFile(inFile))
                 {
-                    // Tile height is set equal to the width, so tiles are square. Resolution is
-                    // handed over in pixels per millimetre, from the source's inch or centimetre.
+                    // Tile height is set equal to the width, so tiles are square.
                     image.Tiffsave(output,
                         Enums.ForeignTiffCompression.Lzw,
                         pyramid: true,
@@ -91,8 +93,8 @@ namespace TalviTo.Common.Image.Core
                         miniswhite: false,
                         bigtiff: true,
                         resunit: Enums.ForeignTiffResunit.Cm,
-                        xres: _levelTags[0].xResolution / (_commonTags.resolutionUnit == ResUnit.INCH ? 25.4 : 10),
-                        yres: _levelTags[0].yResolution / (_commonTags.resolutionUnit == ResUnit.INCH ? 25.4 : 10));
+                        xres: _levelTags[0].xResolution / millimetresPerUnit,
+                        yres: _levelTags[0].yResolution / millimetresPerUnit);
                 }
             }
             catch
